@@ -1,0 +1,120 @@
+using System.Data.SqlClient;
+
+using Seagull.BtSystem.Support;
+using Seagull.BtSystem.DataAccess;
+
+
+namespace Seagull.BtSystem.DataAccess
+{
+	/// <summary>
+	/// Database entity object built on table PrinterStatus
+	/// </summary>
+	public class PrinterStatusEntity : BaseDataEntity
+	{
+        /// <summary>
+        /// int.MinValue marks an unassigned key and matches the value returned when no key is
+        /// found.
+        /// </summary>
+        private DbField<int> m_printerStatusID = new DbField<int>("PrinterStatusID", int.MinValue, (int)EDbFieldFlags.EDB_KEY);
+        /// <summary>
+        /// The byte array field is stored through DbBlob, not DbField.
+        /// </summary>
+        private DbBlob m_secondaryKey = new DbBlob("SecondaryKey", 0);
+        private DbField<string> m_status = new DbField<string>("Status", 0);
+
+
+        public PrinterStatusEntity() : base("PrinterStatus")
+        {
+            // bind up all instance variables to the internal indexing structure for convenience
+            m_dbFields = new IDbField[] {m_printerStatusID, m_secondaryKey, m_status};
+        }
+
+        public int PrinterStatusID 
+        {
+            get { return m_printerStatusID.Val; } 
+            set { m_printerStatusID.Val = value; }
+        }
+		
+        public byte[] SecondaryKey 
+        {
+            get { return m_secondaryKey.Val; } 
+            set { m_secondaryKey.Val = value; }
+        }
+		
+        public string Status 
+        {
+            get { return m_status.Val; } 
+            set { m_status.Val = value; }
+        }
+
+		/// <summary>
+		/// Determine Primary key for this row using fields in entity as filter (non-destructive to input field flag)
+		/// </summary>
+        /// <param name="bTransactional">Chose between transactional or non-transactional </param>
+        /// <param name="bUseLock">Takes out an exclusive lock on table for particular operation </param>
+        /// <returns>Key of row that matches the filter done on this entity</returns>
+        public int LookupKey(bool bTransactional, bool bUseLock)
+        {
+            // Overwrites PrinterStatusID with int.MinValue when no row matches the selected
+            // fields.
+            this.m_printerStatusID.Val = FindKey(bTransactional, bUseLock, false);
+            return this.m_printerStatusID.Val;
+        }
+        
+        /// <summary>
+		/// Saves all data in fields within the entity with same signature as class itself
+		/// The table name is the name of the inherited entity without "Entity" at the end
+		/// Entity is flagged on all fields to KEY (for delete/find) and FIELDS (for update)
+		/// If data is saved in auto-incrementing key, PrinterStatusID contains the value 
+		/// </summary>
+		/// <returns>Key for row inserted into database</returns>
+        public int Save()
+        {
+            // Insert opens its own transaction unless one is already active on the connection.
+            m_printerStatusID.Val = Insert(true);
+            return m_printerStatusID.Val;
+        }
+
+		/// <summary>
+		/// Saves this entity if it does not already exist in table whose name is within entity name
+		/// Entity is flagged on all fields to KEY (for delete/find) and FIELDS (for update).
+		/// If a row already existed that contained the fields enabled for find, the field could also are not inserted.
+		/// This is base classs specific operation, derived classed call base SaveUnique(bExisted) with specific key flag
+		/// </summary>
+        /// <param name="bExisted">true if entity was NOT added since it also existed in database</param>
+        /// <returns>Key for row existing matching criteria or inserted in database</returns>
+        public int SaveUnique(out bool bExisted)
+        {
+            // SELECTED fields decide whether a matching row exists; the found or new key replaces
+            // PrinterStatusID.
+            m_printerStatusID.Val = InsertIfNotFound(true, (int)EDbFieldFlags.EDB_SELECTED, out bExisted);
+            return m_printerStatusID.Val;
+        }
+
+		/// <summary>
+		/// Saves all data in fields within the entity with same signature as class itself
+		/// The table name is the name of the inherited entity without "Entity" at the end
+		/// Entity is flagged on all fields to KEY (for delete/find) and FIELDS (for update)
+		/// If data is saved in auto-incrementing key, PrinterStatusID contains the value 
+		/// </summary>
+        public override void SaveEntity()
+        {
+            m_printerStatusID.Val = Insert(true);
+        }
+
+		/// <summary>
+		/// Saves this entity if it does not already exist in table specified within entity
+		/// Derived class specific call, you can chose to see which fields must match against database row to avoid insert.
+		/// There can be multiple calls to SaveUnique for different sets of FIELDS input.
+		/// </summary>
+		/// <param name="keyFlag">Flag indicating which fields inputted must match existing row to skip the add</param>
+        /// <param name="bExisted">true if entity was NOT added since it also existed in database</param>
+		public override void SaveEntityUnique(int keyFlag, out bool bExisted)
+        {
+            // keyFlag picks which flagged fields must match an existing row before the insert is
+            // skipped.
+            m_printerStatusID.Val = InsertIfNotFound(true, keyFlag, out bExisted); 
+        }
+
+    }
+}
