@@ -1,5 +1,4 @@
 using System;
-using System.Security;
 using System.Security.Principal;
 using System.Windows.Forms;
 

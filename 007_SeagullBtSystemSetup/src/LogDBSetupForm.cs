@@ -748,7 +748,7 @@ namespace Seagull.BtSystem.Setup
                     Seagull.Security.SecurityPermission.DBAdminister, 
                     hParentWindow, 
                     false, // do not refresh from server
-                    ref authenticationRequired);
+                    out authenticationRequired);
             }
             if (hasPermission == false)
             {

@@ -117,7 +117,7 @@ namespace Seagull.BtSystem.Setup
                     SecurityPermission.DeviceAdministration,
                     parentHandle,
                     false, 
-                    ref bAudit);
+                    out bAudit);
             }
 
             if (!bHasPermission) {
