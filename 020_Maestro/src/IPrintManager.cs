@@ -16,7 +16,18 @@ namespace Maestro
 		ServicePaused,
 		ServiceIncompatible,
 		ServiceUnavailable,
-		ServiceNotInstalled
+		ServiceNotInstalled,
+		ServiceStartPending,
+		ServiceStopPending,
+		Maintenance,
+		ComputerUp,
+		ComputerDown,
+		ChannelDown,
+		NetworkDisconnected,
+		Online,
+		Offline,
+		Stopped,
+		Closed
 	}
  }
 
@@ -45,7 +56,13 @@ namespace Maestro.Library.Networking
         /// <summary>
         /// 1 + 2 + 4 + 8 + 16 + 32 = 63, every single type set.
         /// </summary>
-        All = 1 + 2 + 4 + 8 + 16 + 32
+        All = 1 + 2 + 4 + 8 + 16 + 32,
+
+        PrinterInformation = Printers,
+        JobInformation = Jobs,
+        ItemDefinition = 64,
+        ItemInventory = 128,
+        ItemLocations = 256
     }
 
     /// <summary>

@@ -87,6 +87,14 @@ namespace Maestro
             EventSetup,
             Inventory,
             SystemDatabase,
+            Alerts,
+            BtInventoryUsageTracking,
+            LocalPort,
+            MaestroMonitorPcPrintClient,
+            PrinterJobEvents,
+            PrinterLevelAccounting,
+            RecentJobs,
+            Spooler,
         }
 
         /// <summary>
