@@ -12,7 +12,7 @@ namespace Seagull.BtSystem.DataAccess
     /// every operation builds SQL from the flags set on those fields, then clears the SELECTED
     /// flags.
     /// </summary>
-    public class BaseDataEntity: IDataEntity
+    public partial class BaseDataEntity: IDataEntity
     {
         /// <summary>
         /// Find, FindFirst and FindLast map to ESqlSelect Fields, Min and Max in ExecScalar; Count

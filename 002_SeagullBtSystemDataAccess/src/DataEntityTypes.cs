@@ -102,7 +102,7 @@ namespace Seagull.BtSystem.DataAccess
     //---------------------------------------------
     // Enumerations.
     //---------------------------------------------
-    public enum ECacheLoadMethod {LoadAll, LoadLazy};
+    public enum ECacheLoadMethod {LoadAll, LoadLazy, Triggered, OneAtAtTime, LoadOnFirstUse, ECacheLoadMethod_Seperate, WarmupOnInstantiate, RoundRobin, Preload, Initialized};
 
     public enum ESqlSelect
     {
@@ -123,5 +123,8 @@ namespace Seagull.BtSystem.DataAccess
         None,
         NoLock,
         Exclusive,
+        ExclusiveRead,
+        ReadNL,
+        RowShareLock,
     }
 }

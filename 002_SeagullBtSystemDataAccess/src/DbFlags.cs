@@ -16,5 +16,6 @@ namespace Seagull.BtSystem.DataAccess
         public const int SubKey   = 2;   // Secondary key field.
         public const int Selected = 3;   // Field is selected in query.
         public const int Where    = 4;   // Field is part of where clause.
+        public const int KeyField = Key;
     }
 }

@@ -3,7 +3,7 @@ namespace Seagull.BtSystem.DataAccess
 	/// <summary>
 	/// Record for one row of PmInvItemStrings, a text entry paired with a binary secondary key.
 	/// </summary>
-	public class PmInvItemStringsEntity : BaseDataEntity
+	public partial class PmInvItemStringsEntity : BaseDataEntity
 	{
 		private DbField<int> m_id = new DbField<int>("Id", int.MinValue, DbFlags.KeyField);
 		/// <summary>

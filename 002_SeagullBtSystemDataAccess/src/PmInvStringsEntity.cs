@@ -3,7 +3,7 @@ namespace Seagull.BtSystem.DataAccess
 	/// <summary>
 	/// Record for one row of PmInvStrings, a text entry paired with a binary secondary key.
 	/// </summary>
-	public class PmInvStringsEntity : BaseDataEntity
+	public partial class PmInvStringsEntity : BaseDataEntity
 	{
 		private DbField<int> m_id = new DbField<int>("Id", int.MinValue, DbFlags.KeyField);
 		/// <summary>

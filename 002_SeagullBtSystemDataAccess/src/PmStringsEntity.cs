@@ -3,7 +3,7 @@ namespace Seagull.BtSystem.DataAccess
 	/// <summary>
 	/// Record for one row of PmStrings, a text entry paired with a binary secondary key.
 	/// </summary>
-	public class PmStringsEntity : BaseDataEntity
+	public partial class PmStringsEntity : BaseDataEntity
 	{
 		private DbField<int> m_id = new DbField<int>("Id", int.MinValue, DbFlags.KeyField);
 		/// <summary>

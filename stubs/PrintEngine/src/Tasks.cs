@@ -26,6 +26,7 @@ namespace Seagull.BarTender.PrintServer.Tasks
     public class XMLScriptTask : Task
     {
         private readonly string _script;
+        private string _response;
 
         public XMLScriptTask(string script, XMLSourceType sourceType)
         {
@@ -34,7 +35,12 @@ namespace Seagull.BarTender.PrintServer.Tasks
 
         internal override void Run(Engine engine)
         {
-            Script.Run(_script, Messages);
+            _response = Script.Run(_script, Messages);
+        }
+
+        public string XMLResponse()
+        {
+            return _response;
         }
     }
 
