@@ -393,7 +393,7 @@ namespace XtremeReportControl
     [Guid("E4BA5027-B4A5-492F-ADA0-56E1B0772A53")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [TypeLibType(TypeLibTypeFlags.FDispatchable)]
-    public interface IReportColumn
+    public partial interface IReportColumn
     {
         
         [DispId(18)]
@@ -413,7 +413,7 @@ namespace XtremeReportControl
     [Guid("A87BCC77-27BF-4CB1-9ABF-1788D9835223")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [TypeLibType(TypeLibTypeFlags.FDispatchable)]
-    public interface IReportColumnOrder : System.Collections.IEnumerable
+    public partial interface IReportColumnOrder : System.Collections.IEnumerable
     {
         
         /// <summary>
@@ -455,7 +455,7 @@ namespace XtremeReportControl
     [TypeLibType(TypeLibTypeFlags.FDispatchable)]
     [Guid("187BCC77-27BF-4CB1-9ABF-1788D9835223")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface IReportColumns : System.Collections.IEnumerable
+    public partial interface IReportColumns : System.Collections.IEnumerable
     {
         
         /// <summary>
@@ -499,7 +499,7 @@ namespace XtremeReportControl
     [TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FHidden)]
     [Guid("7BF25C21-FD5B-48FF-9218-083FD654CB03")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
-    public interface IReportControlGlobalSettings
+    public partial interface IReportControlGlobalSettings
     {
         
         [DispId(107)]
@@ -564,7 +564,7 @@ namespace XtremeReportControl
     [Guid("B6989CE5-E015-4F87-885D-DE3326A63BEA")]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [TypeLibType(TypeLibTypeFlags.FDispatchable)]
-    public interface IReportGroupRow
+    public partial interface IReportGroupRow
     {
         
         [DispId(8)]

@@ -131,7 +131,7 @@ namespace XtremeReportControl
     }
 
     [ComImport, Guid("A5989CE5-E015-4F87-885D-DE3326A63BEA"), InterfaceType((short) 2), TypeLibType(0x1000)]
-    public interface IReportPaintManager
+    public partial interface IReportPaintManager
     {
         /// <summary>
         /// Edges are given in the order left, top, right, bottom, the same order used by the
@@ -150,7 +150,7 @@ namespace XtremeReportControl
     /// Record holding one item per added value; enumeration yields its items.
     /// </summary>
     [Guid("8B97BA3A-FE51-4E7E-B3C0-A798DDD174E9"), InterfaceType((short) 2), TypeLibType(0x1000), ComImport]
-    public interface IReportRecord : IEnumerable
+    public partial interface IReportRecord : IEnumerable
     {
         /// <summary>
         /// Value is marshaled as a VARIANT (UnmanagedType.Struct), so any object that COM can
@@ -166,7 +166,7 @@ namespace XtremeReportControl
     }
 
     [Guid("45989CE5-E015-4F87-885D-DE3326A63BEA"), InterfaceType((short) 2), TypeLibType(0x1000), ComImport]
-    public interface IReportRecordItem
+    public partial interface IReportRecordItem
     {
         /// <summary>
         /// Creates edit options for this item.
@@ -191,7 +191,7 @@ namespace XtremeReportControl
     }
 
     [ComImport, TypeLibType(0x1000), Guid("E17BCC77-27BF-4CB1-9ABF-1788D9835223"), InterfaceType((short) 2)]
-    public interface IReportRecordItemEditOptions
+    public partial interface IReportRecordItemEditOptions
     {
         [DispId(3), MethodImpl(MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)]
         void AddComboButton();
@@ -216,7 +216,7 @@ namespace XtremeReportControl
     /// record there.
     /// </summary>
     [ComImport, InterfaceType((short) 2), TypeLibType(0x1000), Guid("587BCC77-27BF-4CB1-9ABF-1788D9835223")]
-    public interface IReportRecords : IEnumerable
+    public partial interface IReportRecords : IEnumerable
     {
         [DispId(2), MethodImpl(MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)]
         ReportRecord Add();
@@ -241,7 +241,7 @@ namespace XtremeReportControl
     }
 
     [TypeLibType(0x1000), ComImport, InterfaceType((short) 2), Guid("B5989CE5-E015-4F87-885D-DE3326A63BEA")]
-    public interface IReportRow
+    public partial interface IReportRow
     {
         [MethodImpl(MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig), DispId(8)]
         void EnsureVisible();
@@ -262,7 +262,7 @@ namespace XtremeReportControl
     /// Row collection; FindRow and FindRowInTree both look up the row for a given record.
     /// </summary>
     [TypeLibType(0x1000), InterfaceType((short) 2), Guid("F87BCC77-27BF-4CB1-9ABF-1788D9835223"), ComImport]
-    public interface IReportRows : IEnumerable
+    public partial interface IReportRows : IEnumerable
     {
         [MethodImpl(MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig), TypeLibFunc(1), DispId(-4)]
         [return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType="System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
@@ -277,7 +277,7 @@ namespace XtremeReportControl
     /// Selection set; Add appends a row, DeleteAll clears the selection.
     /// </summary>
     [TypeLibType(0x1000), InterfaceType((short) 2), Guid("D87BCC77-27BF-4CB1-9ABF-1788D9835113"), ComImport]
-    public interface IReportSelectedRows : IEnumerable
+    public partial interface IReportSelectedRows : IEnumerable
     {
         [MethodImpl(MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig), DispId(2)]
         void Add([In, MarshalAs(UnmanagedType.Interface)] ReportRow Row);
@@ -293,7 +293,7 @@ namespace XtremeReportControl
     /// interfaces.
     /// </summary>
     [Guid("ABBB9842-AE6D-46A8-BC77-CEE7D5CE9ED7"), InterfaceType((short) 2), TypeLibType((short) 0x1000), ComImport]
-    public interface IToolTipContext
+    public partial interface IToolTipContext
     {
         /// <summary>
         /// The first argument has no MarshalAs and so uses the default bool marshaling for this

@@ -16,7 +16,7 @@ namespace XtremeReportControl
     [ComImport()]
     [ComSourceInterfaces("XtremeReportControl._DReportControlEvents\0\0")]
     [ClassInterface(((short)(0)))]
-    public class ReportControlClass : _DReportControl, ReportControl, _DReportControlEvents_Event
+    public partial class ReportControlClass : _DReportControl, ReportControl, _DReportControlEvents_Event
     {
         
         /// <summary>
@@ -286,7 +286,7 @@ namespace XtremeReportControl
     [Guid("B319957E-3096-4792-B180-D404D55E8532")]
     [ComImport()]
     [ClassInterface(((short)(0)))]
-    public class ReportGroupRowClass : IReportGroupRow, ReportGroupRow
+    public partial class ReportGroupRowClass : IReportGroupRow, ReportGroupRow
     {
         
         [DispId(8)]
@@ -359,7 +359,7 @@ namespace XtremeReportControl
     [TypeLibType(((short)(11)))]
     [ComImport()]
     [ClassInterface(((short)(0)))]
-    public class ReportControlGlobalSettingsClass : IReportControlGlobalSettings, ReportControlGlobalSettings
+    public partial class ReportControlGlobalSettingsClass : IReportControlGlobalSettings, ReportControlGlobalSettings
     {
         
         [DispId(107)]

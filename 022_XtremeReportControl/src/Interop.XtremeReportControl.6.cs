@@ -95,7 +95,7 @@ namespace XtremeReportControl {
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
     [System.Runtime.InteropServices.GuidAttribute("A119957E-3096-4792-B180-D404D55E8532")]
-    public class ReportPaintManagerClass : IReportPaintManager, ReportPaintManager {
+    public partial class ReportPaintManagerClass : IReportPaintManager, ReportPaintManager {
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(13)]
@@ -264,7 +264,7 @@ namespace XtremeReportControl {
     [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
     [System.Runtime.InteropServices.GuidAttribute("7DBFC7AB-6CF3-4E06-B66D-C43D5DFDC66F")]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public class ReportRecordClass : IReportRecord, ReportRecord, System.Collections.IEnumerable {
+    public partial class ReportRecordClass : IReportRecord, ReportRecord, System.Collections.IEnumerable {
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(2)]
@@ -293,7 +293,7 @@ namespace XtremeReportControl {
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("9119957E-3096-4792-B180-D404D55E8532")]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public class ReportRecordItemClass : IReportRecordItem, ReportRecordItem {
+    public partial class ReportRecordItemClass : IReportRecordItem, ReportRecordItem {
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(18)]
@@ -331,7 +331,7 @@ namespace XtremeReportControl {
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("E13455AF-3543-4D3E-88F9-4F8822200142")]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public class ReportRecordItemEditOptionsClass : IReportRecordItemEditOptions, ReportRecordItemEditOptions {
+    public partial class ReportRecordItemEditOptionsClass : IReportRecordItemEditOptions, ReportRecordItemEditOptions {
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(3)]
@@ -362,7 +362,7 @@ namespace XtremeReportControl {
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
     [System.Runtime.InteropServices.GuidAttribute("503455AF-3543-4D3E-88F9-4F8822200142")]
-    public class ReportRecordsClass : IReportRecords, ReportRecords, System.Collections.IEnumerable {
+    public partial class ReportRecordsClass : IReportRecords, ReportRecords, System.Collections.IEnumerable {
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(2)]
@@ -408,7 +408,7 @@ namespace XtremeReportControl {
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
     [System.Runtime.InteropServices.GuidAttribute("B119957E-3096-4792-B180-D404D55E8532")]
-    public class ReportRowClass : IReportRow, ReportRow {
+    public partial class ReportRowClass : IReportRow, ReportRow {
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(8)]
@@ -426,7 +426,7 @@ namespace XtremeReportControl {
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
     [System.Runtime.InteropServices.GuidAttribute("F03455AF-3543-4D3E-88F9-4F8822200142")]
-    public class ReportRowsClass : IReportRows, ReportRows, System.Collections.IEnumerable {
+    public partial class ReportRowsClass : IReportRows, ReportRows, System.Collections.IEnumerable {
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(-4)]
@@ -451,7 +451,7 @@ namespace XtremeReportControl {
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
     [System.Runtime.InteropServices.GuidAttribute("D03455AF-3543-4D3E-88F9-4F8822200142")]
-    public class ReportSelectedRowsClass : IReportSelectedRows, ReportSelectedRows, System.Collections.IEnumerable {
+    public partial class ReportSelectedRowsClass : IReportSelectedRows, ReportSelectedRows, System.Collections.IEnumerable {
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(2)]
@@ -474,7 +474,7 @@ namespace XtremeReportControl {
     [System.Runtime.InteropServices.ComImportAttribute()]
     [System.Runtime.InteropServices.GuidAttribute("BDDDB4DB-8C00-4F05-AF87-9F05BCB55475")]
     [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
-    public class ToolTipContextClass : IToolTipContext, ToolTipContext {
+    public partial class ToolTipContextClass : IToolTipContext, ToolTipContext {
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(2)]

@@ -86,6 +86,7 @@ namespace XtremeReportControl
         xtpAlignmentTextMask = 255,
         xtpAlignmentIconLeft = 1048576,
         xtpAlignmentIconCenter = 2097152,
+        xtpColumnIconCenter = 2097152,
         xtpAlignmentIconRight = 4194304,
         xtpAlignmentIconTop = 16777216,
         xtpAlignmentIconVCenter = 33554432,
@@ -158,6 +159,7 @@ namespace XtremeReportControl
         xtpBorderClientEdge = 3,
         xtpBorderFrame = 4,
         xtpBorderThemedFrame = 5,
+        xtpBorderRaisedOuterBrush = 6,
     }
 
     // XTPReportColumnOrderChangedReason
@@ -309,6 +311,9 @@ namespace XtremeReportControl
         xtpGridLargeDots = 2,
         xtpGridDashes = 3,
         xtpGridSolid = 4,
+        // The names the suite uses for xtpGridNoLines and xtpGridSolid.
+        xtpReportGridNoLines = 0,
+        xtpReportGridSolid = 4,
     }
 
     // XTPReportHitTestInfoCode

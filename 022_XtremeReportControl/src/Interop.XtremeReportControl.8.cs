@@ -6,7 +6,7 @@ namespace XtremeReportControl {
     [System.Runtime.InteropServices.GuidAttribute("E2C53BB4-123F-4C52-A0D5-A9BD3A26BEDA")]
     [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4112)))]
     [System.Runtime.InteropServices.InterfaceTypeAttribute(((short)(2)))]
-    public interface _DReportControl {
+    public partial interface _DReportControl {
         
         /// <summary>
         /// Rebuilds the row set from the records. Record changes made before this call are not

@@ -12,7 +12,7 @@ namespace AxXtremeReportControl {
     /// double-click wire up ColumnClick.
     /// </summary>
     [DesignTimeVisible(true),AxHost.ClsidAttribute("{363652b5-e61c-4696-9d4c-38858145a119}"), DefaultEvent("ColumnClick")]
-    public class AxReportControl : AxHost {
+    public class AxReportControl : XtremeControls.StandInAxHost {
 		/// <summary>
 		/// This stays null until AttachInterfaces runs after the native control is created. Every
 		/// member below checks it first and throws InvalidActiveXStateException instead of calling
