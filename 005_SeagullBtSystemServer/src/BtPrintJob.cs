@@ -902,8 +902,8 @@ namespace Seagull.BtSystem.Server
 
 			try
 			{
-				printServer = new PrintServer();
-				printers = new Printers();
+				printServer = new DriverAutomation.PrintServerClass();
+				printers = new DriverAutomation.PrintersClass();
 
 				printServer.EnumeratePrinters(printers, null);
 
@@ -932,7 +932,7 @@ namespace Seagull.BtSystem.Server
 					}
 					finally
 					{
-						if (printer != null)
+						if (printer != null && Marshal.IsComObject(printer))
 						{
 							// Every enumerated COM printer object is fully released, whether or
 							// not reading its properties succeeded.
@@ -948,12 +948,12 @@ namespace Seagull.BtSystem.Server
             }
 			finally
 			{
-				if (printServer != null)
+				if (printServer != null && Marshal.IsComObject(printServer))
 				{
 					Marshal.ReleaseComObject(printServer);
 				}
 
-				if (printers != null)
+				if (printers != null && Marshal.IsComObject(printers))
 				{
 					Marshal.ReleaseComObject(printers);
 				}

@@ -71,7 +71,7 @@ namespace Seagull.BtSystem.Server
 				}
 			}
 
-            using (DataAccess.DbStoredProcedure procedure = new DataAccess.DbStoredProcedure(null))
+            using (DataAccess.DbStoredProcedure procedure = new DataAccess.DbStoredProcedure(null, false))
 			{
 				InitializeProcedure(procedure);
 

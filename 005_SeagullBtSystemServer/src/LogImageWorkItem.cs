@@ -102,7 +102,7 @@ namespace Seagull.BtSystem.Server
             bool alreadyExists = false;
             // The 1 is passed through to SaveEntityUnique as is; alreadyExists reports whether the
             // key was already stored.
-            imageBlobEntity.SaveEntityUnique(1, ref alreadyExists);
+            imageBlobEntity.SaveEntityUnique(1, out alreadyExists);
 
             if (alreadyExists)
             {

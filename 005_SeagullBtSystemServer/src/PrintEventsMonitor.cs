@@ -262,7 +262,7 @@ namespace Seagull.BtSystem.Server
             {
                 foreach (DataServiceSettingsPrinter printerSetting in ServiceProperties.DataServiceOptions.Settings.IgnoreStatusPrinters)
                 {
-                    if (Support.Utils.EqualInvariantCultureIgnoreCase(printerModel, printerSetting.ModelName))
+                    if (Utils.EqualInvariantCultureIgnoreCase(printerModel, printerSetting.ModelName))
                     {
                         return true;
                     }

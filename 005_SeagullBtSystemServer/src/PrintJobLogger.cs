@@ -440,7 +440,7 @@ namespace Seagull.BtSystem.Server
 			cle.FlagSelectedForSubKey();
 			cle.CommandLine = m_xmlSummary.CommandLine;
 
-			cle.SaveEntityUnique( 2, ref bCreated );
+			cle.SaveEntityUnique( 2, out bCreated );
 
 
 			m_commandLineID = cle.CommandLineID;

@@ -270,7 +270,7 @@ namespace Seagull.BtSystem.Server
                strings.Text = e.Computer.Message;
             }
 
-            strings.SaveEntityUnique((int)PmStringsEntity.ColumnNames.TEXT_COL, ref found);
+            strings.SaveEntityUnique((int)PmStringsEntity.ColumnNames.TEXT_COL, out found);
 
             printerEvents.MessageId = strings.Id;
 
@@ -302,7 +302,7 @@ namespace Seagull.BtSystem.Server
                   strings.Text = string.Empty;
                }
 
-               strings.SaveEntityUnique((int)PmStringsEntity.ColumnNames.TEXT_COL, ref found);
+               strings.SaveEntityUnique((int)PmStringsEntity.ColumnNames.TEXT_COL, out found);
 
                printerEvents.PrinterStateId = strings.Id;
                int eventId = printerEvents.Save();
@@ -560,7 +560,7 @@ namespace Seagull.BtSystem.Server
             strings.FlagSelectedForSubKey(true);
             strings.Text = e.Computer.Message;
 
-            strings.SaveEntityUnique((int)PmInvStringsEntity.ColumnNames.TEXT_COL, ref found);
+            strings.SaveEntityUnique((int)PmInvStringsEntity.ColumnNames.TEXT_COL, out found);
 
             invEvents.MessageStringId = strings.Id;
 
@@ -680,14 +680,14 @@ namespace Seagull.BtSystem.Server
                      invAttributeStrings.SecondaryKey = SHA1Key.GenerateKey(attribute.Name);
                      invAttributeStrings.FlagSelectedForSubKey(true);
                      invAttributeStrings.Text = attribute.Name;
-                     invAttributeStrings.SaveEntityUnique((int)PmInvAttributeStringsEntity.ColumnNames.TEXT_COL, ref found);
+                     invAttributeStrings.SaveEntityUnique((int)PmInvAttributeStringsEntity.ColumnNames.TEXT_COL, out found);
                      invEventAttributes.NameId = invAttributeStrings.Id;
 
                      invAttributeStrings.ToggleAllSelected(false);
                      invAttributeStrings.SecondaryKey = SHA1Key.GenerateKey(attribute.Value);
                      invAttributeStrings.FlagSelectedForSubKey(true);
                      invAttributeStrings.Text = attribute.Value;
-                     invAttributeStrings.SaveEntityUnique((int)PmInvAttributeStringsEntity.ColumnNames.TEXT_COL, ref found);
+                     invAttributeStrings.SaveEntityUnique((int)PmInvAttributeStringsEntity.ColumnNames.TEXT_COL, out found);
                      invEventAttributes.ValueId = invAttributeStrings.Id;
 
                      invEventAttributes.Save();
@@ -721,7 +721,7 @@ namespace Seagull.BtSystem.Server
                pmInvItemStrings.FlagSelectedForSubKey(true);
                pmInvItemStrings.Text = string.Empty;
             }
-            pmInvItemStrings.SaveEntityUnique((int)PmInvItemStringsEntity.ColumnNames.Text, ref found);
+            pmInvItemStrings.SaveEntityUnique((int)PmInvItemStringsEntity.ColumnNames.Text, out found);
 
             return pmInvItemStrings.Id;
          }

@@ -186,7 +186,7 @@ namespace Seagull.BtSystem.Server
 		{
 			try
 			{
-				if (ServerState.State == ServerState.States.Stopped)
+				if (ServerState.State != ServerState.States.Running)
 				{
 					// The startup work runs on its own thread, so Start returns before the queues,
 					// monitors and discovery server are live.
@@ -202,7 +202,7 @@ namespace Seagull.BtSystem.Server
 			}
 
 			// The state becomes Running even when starting the startup thread threw, and even when
-			// the server was not Stopped on entry.
+			// the server was already Running on entry.
 			ServerState.State = ServerState.States.Running;
 		}
 

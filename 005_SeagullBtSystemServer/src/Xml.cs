@@ -2,7 +2,8 @@
 //
 
 
-namespace Seagull.BtSystem.Server {
+namespace Seagull.BtSystem {
+    using Seagull.BtSystem.Server;
     using System.Xml.Serialization;
     using System;
     using System.Diagnostics;

@@ -316,7 +316,7 @@ namespace Seagull.BtSystem
                 {
                     properties["authorizedGroup"] = ServiceProperties.DataServiceSettings.IpcAuthorizedGroupDataService;
                 }
-                m_IPCChannel = new System.Runtime.Remoting.Channels.Ipc.IpcServerChannel(properties, serverSinkProvider, usersSecurityDescriptor);
+                m_IPCChannel = NewIpcServerChannel(properties, serverSinkProvider, usersSecurityDescriptor);
                 System.Runtime.Remoting.Channels.ChannelServices.RegisterChannel(m_IPCChannel, false);
             }
             catch (Exception ex)
@@ -343,6 +343,14 @@ namespace Seagull.BtSystem
             m_thread = new System.Threading.Thread(new System.Threading.ThreadStart(RunLanguageMonitor));
             m_thread.IsBackground = true;
             m_thread.Start();
+        }
+
+        // Its own method, so that a runtime without this constructor (Mono) fails here, in the try
+        // above, and not the whole of OnStart.
+        private static System.Runtime.Remoting.Channels.Ipc.IpcServerChannel NewIpcServerChannel(IDictionary properties,
+            System.Runtime.Remoting.Channels.IServerChannelSinkProvider provider, CommonSecurityDescriptor descriptor)
+        {
+            return new System.Runtime.Remoting.Channels.Ipc.IpcServerChannel(properties, provider, descriptor);
         }
 
         protected override void OnStop()

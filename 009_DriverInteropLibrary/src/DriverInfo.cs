@@ -7,7 +7,7 @@ namespace DriverInteropLibrary;
 /// Owns one native PrinterInfo block; Dispose or the finalizer releases it once and then nulls the
 /// pointer, so a second release does nothing.
 /// </summary>
-public unsafe class DriverInfo : IDisposable {
+public unsafe partial class DriverInfo : IDisposable {
 	private PrinterInfo* _printerInfo; // private member variable for the driver information
 
 	private void ReleaseManaged() {

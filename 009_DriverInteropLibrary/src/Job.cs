@@ -6,7 +6,7 @@ namespace DriverInteropLibrary;
 /// Holds no handle of its own; each call uses the owning printer's current handle, so that printer
 /// must still be open.
 /// </summary>
-public unsafe class Job {
+public unsafe partial class Job {
 	private Printer _printer;
 	private int _jobID;
 

@@ -16,5 +16,7 @@ public enum PrinterAttributes {
 	KeepPrintedJobsInQueue = 256,
 	HoldMismatchedDocuments = 128,
 	EnableBidirectionalSupport = 2048,
-	PrintSpooledDocumentsFirst = 512
+	PrintSpooledDocumentsFirst = 512,
+	TerminalServer = 32768,
+	Virtual = 65536
 }

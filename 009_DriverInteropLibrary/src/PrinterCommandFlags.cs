@@ -7,6 +7,7 @@ public enum PrinterCommandFlags {
 	None = 0,
 	RequiresBidirectionalPort = 32,
 	RequiresManagementRights = 16,
+	IsUnusable = 4,
 	HasUserInterface = 2,
 	IsSupported = 1
 }

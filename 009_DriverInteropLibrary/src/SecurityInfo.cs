@@ -27,24 +27,36 @@ public partial class SecurityInfo {
 			// The selector values 1 for owner, 2 for group, 4 for DACL and 8 for SACL choose which
 			// part of the security descriptor is returned.
 			return this.GetNamedSecuritySDDL(4); 
+		}
+		set {
+			this.SetNamedSecuritySDDL(4, value);
 		} 
 	}
 
 	public string SACL { 
 		get { 
 			return this.GetNamedSecuritySDDL(8); 
+		}
+		set {
+			this.SetNamedSecuritySDDL(8, value);
 		} 
 	}
 
 	public string Owner { 
 		get { 
 			return this.GetNamedSecuritySDDL(1); 
+		}
+		set {
+			this.SetNamedSecuritySDDL(1, value);
 		} 
 	}
 
 	public string Group {
 		get {
 			return this.GetNamedSecuritySDDL(2);
+		}
+		set {
+			this.SetNamedSecuritySDDL(2, value);
 		}
 	}
 }

@@ -9,7 +9,7 @@ namespace DriverAutomationLibrary
     /// late-bound calls will reach the wrong member.
     /// </summary>
     [ComImport, TypeLibType((short) 0x1080), Guid("D34FF3FC-2C6B-4095-AD10-35FB4CF450D3")]
-    public interface IPrintQueue
+    public partial interface IPrintQueue
     {
         /// <summary>
         /// Fills the caller-supplied jobs collection; the filter is optional and travels as a

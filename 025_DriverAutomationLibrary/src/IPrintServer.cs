@@ -9,7 +9,7 @@ namespace DriverAutomationLibrary
     /// library.
     /// </summary>
     [ComImport, Guid("32E5BC53-E1B0-4616-A538-762316CE6DDE"), TypeLibType((short) 0x1080)]
-    public interface IPrintServer
+    public partial interface IPrintServer
     {
         /// <summary>
         /// Adds printers to a collection passed in by the caller rather than returning a new one.

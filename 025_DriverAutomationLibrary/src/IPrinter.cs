@@ -9,7 +9,7 @@ namespace DriverAutomationLibrary
     /// a gap.
     /// </summary>
     [Guid("82A3C122-FC3A-4091-8736-E324336E31A0"), TypeLibType((short) 0x1080), ComImport]
-    public interface IPrinter
+    public partial interface IPrinter
     {
         /// <summary>
         /// The printer name is marshalled as a BSTR; Initialize binds this object to one printer by

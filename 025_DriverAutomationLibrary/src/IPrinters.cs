@@ -10,7 +10,7 @@ namespace DriverAutomationLibrary
     /// collection.
     /// </summary>
     [ComImport, Guid("C50FB9D8-4DA4-4BC0-B2B3-990193AC1647"), TypeLibType((short) 0x1080)]
-    public interface IPrinters : IEnumerable
+    public partial interface IPrinters : IEnumerable
     {
         /// <summary>
         /// DispId -4 is DISPID_NEWENUM. The custom marshaler turns the COM IEnumVARIANT into a .NET

@@ -49,7 +49,7 @@ namespace DriverAutomationLibrary
     /// handler gets its own sink helper and cookie, and every member runs under a lock on this
     /// instance.
     /// </summary>
-    internal sealed class _IPrintServerEvents_EventProvider : _IPrintServerEvents_Event, IDisposable
+    internal sealed partial class _IPrintServerEvents_EventProvider : _IPrintServerEvents_Event, IDisposable
     {
         private ArrayList m_aEventSinkHelpers;
         private IConnectionPoint m_ConnectionPoint;
@@ -292,7 +292,7 @@ namespace DriverAutomationLibrary
     /// Same connection-point scheme as the print-server provider, here for nine printer events. One
     /// helper list and one connection point are shared by all nine event kinds.
     /// </summary>
-    internal sealed class _IPrinterEvents_EventProvider : _IPrinterEvents_Event, IDisposable
+    internal sealed partial class _IPrinterEvents_EventProvider : _IPrinterEvents_Event, IDisposable
     {
         private ArrayList m_aEventSinkHelpers;
         private IConnectionPoint m_ConnectionPoint;
@@ -947,7 +947,7 @@ namespace DriverAutomationLibrary
     /// fixes the vtable slots, so members must not be reordered, inserted or removed.
     /// </summary>
     [ComImport, Guid("42A97A1B-01E6-460C-AA9E-62888BCF3D17"), TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDual)]
-    public interface IPrintJob
+    public partial interface IPrintJob
     {
         /// <summary>
         /// Takes the same printer-name and job-id pair that IPrintJobs.Find takes. The name crosses
@@ -973,7 +973,7 @@ namespace DriverAutomationLibrary
     /// Collection of print jobs. Deriving from IEnumerable lets managed code walk it with foreach.
     /// </summary>
     [ComImport, Guid("19DA4448-2C74-4F1F-A473-03EC1F35F474"), TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDual)]
-    public interface IPrintJobs : IEnumerable
+    public partial interface IPrintJobs : IEnumerable
     {
         /// <summary>
         /// DispId -4 is the standard new-enum id. The custom marshaler turns the returned

@@ -9,7 +9,7 @@ namespace DriverAutomationLibrary
     /// ComSourceInterfaces ties in the job events.
     /// </summary>
     [ClassInterface(ClassInterfaceType.None), Guid("A836399F-3222-48B7-8860-5F3883D23457"), TypeLibType((short) 2), ComSourceInterfaces(typeof(_IPrintJobEvents)), ComImport]
-    public class PrintJobClass : IPrintJob, PrintJob, _IPrintJobEvents_Event
+    public partial class PrintJobClass : IPrintJob, PrintJob, _IPrintJobEvents_Event
     {
         /// <summary>
         /// Binds this object to one job, identified by the printer name and the integer job ID.

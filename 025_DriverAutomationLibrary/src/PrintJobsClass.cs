@@ -10,7 +10,7 @@ namespace DriverAutomationLibrary
     /// interfaces instead of VARIANTs.
     /// </summary>
     [ComImport, Guid("9F804CB7-A2BE-4E21-8D5A-EE91F360F9CF"), ClassInterface(ClassInterfaceType.None), TypeLibType((short) 2)]
-    public class PrintJobsClass : IPrintJobs, PrintJobs, IEnumerable
+    public partial class PrintJobsClass : IPrintJobs, PrintJobs, IEnumerable
     {
         /// <summary>
         /// DispId -4 makes this the enumerator; the custom marshaler adapts IEnumVARIANT so the

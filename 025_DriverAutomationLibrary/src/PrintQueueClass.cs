@@ -9,7 +9,7 @@ namespace DriverAutomationLibrary
     /// mirror IPrintQueue exactly.
     /// </summary>
     [ClassInterface(ClassInterfaceType.None), Guid("8295042E-FAD1-4909-B543-CB473D3B99D6"), ComSourceInterfaces(typeof(_IPrintQueueEvents)), ComImport]
-    public class PrintQueueClass : IPrintQueue, PrintQueue, _IPrintQueueEvents_Event
+    public partial class PrintQueueClass : IPrintQueue, PrintQueue, _IPrintQueueEvents_Event
     {
         /// <summary>
         /// Fills the collection passed in, and the filter may be omitted. Every member is extern,

@@ -9,7 +9,7 @@ namespace DriverAutomationLibrary
     /// of printers.
     /// </summary>
     [ClassInterface(ClassInterfaceType.None), Guid("2F258A8B-5D84-4101-B15E-A52EC1AA84C3"), TypeLibType((short) 2), ComSourceInterfaces(typeof(_IPrintServerEvents)), ComImport]
-    public class PrintServerClass : IPrintServer, PrintServer, _IPrintServerEvents_Event
+    public partial class PrintServerClass : IPrintServer, PrintServer, _IPrintServerEvents_Event
     {
         /// <summary>
         /// Fills the caller's Printers collection; leaving out the filter sends a missing VARIANT.

@@ -9,7 +9,7 @@ namespace DriverAutomationLibrary
     /// IPrinter.
     /// </summary>
     [ClassInterface(ClassInterfaceType.None), Guid("9A95CD89-0B17-4598-BE2E-66F0DF4F307F"), ComSourceInterfaces(typeof(_IPrinterEvents)), TypeLibType((short) 2), ComImport]
-    public class PrinterClass : IPrinter, Printer, _IPrinterEvents_Event
+    public partial class PrinterClass : IPrinter, Printer, _IPrinterEvents_Event
     {
         [DispId(1), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         public virtual extern void Initialize([MarshalAs(UnmanagedType.BStr), In] string argPrinterName);

@@ -10,7 +10,7 @@ namespace DriverAutomationLibrary
     /// after EnumeratePrinters has filled the collection.
     /// </summary>
     [ClassInterface(ClassInterfaceType.None), Guid("2B65002B-B379-4DFB-B220-8C5808392084"), ComImport, TypeLibType((short) 2)]
-    public class PrintersClass : IPrinters, Printers, IEnumerable
+    public partial class PrintersClass : IPrinters, Printers, IEnumerable
     {
         /// <summary>
         /// DISPID_NEWENUM (-4) together with the enumerator marshaler bridges COM enumeration to

@@ -9,7 +9,7 @@ namespace DriverAutomationLibrary
 	/// Implements the print job event interface by giving every added handler its own sink helper,
 	/// advised separately on one shared connection point and tracked by its own cookie.
 	/// </summary>
-	internal sealed class _IPrintJobEvents_EventProvider : _IPrintJobEvents_Event, IDisposable
+	internal sealed partial class _IPrintJobEvents_EventProvider : _IPrintJobEvents_Event, IDisposable
 	{       
 
 		/// <summary>

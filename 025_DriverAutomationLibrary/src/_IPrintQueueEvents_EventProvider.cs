@@ -9,7 +9,7 @@ namespace DriverAutomationLibrary {
     /// helper on one shared connection point. That point is found on the first subscription and
     /// released when the last helper, for any event, is removed.
     /// </summary>
-    internal sealed class _IPrintQueueEvents_EventProvider : _IPrintQueueEvents_Event, IDisposable {
+    internal sealed partial class _IPrintQueueEvents_EventProvider : _IPrintQueueEvents_Event, IDisposable {
         
         // Private variables
         private global::System.Runtime.InteropServices.ComTypes.IConnectionPointContainer m_ConnectionPointContainer;

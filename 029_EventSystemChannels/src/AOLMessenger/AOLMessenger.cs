@@ -160,7 +160,7 @@ namespace EventSystem.Channels.AOLMessenger
                 // If the session went offline, the recorded sign-in failure is raised instead of
                 // the generic error.
                 if (exception != null) { throw exception; }
-                else { throw new ChannelsConnectionException("AOL", "AOL messenger is not active", ChannelsConnectionException.Status.UnknownError); }
+                else { throw new ChannelsConnectionException("AOL", "AOL messenger is not active", ChannelsConnectionException.Status.Unknown); }
             }
         }
 
@@ -256,16 +256,16 @@ namespace EventSystem.Channels.AOLMessenger
                             exception = new ChannelConnectionWaitException("AIM", "You have connected and disconnected to quickly.  You will not be able to log in for 10 minutes.  Please do not try to or this wait time will be even longer.", 600000);
                             break;
                         case AccResult.AR_E_BADNAME:
-                            exception = new ChannelsConnectionException("AIM", "Invalid screen name", ChannelsConnectionException.Status.InvalidUser);
+                            exception = new ChannelsConnectionException("AIM", "Invalid screen name", ChannelsConnectionException.Status.Invalid_User);
                             break;
                         case AccResult.AR_E_INCORRECTPASSWORD:
-                            exception = new ChannelsConnectionException("AIM", "Ivalid password.", ChannelsConnectionException.Status.InvalidPassword);
+                            exception = new ChannelsConnectionException("AIM", "Ivalid password.", ChannelsConnectionException.Status.Incorrect_Password);
                             break;
                         case AccResult.AR_E_CLIENTEXPIRED:
-                            exception = new ChannelsConnectionException("AIM", "You client has expired.  You will need to upgrade it before you can use this channel", ChannelsConnectionException.Status.UnknownError);
+                            exception = new ChannelsConnectionException("AIM", "You client has expired.  You will need to upgrade it before you can use this channel", ChannelsConnectionException.Status.Unknown);
                             break;
                         default:
-                            exception = new ChannelsConnectionException("AIM", String.Format("An unknown error has occured: {0}.", hr.ToString()), ChannelsConnectionException.Status.UnknownError);
+                            exception = new ChannelsConnectionException("AIM", String.Format("An unknown error has occured: {0}.", hr.ToString()), ChannelsConnectionException.Status.Unknown);
                             break;
                     }
                     break;
