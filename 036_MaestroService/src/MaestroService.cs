@@ -269,7 +269,7 @@ namespace Maestro.Service
                 Process proc = Process.GetCurrentProcess();
                 globalEventRouter.ApplicationPid = proc.Id.ToString();
 
-                DAL dal = new DAL();
+                DAL dal = new DriverAutomation.DALClass();
                 dal.License = "{DAL-LICENSE-KEY}";
 
                 _eventsTable = new EventsTable();
@@ -300,12 +300,12 @@ namespace Maestro.Service
 
                 _tcpChannel = new TcpChannel((IDictionary)tcpProperties, null, tcpBinaryServerSink);
 
-                ChannelServices.RegisterChannel(_tcpChannel, true);
+                ChannelServices.RegisterChannel(_tcpChannel, Channel.Secure);
 
                 Hashtable ipcProperties = new Hashtable();
                 ipcProperties["portName"] = Channel.Pipe;
                 ipcProperties["exclusiveAddressUse"] = false;
-                string groupName = SecurityInfo.LookupGroupName( SecurityGroupType.WellKnownGroup_Administrators );
+                string groupName = SecurityInfo.LookupGroupName( SecurityGroupType.Administrators );
                 ipcProperties["authorizedGroup"] = groupName;
 
                 if( Channel.Secure )
@@ -316,7 +316,7 @@ namespace Maestro.Service
                 }
     
                 _ipcChannel = new IpcChannel((IDictionary)ipcProperties, null, binaryServerSink);
-                ChannelServices.RegisterChannel(_ipcChannel, true);
+                ChannelServices.RegisterChannel(_ipcChannel, Channel.Secure);
 
                 RemotingConfiguration.CustomErrorsMode = CustomErrorsModes.Off;
                 RemotingConfiguration.RegisterWellKnownServiceType(typeof(PrintManagerService), Channel.Name, WellKnownObjectMode.SingleCall);

@@ -176,7 +176,7 @@ namespace Maestro.Service
 			row.ComputerName = MaestroService.ComputerName;
 			row.IpAddress = MaestroService.ComputerIpAddress;
 
-			IPrintServer printServer = new PrintServer();
+			IPrintServer printServer = new DriverAutomation.PrintServerClass();
 
 			row.Comment = _localComputerDescription;
 

@@ -736,7 +736,7 @@ namespace Maestro.Service
 		/// </summary>
 		private void Initialize()
 		{
-			_printServer = new PrintServerClass();
+			_printServer = new DriverAutomation.PrintServerClass();
 			_comment = _printServer.Description;
 			if (_printServer.NetworkDomain.Length > 0)
 			{
@@ -750,11 +750,11 @@ namespace Maestro.Service
 			}
 
 			// Populate the _cachedPrinters collection and create the baseline dataset
-			PrintersFilter filter = new PrintersFilterClass();
+			PrintersFilter filter = new DriverAutomation.PrintersFilterClass();
 			filter.Local = true;
 			filter.Network = false;
 			filter.Shared = false;
-			Printers printers = new PrintersClass();
+			Printers printers = new DriverAutomation.PrintersClass();
 			_printServer.EnumeratePrinters(printers, filter);
 			if (printers.Count > 0)
 			{
@@ -869,8 +869,8 @@ namespace Maestro.Service
 					// first.
 					if (cachedPrinter.SupportedPrinter)
 					{
-						PrintJobs jobs = new PrintJobsClass();
-						PrintJobsFilter filter = new PrintJobsFilterClass();
+						PrintJobs jobs = new DriverAutomation.PrintJobsClass();
+						PrintJobsFilter filter = new DriverAutomation.PrintJobsFilterClass();
 						printer.Queue.EnumerateJobs(jobs, filter);
 						for (int jobIndex = 1; jobIndex <= jobs.Count; jobIndex++)
 						{
@@ -929,7 +929,7 @@ namespace Maestro.Service
 			row.SecurityGroup = GetPrinterSecurityProperty(SecurityPropertyID.securityGroup, dilPrinter);
 			// ShareName is recorded only while the shared attribute is set. Otherwise it is an
 			// empty string, matching the handling in PrinterAttributesChanged.
-			if ((attributes & DriverInteropLibrary.PrinterAttributes.PRINTER_ATTRIBUTE_SHARED) == DriverInteropLibrary.PrinterAttributes.PRINTER_ATTRIBUTE_SHARED)
+			if ((attributes & DriverInteropLibrary.PrinterAttributes.Shared) == DriverInteropLibrary.PrinterAttributes.Shared)
 			{
 				row.ShareName = printer.ShareName;
 			}
@@ -1117,21 +1117,21 @@ namespace Maestro.Service
 			}
 
 			// Get multiple printer command flags
-			DriverInteropLibrary.PrinterCommand[] inCommands = { DriverInteropLibrary.PrinterCommand.PRINTER_COMMAND_CUT_AFTER_THIS_ITEM,
-					DriverInteropLibrary.PrinterCommand.PRINTER_COMMAND_FEED_AFTER_THIS_ITEM,
-					DriverInteropLibrary.PrinterCommand.PRINTER_COMMAND_FLUSH_CACHED_DATA,
-					DriverInteropLibrary.PrinterCommand.PRINTER_COMMAND_RESET,
-					DriverInteropLibrary.PrinterCommand.PRINTER_COMMAND_CALIBRATE,
-					DriverInteropLibrary.PrinterCommand.PRINTER_COMMAND_PRINT_CONFIGURATION,
-					DriverInteropLibrary.PrinterCommand.PRINTER_COMMAND_TEST_INTERNAL,
-					DriverInteropLibrary.PrinterCommand.PRINTER_COMMAND_PRINT_FILE_LIST,
-					DriverInteropLibrary.PrinterCommand.PRINTER_COMMAND_PRINT_FONT_LIST,
-					DriverInteropLibrary.PrinterCommand.PRINTER_COMMAND_PRINT_FORMAT_LIST,
-					DriverInteropLibrary.PrinterCommand.PRINTER_COMMAND_PRINT_GRAPHICS_LIST,
-					DriverInteropLibrary.PrinterCommand.PRINTER_COMMAND_PRINT_SUPPORTED_FONTS,
-					DriverInteropLibrary.PrinterCommand.PRINTER_COMMAND_PRINT_SUPPORTED_BAR_CODES,
-					DriverInteropLibrary.PrinterCommand.PRINTER_COMMAND_PRINT_SENSOR_PROFILE,
-					DriverInteropLibrary.PrinterCommand.PRINTER_COMMAND_SET_LABEL_LENGTH
+			DriverInteropLibrary.PrinterCommand[] inCommands = { DriverInteropLibrary.PrinterCommand.Cut,
+					DriverInteropLibrary.PrinterCommand.Feed,
+					DriverInteropLibrary.PrinterCommand.FlushCache,
+					DriverInteropLibrary.PrinterCommand.Reset,
+					DriverInteropLibrary.PrinterCommand.Calibrate,
+					DriverInteropLibrary.PrinterCommand.PrintConfiguration,
+					DriverInteropLibrary.PrinterCommand.TestInternal,
+					DriverInteropLibrary.PrinterCommand.PrintFileList,
+					DriverInteropLibrary.PrinterCommand.PrintFontList,
+					DriverInteropLibrary.PrinterCommand.PrintFormatList,
+					DriverInteropLibrary.PrinterCommand.PrintGraphicsList,
+					DriverInteropLibrary.PrinterCommand.PrintSupportedFonts,
+					DriverInteropLibrary.PrinterCommand.PrintSupportedBarCodes,
+					DriverInteropLibrary.PrinterCommand.PrintSensorProfile,
+					DriverInteropLibrary.PrinterCommand.SetLabelLength
 				};
 			// The result array follows the order of inCommands, so index 0 is cut and index 14 is
 			// set label length. Both lists must change together.
@@ -1985,7 +1985,7 @@ namespace Maestro.Service
 							row.Attributes = (uint)newAttributes;
 
 							// Was the shared state changed
-							bool? newSharedCondition = GetAttributeStateChange(oldAttributes, newAttributes, DriverInteropLibrary.PrinterAttributes.PRINTER_ATTRIBUTE_SHARED);
+							bool? newSharedCondition = GetAttributeStateChange(oldAttributes, newAttributes, DriverInteropLibrary.PrinterAttributes.Shared);
 							if (newSharedCondition != null)
 							{
 								if ((bool)newSharedCondition)
@@ -2013,7 +2013,7 @@ namespace Maestro.Service
 				if (rowFound)
 				{
 					// Add events that only have two possible conditions based upon presence of attribute
-					bool? newFlagStatus = GetAttributeStateChange(oldAttributes, newAttributes, DriverInteropLibrary.PrinterAttributes.PRINTER_ATTRIBUTE_QUEUED);
+					bool? newFlagStatus = GetAttributeStateChange(oldAttributes, newAttributes, DriverInteropLibrary.PrinterAttributes.PrintAfterLastPageSpooled);
 					if (newFlagStatus != null)
 					{
 						if ((bool)newFlagStatus)
@@ -2026,7 +2026,7 @@ namespace Maestro.Service
 						}
 					}
 
-					newFlagStatus = GetAttributeStateChange(oldAttributes, newAttributes, DriverInteropLibrary.PrinterAttributes.PRINTER_ATTRIBUTE_TS);
+					newFlagStatus = GetAttributeStateChange(oldAttributes, newAttributes, DriverInteropLibrary.PrinterAttributes.TerminalServer);
 					if (newFlagStatus != null)
 					{
 						if ((bool)newFlagStatus)
@@ -2039,7 +2039,7 @@ namespace Maestro.Service
 						}
 					}
 
-					newFlagStatus = GetAttributeStateChange(oldAttributes, newAttributes, DriverInteropLibrary.PrinterAttributes.PRINTER_ATTRIBUTE_PUBLISHED);
+					newFlagStatus = GetAttributeStateChange(oldAttributes, newAttributes, DriverInteropLibrary.PrinterAttributes.ListInDirectoryService);
 					if (newFlagStatus != null)
 					{
 						if ((bool)newFlagStatus)
@@ -2053,10 +2053,10 @@ namespace Maestro.Service
 					}
 
 					// Add the generic printer attribute change event for every attribute not reported above.
-					DriverInteropLibrary.PrinterAttributes printerChangedMask = ~(DriverInteropLibrary.PrinterAttributes.PRINTER_ATTRIBUTE_SHARED |
-																			DriverInteropLibrary.PrinterAttributes.PRINTER_ATTRIBUTE_QUEUED |
-																			DriverInteropLibrary.PrinterAttributes.PRINTER_ATTRIBUTE_TS |
-																			DriverInteropLibrary.PrinterAttributes.PRINTER_ATTRIBUTE_PUBLISHED);
+					DriverInteropLibrary.PrinterAttributes printerChangedMask = ~(DriverInteropLibrary.PrinterAttributes.Shared |
+																			DriverInteropLibrary.PrinterAttributes.PrintAfterLastPageSpooled |
+																			DriverInteropLibrary.PrinterAttributes.TerminalServer |
+																			DriverInteropLibrary.PrinterAttributes.ListInDirectoryService);
 					DriverInteropLibrary.PrinterAttributes oldMaskedAttributes = oldAttributes & printerChangedMask;
 					DriverInteropLibrary.PrinterAttributes newMaskedAttributes = newAttributes & printerChangedMask;
 					if (newMaskedAttributes != oldMaskedAttributes)
@@ -2568,7 +2568,7 @@ namespace Maestro.Service
 
 				printerName = PrinterUtility.StripComputerName(printerName);
 				String printerPath = PrinterUtility.PrinterPath(printerName);
-				Printer printer = new PrinterClass();
+				Printer printer = new DriverAutomation.PrinterClass();
 				printer.Initialize(printerPath);
 
 				string printerGuid = GetPrinterGuid(printerName);
@@ -2711,7 +2711,7 @@ namespace Maestro.Service
 			}
 
 			// Printer is virtual
-			if ((printerAttributes & DriverInteropLibrary.PrinterAttributes.PRINTER_ATTRIBUTE_VIRTUAL) == DriverInteropLibrary.PrinterAttributes.PRINTER_ATTRIBUTE_VIRTUAL)
+			if ((printerAttributes & DriverInteropLibrary.PrinterAttributes.Virtual) == DriverInteropLibrary.PrinterAttributes.Virtual)
 			{
 				return false;
 			}

@@ -7,6 +7,8 @@ using System.Xml;
 using Maestro.Library.Scripting.Interpreter;
 using DriverInteropLibrary;
 using DriverAutomationLibrary;
+using Printer = DriverInteropLibrary.Printer;
+using PrinterCommand = DriverInteropLibrary.PrinterCommand;
 using EventSystem;
 using System.Runtime.InteropServices;
 
@@ -159,7 +161,7 @@ namespace Maestro.Service
 
             // Domain machines report their domain and DNS names, and all others report their
             // workgroup; the two sets of attributes never both appear.
-            PrintServer printServer = new PrintServerClass();
+            PrintServer printServer = new DriverAutomation.PrintServerClass();
             if (printServer.NetworkDomain.Length > 0)
             {
                 xw.WriteAttributeString("Domain", printServer.NetworkDomain);
@@ -280,7 +282,7 @@ namespace Maestro.Service
 
                     if (CurrentPrinter != null)
                     {
-                        PrintJob job = new PrintJobClass();
+                        PrintJob job = new DriverAutomation.PrintJobClass();
 
                         try
                         {
@@ -391,13 +393,13 @@ namespace Maestro.Service
                 case PrinterStatusFlags.TonerLow:
                     statusString = "TonerLow";
                     break;
-                case PrinterStatusFlags.NotEnoughToner:
+                case PrinterStatusFlags.NoToner:
                     statusString = "NoToner";
                     break;
                 case PrinterStatusFlags.PagePunt:
                     statusString = "PagePunt";
                     break;
-                case PrinterStatusFlags.UserInterventionRequired:
+                case PrinterStatusFlags.UserIntervention:
                     statusString = "UserIntervention";
                     break;
                 case PrinterStatusFlags.OutOfMemory:

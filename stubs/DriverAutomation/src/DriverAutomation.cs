@@ -11,6 +11,11 @@ using Spooler;
 
 namespace DriverAutomation
 {
+	public class DALClass : DAL
+	{
+		public string License { get; set; }
+	}
+
 	public class PrintServerClass : PrintServer
 	{
 		public string Name { get { return Environment.MachineName; } }
