@@ -381,6 +381,9 @@ namespace BatchMaker
         licensedTaskManager.TaskManager.TaskEngines[0].VisibleWindows = showBartenderDialogs ? VisibleWindows.Tasks : VisibleWindows.None;
 
         licensedTaskManager.TaskManager.TaskQueue.QueueTaskAndWait(task, -1);
+
+        //Task is done, stop the engines if none follows within the idle period
+        m_idleTimer.Start();
       }
     }
   }

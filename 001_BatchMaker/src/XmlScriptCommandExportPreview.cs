@@ -6,7 +6,7 @@ namespace BatchMaker
 	[System.Diagnostics.DebuggerStepThroughAttribute()]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
 	[System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
-	public class XmlScriptCommandExportPreview {
+	public partial class XmlScriptCommandExportPreviewLabel {
 		
 		private string folderField;
 		
