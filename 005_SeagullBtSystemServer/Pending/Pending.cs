@@ -1,6 +1,5 @@
-// Temporary: members that 005 calls in libraries other issues are still writing. Each goes once its
-// owner's library lands (then 005 references that library instead).
-//  - Seagull.Librarian.RepositoryClientSupport (the Librarian issue)
+// Stands in for the file vault's client library (Seagull.Librarian.RepositoryClientSupport), which is not in
+// the repo: the data service reaches no vault here.
 using System;
 
 namespace Seagull.Librarian

@@ -219,7 +219,7 @@ namespace Librarian
                     localTopLevelFolder = localPath.Substring(0, slashIndex);
                 }
 
-                if (Directory.Exists(localPath))
+                if (System.IO.Directory.Exists(localPath))
                 {
                     string[] localFiles = GetLocalFiles(localPath).ToArray();
                     foreach (string localFile in localFiles)
@@ -670,7 +670,7 @@ namespace Librarian
         {
             List<string> files = new List<string>();
 
-            string[] filePaths = Directory.GetFiles(directory, "*.*", SearchOption.AllDirectories);
+            string[] filePaths = System.IO.Directory.GetFiles(directory, "*.*", SearchOption.AllDirectories);
 
             foreach (string path in filePaths)
             {

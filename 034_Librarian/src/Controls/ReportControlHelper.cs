@@ -810,7 +810,7 @@ namespace Librarian.Controls
 
         private bool[] _hiddenByGroup;
 
-        public void GroupBy(int[] groupOrder)
+        public void GroupBy(params int[] groupOrder)
         {
             // The array is sized once, from the column count at the first call; it records for
             // each column whether it was visible before it was hidden for grouping.

@@ -1606,9 +1606,9 @@ namespace Librarian.Files
                 try
                 {
                     // Explicitly setup the directory tree - sometimes WriteAllBytes fails if directory doesn't exist even though docs say otherwise.
-                    if (!Directory.Exists(Path.GetDirectoryName(tempLocation)))
+                    if (!System.IO.Directory.Exists(Path.GetDirectoryName(tempLocation)))
                     {
-                        Directory.CreateDirectory(Path.GetDirectoryName(tempLocation));
+                        System.IO.Directory.CreateDirectory(Path.GetDirectoryName(tempLocation));
                     }
                     File.WriteAllBytes(tempLocation, file.FileData);
                     Utility.OpenFile(tempLocation, string.Empty);
@@ -1684,7 +1684,7 @@ namespace Librarian.Files
         private void fileReportControl_OLEDragDrop(object sender, AxXtremeReportControl._DReportControlEvents_OLEDragDropEvent e)
         {
             //if this is a drag from moving files, do nothing.
-            if (DragTracker.Source == DragTracker.SourceType.None)
+            if (DragTracker.Source == DragTracker.SourceType.Unknown)
             {
                 // This runs only when DragTracker.Source is None, meaning no in-app drag was
                 // recorded. Dropped files go into the folder this pane lists.

@@ -352,7 +352,7 @@ namespace Librarian.History
 
 		private void historyMenu_GetRevision_Click(object sender, EventArgs e)
 		{
-			if (!VaultManagerForm.HasPermission(VaultManagerForm.GET_REVISION))
+			if (!VaultManagerForm.HasPermission(SecurityActions.Read))
 				return;
 
 			RepositoryClientSupport rcs = new RepositoryClientSupport();
@@ -361,7 +361,7 @@ namespace Librarian.History
 			// permission as well.
 			if (state != null && state.Published == false)
 			{
-				if (!VaultManagerForm.HasPermission(VaultManagerForm.GET_WORKING_REVISION))
+				if (!VaultManagerForm.HasPermission(SecurityActions.CheckOut))
 				{
 					return;
 				}
@@ -399,7 +399,7 @@ namespace Librarian.History
 		{
 			// A click outside any row cancels the menu. The visibility checks below still run, and
 			// they read CurrentSelection.
-			if (_reportHelper.ContextMenuZone == MouseZones.None)
+			if (_reportHelper.ContextMenuZone == ReportControlHelper<string>.MenuZone.Nowhere)
 				e.Cancel = true;
 
 			// Rollback is offered only when there are at least two records and the selected
@@ -451,7 +451,7 @@ namespace Librarian.History
 
 		private void historyMenu_EditComment_Click(object sender, EventArgs e)
 		{
-			if (!VaultManagerForm.HasPermission(VaultManagerForm.SUBMIT))
+			if (!VaultManagerForm.HasPermission(LibrarianPermissions.Write))
 			{
 				return;
 			}
@@ -622,13 +622,13 @@ namespace Librarian.History
 				// A revision with no workflow state is treated like a published one.
 				if (state == null || state.Published)
 				{
-					if (VaultManagerForm.HasPermission(VaultManagerForm.GET_REVISION))
+					if (VaultManagerForm.HasPermission(SecurityActions.Read))
 					{
 						OpenVaultItem(selectedItem);
 					}
 				}
 				else {
-					if (VaultManagerForm.HasPermission(VaultManagerForm.GET_WORKING_REVISION))
+					if (VaultManagerForm.HasPermission(SecurityActions.CheckOut))
 					{
 						OpenVaultItem(selectedItem);
 					}

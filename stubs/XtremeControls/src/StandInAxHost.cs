@@ -55,15 +55,16 @@ namespace XtremeControls
 			// Focus goes to the stand-in: AxHost takes no keyboard input here.
 			SetStyle(ControlStyles.Selectable, false);
 			AttachInterfaces();
-			CreateSink();
 			if (standIn is IEventSource source)
 			{
-				// The wrapper keeps its sink in a field; the connection point cannot be made here.
+				// The wrapper's CreateSink would make a connection point, whose finalizer throws under
+				// Mono and ends the process: make the wrapper's sink here and hand it to the stand-in.
 				foreach (FieldInfo field in GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
 				{
-					object value = field.GetValue(this);
-					if (source.Events.IsInstanceOfType(value))
+					if (source.Events.IsAssignableFrom(field.FieldType))
 					{
+						object value = Activator.CreateInstance(field.FieldType, this);
+						field.SetValue(this, value);
 						source.Sink = value;
 					}
 				}
