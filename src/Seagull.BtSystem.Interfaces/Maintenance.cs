@@ -174,3 +174,15 @@ namespace Seagull.BtSystem
 		}
 	}
 }
+
+namespace Seagull.BtSystem.Interfaces.Enumeration
+{
+	/// <summary>
+	/// The outcome of a backup, restore or maintenance run. It ranks after the run statuses of a
+	/// plan still in process, so a plan whose run status is past Failed has finished.
+	/// </summary>
+	public enum BackupRestoreMaintActionResult
+	{
+		Failed = EPlanRunStatus.InProgress
+	}
+}

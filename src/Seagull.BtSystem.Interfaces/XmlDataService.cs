@@ -271,6 +271,8 @@ namespace Seagull.BtSystem
 		public DayOfWeek Weekday;
 		public DateTime ScheduledTime;
 		public MessagesType Messages;
+		[XmlArrayItem("Action")]
+		public DataServiceMaintenanceTasksTaskActionType[] Actions;
 
 		public object Clone()
 		{

@@ -7,6 +7,8 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Seagull.BtSystem.BtStringResources;
+using Seagull.BtSystem.Diagnostics;
+using Seagull.BtSystem.Server;
 
 namespace Seagull.BtSystem.UI
 {
@@ -151,6 +153,19 @@ namespace Seagull.BtSystem.UI
 			{
 				return false;
 			}
+		}
+
+		/// <summary>
+		/// An error message of this program, from this computer.
+		/// </summary>
+		public static PmtMessage CreateError(string message, MsgNum number)
+		{
+			return new UiException(message, number).PmtMessage;
+		}
+
+		public static PmtMessage CreateError(Exception exception, MsgNum number)
+		{
+			return CreateError(exception.Message, number);
 		}
 
 		public static Image ConvertBytesToImage(byte[] bytes)
