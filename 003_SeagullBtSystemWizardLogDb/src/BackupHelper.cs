@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using Seagull.BtSystem.Client;
+using Seagull.BtSystem.Interfaces.Enumeration;
 using Seagull.BtSystem.Support;
 using Seagull.BtSystem.UI;
 

@@ -82,9 +82,8 @@ namespace Seagull.BtSystem.Wizard.LogDb
                 {
                     return m_sServer;
                 }
-                // Example: server "PC1" with instance "BARTENDER" gives "PC1\BARTENDER" on
-                // Windows.
-                return m_sServer + Path.DirectorySeparatorChar + m_sInstance;
+                // Example: server "PC1" with instance "BARTENDER" gives "PC1\BARTENDER".
+                return m_sServer + '\\' + m_sInstance;
             }
             set
             {
@@ -138,9 +137,9 @@ namespace Seagull.BtSystem.Wizard.LogDb
             }
 
             // Only the first two parts are used; anything after a second separator is dropped.
-            if (sTemp.IndexOf(Path.DirectorySeparatorChar) >= 0)
+            if (sTemp.IndexOf('\\') >= 0)
             {
-                string[] asParts = sTemp.Split(Path.DirectorySeparatorChar);
+                string[] asParts = sTemp.Split('\\');
                 ServerName = asParts[0];
                 InstanceName = asParts[1];
                 return;
@@ -160,7 +159,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
             }
             // Leading and trailing separators and whitespace are stripped, so "\PC1\ " becomes
             // "PC1".
-            sOutput = sInput.Trim(new char[] { Path.DirectorySeparatorChar, ' ', '\t', '\r', '\n' });
+            sOutput = sInput.Trim(new char[] { '\\', ' ', '\t', '\r', '\n' });
         }
     }
 }

@@ -126,7 +126,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
             m_shown = false;
             m_autoIncrease = false;
             m_state = ThreadState.Initialized;
-            Icon = Resources.Database_Setup;
+            Icon = Seagull.BtSystem.UI.Properties.Resources.Database_Setup;
         }
 
         //============================================================================

@@ -413,6 +413,15 @@ namespace Seagull.BtSystem.Wizard.LogDb {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to The Data Service can access the database..
+        /// </summary>
+        internal static string IDS_WIZARD_VALIDATED {
+            get {
+                return ResourceManager.GetString("IDS_WIZARD_VALIDATED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Username:.
         /// </summary>
         internal static string IDS_WIZARD_USERNAME {

@@ -53,7 +53,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
 		/// Ends in a backslash, so file names can be appended directly.
 		/// </summary>
 		private static readonly string						m_defaultLogPath					= Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + @"\Seagull\System\";
-		private static readonly char[]						m_dataSourceTrimChars				= new char[] {Path.DirectorySeparatorChar, ' '};
+		private static readonly char[]						m_dataSourceTrimChars				= new char[] {'\\', ' '};
 		private static readonly Peer						m_defaultPeer						= new Peer( Utils.LocalMachineName );
 		/// <summary>
 		/// One leading ASCII letter, then 0 to 19 word characters, '@', '#' or '_', for 1 to 20

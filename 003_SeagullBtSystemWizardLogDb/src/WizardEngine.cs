@@ -587,7 +587,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
                         Exception refreshError = null;
                         // Failure to refresh is logged but does not fail the setup, since the
                         // properties were already submitted.
-                        m_helper.DataServiceConnection.RefreshMaintanancePlans(ref refreshError);
+                        m_helper.DataServiceConnection.RefreshMaintanancePlans(out refreshError);
                         if (refreshError != null)
                         {
                             m_Logger.Error(BtStrings.IDS_ERROR, refreshError.Message);

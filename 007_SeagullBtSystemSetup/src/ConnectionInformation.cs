@@ -128,14 +128,14 @@ namespace Seagull.BtSystem.Setup
         public void UpdateValues(string serverName, string dbName, bool? dbIsSet, float? dbVersion, ConnectionStatus connStatus)
         {
             // while we could save just the name as given, we display the machine name for clarity
-            int result = serverName.IndexOf(Path.DirectorySeparatorChar);
+            int result = serverName.IndexOf('\\');
             if (result == -1 && Utils.EqualInvariantCultureIgnoreCase(serverName, LOCALHOST))
             {
                 m_logServer = Utils.LocalMachineName;
             }
             else if (result != -1 && Utils.EqualInvariantCultureIgnoreCase(serverName.Substring(0, result), LOCALHOST))
             {
-                m_logServer = Utils.LocalMachineName + Path.DirectorySeparatorChar +
+                m_logServer = Utils.LocalMachineName + '\\' +
                     serverName.Substring(result + 1);
             }
             else

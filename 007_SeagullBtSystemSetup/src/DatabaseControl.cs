@@ -283,7 +283,7 @@ namespace Seagull.BtSystem.Setup
 
         private void SetMaxFreeSpace()
         {
-            string path = Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.System));
+            string path = Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.System) + Path.DirectorySeparatorChar);
 
             // A 256 GB system drive (274,877,906,944 bytes) gives a maximum of 262,144 MB.
             DriveInfo drive = new DriveInfo(path);

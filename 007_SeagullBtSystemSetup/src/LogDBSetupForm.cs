@@ -313,7 +313,7 @@ namespace Seagull.BtSystem.Setup
                 if (m_ClientHelper.DataServiceConnection != null)
                 {
                     Exception ex = null;
-                    m_ClientHelper.DataServiceConnection.RefreshMaintanancePlans(ref ex);
+                    m_ClientHelper.DataServiceConnection.RefreshMaintanancePlans(out ex);
                 }
                 DialogResult = DialogResult.OK;
             }
@@ -534,7 +534,7 @@ namespace Seagull.BtSystem.Setup
                     // The named instance is dropped before comparing, so "srv01\sqlexpress" is
                     // compared as "srv01". Both sides are lower-cased: the machine name was
                     // lowered in the constructor.
-                    int ind = ds.IndexOf(Path.DirectorySeparatorChar);
+                    int ind = ds.IndexOf('\\');
                     if (ind != -1)
                     {
                         ds = ds.Substring(0, ind);
@@ -863,9 +863,9 @@ namespace Seagull.BtSystem.Setup
                     bool passwprdExpired = false;
                     // The database is tested only when the settings say it is set up. Otherwise
                     // the status stays NotConnected.
-                    if (bDbConfigured.Value == true && m_ClientHelper.TestDbAccess(m_ClientHelper.ConnectionStr, ref passwprdExpired))
+                    if (bDbConfigured.Value == true && m_ClientHelper.TestDbAccess(m_ClientHelper.ConnectionStr, out passwprdExpired))
                     {
-                        connectStatus = ConnectionStatus.Connected;
+                        connectStatus = ConnectionStatus.OK;
                     }
                 }
 

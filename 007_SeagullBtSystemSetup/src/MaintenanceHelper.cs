@@ -448,7 +448,7 @@ namespace Seagull.BtSystem.Setup
             // name is appended to the archive path with no separator added here.
             if (string.IsNullOrEmpty(m_sBackupPath))
             {
-                Utils.GetArchivePath(out m_sBackupPath);
+                Utils.GetArchivePath(ref m_sBackupPath);
                 m_sBackupPath += cnsBackupFile;
             }
             else
@@ -466,7 +466,7 @@ namespace Seagull.BtSystem.Setup
                     string str = SeagullMessage.GetFormat(msg);
                     LogPublisher.Error((int)msg, str, sDirPath);
 
-                    Utils.GetArchivePath(out m_sBackupPath);
+                    Utils.GetArchivePath(ref m_sBackupPath);
                     m_sBackupPath += cnsBackupFile;
 
                     // The fallback path is split again so it receives the same timestamp as a

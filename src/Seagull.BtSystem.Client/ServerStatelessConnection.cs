@@ -20,8 +20,6 @@ namespace Seagull.BtSystem.Client
 	{
 		private const string DataSource = "data source";
 		private const string InitialCatalog = "initial catalog";
-		/// <summary>In seconds; used where a caller passes a negative timeout.</summary>
-		private const int DefaultTimeout = 15;
 
 		private static readonly Settings s_settings = new Settings();
 		private static readonly object s_channelLock = new object();
@@ -72,20 +70,16 @@ namespace Seagull.BtSystem.Client
 			}
 		}
 
-		private static int Timeout(int timeout)
-		{
-			return timeout < 0 ? DefaultTimeout : timeout;
-		}
-
 		/// <summary>
 		/// The service's settings document; null when the service can't be reached, unless
-		/// throwOnError asks for the reason. connectToDb also reads the database version.
+		/// throwOnError asks for the reason. connectToDb also reads the database version. A timeout
+		/// (seconds) of 0 or less keeps the connection string's own, as everywhere here.
 		/// </summary>
 		public XmlDataService GetDataServiceOptions(bool connectToDb, int connectionTimeout, bool throwOnError = false)
 		{
 			try
 			{
-				return XmlDataService.Deserialize(DataServices.GetProperties().GetServiceProperties(connectToDb, Timeout(connectionTimeout), null));
+				return XmlDataService.Deserialize(DataServices.GetProperties().GetServiceProperties(connectToDb, connectionTimeout, null));
 			}
 			catch (Exception)
 			{
@@ -102,7 +96,7 @@ namespace Seagull.BtSystem.Client
 		public SetPropertiesResult SetServiceProperties(string xmlNew, string xmlOld, int connectionTimeout)
 		{
 			PropertiesActions action = xmlOld == null ? PropertiesActions.Replace : PropertiesActions.UseDiff;
-			return DataServices.GetProperties().SetServiceProperties(xmlNew, xmlOld, action, Timeout(connectionTimeout), null);
+			return DataServices.GetProperties().SetServiceProperties(xmlNew, xmlOld, action, connectionTimeout, null);
 		}
 
 		internal IServerProperties GetProperties()
@@ -220,7 +214,7 @@ namespace Seagull.BtSystem.Client
 		{
 			try
 			{
-				return Maintenance.GetScheduledPlanInfo(planId, Timeout(timeout));
+				return Maintenance.GetScheduledPlanInfo(planId, timeout);
 			}
 			catch (Exception e)
 			{
@@ -230,12 +224,12 @@ namespace Seagull.BtSystem.Client
 		}
 
 		/// <summary>
-		/// With the default database timeout, whatever the priority.
+		/// With the connection string's own timeout, whatever the priority.
 		/// </summary>
 		public DbMaintenanceInfo GetScheduledPlanInfo(int planId, DbMaintenanceInfo.MaintenancePriority priority, out Exception exception)
 		{
 			exception = null;
-			return GetScheduledPlanInfo(planId, DefaultTimeout, ref exception);
+			return GetScheduledPlanInfo(planId, -1, ref exception);
 		}
 
 		/// <summary>
