@@ -8,7 +8,7 @@ using DevExpress.XtraEditors;
 using Seagull.BtSystem;
 using Seagull.DataViewer.DataAccess;
 using Seagull.DataViewer.ProductSupport;
-using Seagull.DataViewer.Support;
+using static Seagull.DataViewer.Support;
 using Seagull.DataViewer.BinarySupport;
 using Seagull.DataViewer.Archive;
 using Seagull.DataViewer.About;

@@ -830,14 +830,14 @@ namespace Seagull.DataViewer.BarTender
 
         private void OnGridLabelsGotFocus(object sender, EventArgs e)
         {
-            if (d == null)
+            if (LabelRowChanged == null)
             {
                 return;
             }
 
             GridView labelGridView = sender as GridView;
             LabelObject labelObject = labelGridView.GetRow(labelGridView.FocusedRowHandle) as LabelObject;
-            d(labelObject);
+            LabelRowChanged(labelObject);
         }
 
         private void OnGridViewRegistered(object sender, ViewOperationEventArgs e)
@@ -865,7 +865,7 @@ namespace Seagull.DataViewer.BarTender
                     SRepositoryItemLookup.SetDataSource(gridView.Columns[colResponse.FieldName],
                         typeof(MessagesResponse), dbXpoConnection);
                     SRepositoryItemLookup.SetDataSource(gridView.Columns[colType.FieldName],
-                        typeof(MessageType), dbXpoConnection);
+                        typeof(DataAccess.MessageType), dbXpoConnection);
                 }
             }
             catch { }
@@ -887,7 +887,7 @@ namespace Seagull.DataViewer.BarTender
                     return;
                 }
 
-                d(labelObject);
+                LabelRowChanged(labelObject);
             }
             catch (Exception)
             {
@@ -914,9 +914,9 @@ namespace Seagull.DataViewer.BarTender
                     return;
                 }
 
-                if (d != null)
+                if (LabelRowChanged != null)
                 {
-                    d(labelObject);
+                    LabelRowChanged(labelObject);
                 }
             }
             catch (Exception)

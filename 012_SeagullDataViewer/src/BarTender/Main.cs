@@ -34,7 +34,7 @@ namespace Seagull.DataViewer.BarTender
         /// <summary>
         /// Filter choices identified by position, numbered 0 to 4 with no gaps, with
         /// IndexFilterCustom last. m_viewIndex starts at 0, which is IndexFilterAllJobs. That
-        /// matches the FilterTypes.AllJobs start value of m_lastFilter.
+        /// matches the FilterTypes.All start value of m_lastFilter.
         /// </summary>
         const int IndexFilterAllJobs =		0;
         const int IndexFilterCancelled =	1;
@@ -74,10 +74,10 @@ namespace Seagull.DataViewer.BarTender
         int                     m_timeSpanIndex = 0;
         int                     m_viewIndex = 0;
         /// <summary>
-        /// Starts on FilterTypes.AllJobs, the same choice that index 0 names in the filter
+        /// Starts on FilterTypes.All, the same choice that index 0 names in the filter
         /// constants above.
         /// </summary>
-        FilterTypes             m_lastFilter = FilterTypes.AllJobs;
+        FilterTypes             m_lastFilter = FilterTypes.All;
         DelegateCriteria        m_criteriaHandler = null;
         bool                    m_loadingGrid = false;
         bool                    m_filterFocused = false;

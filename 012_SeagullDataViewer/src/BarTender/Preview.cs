@@ -15,7 +15,7 @@ namespace Seagull.DataViewer.BarTender
     using Seagull.BtSystem.UI;
     using Seagull.DataViewer.DataAccess;
     using Seagull.DataViewer.Properties;
-    using Seagull.DataViewer.Support;
+    using static Seagull.DataViewer.Support;
 
     using DevExpress.Data.Filtering;
     using DevExpress.Xpo;

@@ -9,6 +9,7 @@ using Seagull.DataViewer.DataAccess;
 using Seagull.BtSystem.BtStringResources;
 using Seagull.BtSystem.DevExpressUtil;
 using DevExpress.XtraLayout;
+using DevExpress.XtraLayout.Utils;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.Xpo;
 using DevExpress.XtraNavBar;
@@ -740,9 +741,9 @@ namespace Seagull.DataViewer.InventoryEvents
             // Any failure gives an empty string, which means no tooltip text.
             try
             {
-                PrinterEvent ev
+                InventoryEvent ev
                     = m_inventoryEventView.GetRow(rowHandle)
-                    as PrinterEvent;
+                    as InventoryEvent;
                 Session session = XpoDbConnection.Instance.GetSession(false);
                 Server server = session.GetObjectByKey<Server>(ev.ComputerId);
                 return Server.GetServerTooltip(server);

@@ -8,7 +8,7 @@ using Seagull.DataViewer.DataAccess;
 using Seagull.DataViewer.Maestro.Properties;
 using Seagull.DataViewer.Preferences;
 using Seagull.DataViewer.Printing;
-using Seagull.DataViewer.Support;
+using static Seagull.DataViewer.Support;
 using Seagull.DataViewer.Log;
 
 namespace Seagull.DataViewer.MaestroJobs

@@ -127,7 +127,7 @@ namespace Seagull.DataViewer.MaestroJobs {
 		private Stream LoadXslFromResources() {
 			try {
 				var xsl = string.Empty;
-				var path = Application.StartupPath + @"\MaestroJobsOverview.xsl";
+				var path = System.Windows.Forms.Application.StartupPath + @"\MaestroJobsOverview.xsl";
 				if (File.Exists(path)) {
 					using (var file = new FileStream(path, FileMode.Open)) {
 						using (var fileReader = new StreamReader(file)) {

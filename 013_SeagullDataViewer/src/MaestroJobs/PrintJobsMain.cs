@@ -385,7 +385,7 @@ namespace Seagull.DataViewer.MaestroJobs
             this.m_categoryLookup.DisplayMember = "Localized";
             this.m_categoryLookup.Name = "m_categoryLookup";
             this.m_categoryLookup.NoneText = "Unknown";
-            this.m_categoryLookup.ValueMember = "StringId";
+            this.m_categoryLookup.ValueMember = "StringID";
             this.m_categoryLookup.View = this.gridView3;
             // 
             // gridView3

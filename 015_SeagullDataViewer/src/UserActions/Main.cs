@@ -26,7 +26,7 @@ using Seagull.BtSystem.UI;
 using Seagull.BtSystem.Support;
 using Seagull.DataViewer.Plugin;
 using Seagull.DataViewer.DataAccess;
-using Seagull.DataViewer.Support;
+using static Seagull.DataViewer.Support;
 using Seagull.DataViewer.UI;
 using Seagull.DataViewer.Reprint.Support;
 using Seagull.Security;
@@ -1407,7 +1407,7 @@ namespace Seagull.DataViewer.UserActions {
                 overallFilter = CreateFilterString();
             }
             else {
-                string timeCriteria = ViewerPluginHelper.CreateFilterString(m_plugin.CurrentTimeSpan, "ActionDateTime");
+                string timeCriteria = ViewerPluginHelper.CreateFilterString(m_plugin.CurrentTimeSpan, "UTC");
                 string filterCriteria = CreateFilterString(m_plugin.CurrentFilterType);
                 if (filterCriteria != "" && timeCriteria != "") {
                     StringBuilder s = new StringBuilder();

@@ -5,6 +5,7 @@ using DevExpress.XtraNavBar;
 
 using Seagull.BtSystem.Support;
 using Seagull.BtSystem.BtStringResources;
+using BtStringResources = Seagull.BtSystem.BtStringResources;
 using Seagull.BtSystem.UI;
 
 using Seagull.DataViewer.DataAccess;
@@ -29,9 +30,9 @@ namespace Seagull.DataViewer.BarTender.Reprint
         //
         //  Member Vars
         //
-        private Seagull.DataViewer.Reprint.Main       m_mainControl   = null;
+        private Seagull.DataViewer.BarTender.Main       m_mainControl   = null;
         private Seagull.DataViewer.Reprint.ReprintDetails  m_detailControl = null;
-        private Seagull.DataViewer.Reprint.Preview    m_previewControl = null;
+        private Seagull.DataViewer.BarTender.Preview    m_previewControl = null;
 
         private FilterTypes m_currentFilterType = FilterTypes.All;
 
@@ -387,7 +388,7 @@ namespace Seagull.DataViewer.BarTender.Reprint
         //
         //  Event handling
         //
-        private void m_previewControl_OnLabelChanged( Label label )
+        private void m_previewControl_OnLabelChanged( DataAccess.Label label )
         {
             try 
             {
