@@ -23,7 +23,9 @@ namespace Maestro.Tests
 		[Fact]
 		public void DetectPeersQueriesThisComputerAndForgetPeersRemovesIt()
 		{
-			NetworkDataSet.ComputersRow computer = _service.GetNetworkDataSet(NetworkDataType.Computers).FindComputerByName(Dns.GetHostName());
+			NetworkDataSet.ComputersRow computer = null;
+			MaestroServiceProcess.WaitFor(() => (computer = _service.GetNetworkDataSet(NetworkDataType.Computers).FindComputerByName(Dns.GetHostName())) != null
+				&& _service.GetNetworkDataSet(NetworkDataType.Computers).FindComputerStatus(computer.ComputerGuid) != null, "this computer has no status yet");
 			string guid = computer.ComputerGuid;
 			DateTime answered = _service.GetNetworkDataSet(NetworkDataType.Computers).FindComputerStatus(guid).LastResponseTimeUTC;
 
