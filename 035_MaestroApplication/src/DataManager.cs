@@ -705,7 +705,8 @@ namespace Maestro.Application
                         }
                         else
                         {
-                            // delete
+                            // delete; listed as kept so the update's own row of it is not loaded again below
+                            jobsKept.Add(jobStatusRow.JobGuid);
                             NetworkDataSet.JobsRow jobsRow = _dataSet.Jobs.FindByJobGuid(jobStatusRow.JobGuid);
                             if (jobsRow != null)
                             {

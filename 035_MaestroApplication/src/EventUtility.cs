@@ -29,7 +29,7 @@ namespace Maestro.Application
             // event parameters, rather than the type failing to initialize.
             try
             {
-                DriverAutomationLibrary.PrintServer printServer = new DriverAutomationLibrary.PrintServerClass();
+                DriverAutomationLibrary.PrintServer printServer = new DriverAutomation.PrintServerClass();
 
                 _comment = printServer.Description;
 

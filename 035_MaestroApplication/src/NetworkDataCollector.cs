@@ -191,7 +191,7 @@ namespace Maestro.Application
 				// The process name is taken from the service file name. The ".vshost" variant of
 				// that name is also accepted.
 				Process[] processes = Process.GetProcessesByName( serviceProcessName );
-				Boolean isRunning = (processes.Length > 0);
+				Boolean isRunning = (processes.Length > 0) || HostedServiceProcess.IsRunning( serviceProcessName );
 
 				if( !isRunning )
 				  {

@@ -68,7 +68,7 @@ namespace Maestro.Application
             LoadCultureInformation();
 
             //Register codejock early on
-            Licensing.RegisterCodejock();
+            Controls.Licensing.RegisterCodejock();
 
             //Initialize Logging and Tracing
             TraceControl.InitializeTraceControl();

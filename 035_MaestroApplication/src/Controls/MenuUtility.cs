@@ -14,7 +14,7 @@ namespace Maestro.Application.Controls
 		/// <summary>
 		/// Updates separator visibility based on the visibility of surrounding items in the toolstrip.
 		/// </summary>
-		public static void UpdateSeparatorVisibility(ToolStrip menuStrip)
+		public static void UpdateSeparatorVisibility(this ToolStrip menuStrip)
 		{
 			UpdateSeparatorVisibility(menuStrip.Items);
 		}
@@ -72,7 +72,7 @@ namespace Maestro.Application.Controls
 		/// Updates submenu visibility based on the visibility of the submenu items in the toolstrip dropdown.
 		/// This method works on all levels.
 		/// </summary>
-		public static void UpdateSubMenuVisibility(ToolStrip menuStrip)
+		public static void UpdateSubMenuVisibility(this ToolStrip menuStrip)
 		{
 			UpdateSubMenuVisibility(menuStrip.Items);
 		}

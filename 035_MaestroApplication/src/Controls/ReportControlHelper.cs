@@ -785,7 +785,7 @@ namespace Maestro.Application.Controls
         /// Replaces the whole grouping with the given column indexes. Grouped columns are hidden,
         /// and their earlier visibility is recorded in _hiddenByGroup.
         /// </summary>
-        public void GroupBy(int[] groupOrder)
+        public void GroupBy(params int[] groupOrder)
         {
             // The flag array is sized once, on first use, to the column count at that time.
             if (_hiddenByGroup == null)

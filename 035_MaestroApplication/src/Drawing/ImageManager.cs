@@ -15,7 +15,7 @@ namespace Maestro.Application.Drawing
     /// Enumerations allow the application to select the proper index to quickly index into any
     /// of the image lists based on information queried from objects and/or events.
     /// </summary>
-    public sealed class ImageManager
+    public sealed partial class ImageManager
     {
         #region Nested Class Images
 
@@ -230,7 +230,7 @@ namespace Maestro.Application.Drawing
             }
             catch ( Exception ex )
             {
-                if ( Maestro.Library.TraceControl.TraceLevelSwitch.TraceError )
+                if ( TraceControl.TraceLevelSwitch.TraceError )
                 {
                     System.Diagnostics.Trace.TraceError( "ImageManager.AddIcon  Exception message: {0}\n", ex.Message );
                 }

@@ -615,7 +615,7 @@ namespace Maestro.Application.Information
                 {
                     capabilities.AddProperty(Resources._Duplex, Formatting.YesNo(printerCapabilitiesRow.CanDuplex));
                 }
-                if ((attributes & PrinterAttributes.PRINTER_ATTRIBUTE_FAX) == PrinterAttributes.PRINTER_ATTRIBUTE_FAX)
+                if ((attributes & PrinterAttributes.Fax) == PrinterAttributes.Fax)
                 {
                     capabilities.AddProperty(Resources._Fax, Resources._Yes);
                 }

@@ -374,7 +374,7 @@ namespace Maestro.Application.Inventory
         private bool TypeInUse(string type)
         {
             bool result = false;
-            List<NetworkDataSet.ItemDefinitionRow> typesInUse =
+            IList<NetworkDataSet.ItemDefinitionRow> typesInUse =
               InventoryManager.Instance.GetAllItemDefinitionRows();
 
             foreach (NetworkDataSet.ItemDefinitionRow row in typesInUse)

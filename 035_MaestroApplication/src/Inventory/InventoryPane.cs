@@ -365,7 +365,7 @@ namespace Maestro.Application.Inventory
 
             // The saved layout is applied only when the view has stored properties; otherwise the
             // current layout stays.
-            if (Maestro.Application.Controls.ViewSettings.LoadViewProperties(viewName, InventoryPane.ViewSectionName, PropExchange))
+            if (Maestro.Application.ViewSettings.LoadViewProperties(viewName, InventoryPane.ViewSectionName, PropExchange))
             {
                 reportHelper.DoPropExchange(PropExchange);
             }
@@ -377,7 +377,7 @@ namespace Maestro.Application.Inventory
             PropExchange PropExchange = viewSettings.CreatePropExchange();
             PropExchange.CreateAsXML(false, InventoryPane.ViewSectionName);
             reportHelper.DoPropExchange(PropExchange);
-            Maestro.Application.Controls.ViewSettings.SaveViewProperties(viewName, InventoryPane.ViewSectionName, PropExchange);
+            Maestro.Application.ViewSettings.SaveViewProperties(viewName, InventoryPane.ViewSectionName, PropExchange);
         }
 
         public void ShowPaneContextMenu(Point screenLocation)

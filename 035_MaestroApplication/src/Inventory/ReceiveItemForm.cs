@@ -241,14 +241,14 @@ namespace Maestro.Application.Inventory {
 		}
 
 		private void ReceiveItemForm_Load( object sender, EventArgs e ) {
-			NetworkDataSet.ItemDefinitionRow itemDefinitionRow = Application.Inventory.InventoryManager.Instance.FindItemDefinitionRow( _itemGuid );
+			NetworkDataSet.ItemDefinitionRow itemDefinitionRow = Application.InventoryManager.Instance.FindItemDefinitionRow( _itemGuid );
 			if ( itemDefinitionRow == null ) {
 				return;
 			}
 			textBoxItem.Text = itemDefinitionRow.Description;
 
 			comboBoxLocation.Items.Clear();
-			_locationRows = Application.Inventory.InventoryManager.Instance.GetItemLocations();
+			_locationRows = Application.InventoryManager.Instance.GetItemLocations();
 
 			int quantityInStock = 0;
 			// The location picker is shown only when there is more than one location. With a

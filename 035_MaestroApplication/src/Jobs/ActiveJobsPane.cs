@@ -510,7 +510,7 @@ namespace Maestro.Application.Jobs
             jobMenu_Restart.Available = !isPaneContextMenu && Actions.RestartJobAllowed(rows);
             jobMenu_Cancel.Available = !isPaneContextMenu && Actions.CancelJobAllowed(rows);
             jobMenu_Properties.Available = !isPaneContextMenu && Actions.OpenPropertiesAllowed(rows);
-            jobMenu_Move.Available = !isPaneContextMenu && Actions.MoveJobAllowed(rows,false);
+            jobMenu_Move.Available = !isPaneContextMenu && Actions.MoveJobAllowed(rows);
 
             reportHelper.UpdateViewMenu(jobMenu_View);
             jobMenu_Fields.Available                    = isPaneContextMenu;

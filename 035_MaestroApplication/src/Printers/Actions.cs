@@ -728,7 +728,7 @@ namespace Maestro.Application.Printers
             // Printers on file-type ports are removed from the list, and each removed printer
             // raises an error event. If none remain, no script is sent.
             List<string> localPrinterGuids = FilterPrintersByPort(printerGuids);
-            ExecutePrinterCommand(localPrinterGuids, PrinterCommand.PrintSimpleTestPage);
+            ExecutePrinterCommand(localPrinterGuids, PrinterCommand.TestStandard);
         }
 
         public static bool PrintBlankPageAllowed(List<string> printerGuids)
@@ -739,7 +739,7 @@ namespace Maestro.Application.Printers
         public static void PrintBlankPage(List<string> printerGuids)
         {
             List<string> localPrinterGuids = FilterPrintersByPort(printerGuids);
-            ExecutePrinterCommand(localPrinterGuids, PrinterCommand.PrintBlankPage);
+            ExecutePrinterCommand(localPrinterGuids, PrinterCommand.TestBlank);
         }
 
         public static bool PrintWindowsTestPageAllowed(List<string> printerGuids)
@@ -1264,10 +1264,10 @@ namespace Maestro.Application.Printers
             }
 
             // Must be supported and usable
-            bool actionSupported = ((int)actionFlags & (int)PrinterCommandFlags.Supported) == (int)PrinterCommandFlags.Supported ? true : false;
+            bool actionSupported = ((int)actionFlags & (int)PrinterCommandFlags.IsSupported) == (int)PrinterCommandFlags.IsSupported ? true : false;
             // The Unusable bit is tested on its own. A value that is Supported and also Unusable
             // therefore still returns false below.
-            bool actionUsable = ((int)actionFlags & (int)PrinterCommandFlags.Unusable) != (int)PrinterCommandFlags.Unusable ? true : false;
+            bool actionUsable = ((int)actionFlags & (int)PrinterCommandFlags.IsUnusable) != (int)PrinterCommandFlags.IsUnusable ? true : false;
 
             if (actionSupported)
             {

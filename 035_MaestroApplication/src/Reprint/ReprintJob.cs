@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 
 using Seagull.BtSystem.Client;
-using Seagull.BtSystem.Event;
+using static Seagull.BtSystem.Event;
 using Seagull.BtSystem.Support;
 using Maestro.Library;
 using Seagull.BtSystem.Error;

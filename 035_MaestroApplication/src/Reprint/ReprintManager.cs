@@ -9,7 +9,7 @@ using Seagull.BtSystem.Client;
 using Seagull.BtSystem.Network;
 using Seagull.BtSystem.Reprint;
 using Seagull.BtSystem.Server;
-using Storage;
+using static Maestro.Storage;
 
 namespace Maestro.Application.Reprint {
   /// <summary>

@@ -1,0 +1,98 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Threading;
+using System.Windows.Forms;
+using AxXtremeReportControl;
+using EventSystem.Configuration;
+using Maestro.Application;
+using Maestro.Application.Events;
+using Maestro.Library.Networking;
+using XtremeReportControl;
+using Xunit;
+using Actions = Maestro.Application.Printers.Actions;
+
+namespace Maestro.Console.Tests
+{
+	[Collection("Console")]
+	public class EventTests
+	{
+		readonly ConsoleFixture _console;
+
+		public EventTests(ConsoleFixture console)
+		{
+			_console = console;
+		}
+
+		bool HasEvent(int messageID)
+		{
+			return _console.Data.Events.Select("MessageID = " + messageID).Length > 0;
+		}
+
+		bool ServiceHasEvent(int messageID)
+		{
+			NetworkDataSet nds = new NetworkDataSet();
+			nds.MergeExternal(_console.Proxy.GetNetworkDataSet(NetworkDataType.Events, new Hashtable()));
+			return nds.Events.Select("MessageID = " + messageID).Length > 0;
+		}
+
+		/// <summary>
+		/// The service's computer events reach the events pane, its printer events do not (the
+		/// edition without licence data has no printer and job events), and the status bar's
+		/// warning count filters the pane to the warnings.
+		/// </summary>
+		[Fact]
+		public void EventsPaneShowsTheServiceEventsOfTheEditionAndFiltersThem()
+		{
+			ConsoleFixture.WaitFor(() => HasEvent(Messages.Computer.ServiceStarted), "the service's start event did not arrive");
+
+			ConsoleFixture.WaitFor(() => _console.Printer("Shipping Labels") != null, "the printer is not listed");
+			List<string> printers = new List<string> { _console.Printer("Shipping Labels").PrinterGuid };
+			_console.Run(delegate { Actions.PausePrinting(printers); });
+			_console.Run(delegate { Actions.ResumePrinting(printers); });
+			ConsoleFixture.WaitFor(() => ServiceHasEvent(Messages.Printer.Paused), "the service raised no printer event");
+			Thread.Sleep(3000);
+			Assert.False(HasEvent(Messages.Printer.Paused));
+
+			AxReportControl report = ConsoleFixture.Field<AxReportControl>(_console.Window.EventsPane, "eventsReport");
+			int all = _console.Get(() => report.Rows.Count);
+			StatusStrip statusStrip = ConsoleFixture.Field<StatusStrip>(_console.Window, "statusStrip");
+			_console.Run(delegate { ((ToolStripStatusLabel)statusStrip.Items[1]).PerformClick(); });
+			Assert.Equal(_console.Get(() => _console.Window.EventsPane.WarningCount), _console.Get(() => report.Rows.Count));
+			Assert.True(_console.Get(() => report.Rows.Count) < all, "rows " + all + " -> " + _console.Get(() => report.Rows.Count));
+		}
+
+		/// <summary>
+		/// View Settings' events filter dialog (010's message selection) shows the tracked messages
+		/// ticked and saves a newly ticked one: with job message 205 blocked too, ticking it gives
+		/// back the blocked messages of before.
+		/// </summary>
+		[Fact]
+		public void EventsFilterDialogSavesItsChoice()
+		{
+			string blocked = DataManager.Instance.GetEventFilterString(false);
+			List<string> tracked = new List<string>(DataManager.Instance.GetEventFilterString(true).Split(','));
+			tracked.Remove(Messages.Job.Paused.ToString());
+			DataManager.Instance.SetEventFilterString(string.Join(", ", tracked.ToArray()));
+			Assert.Contains("205", DataManager.Instance.GetEventFilterString(false));
+
+			_console.Answer<ViewSettingsForm>(settings =>
+			{
+				_console.Answer<EventsFilterForm>(filter =>
+				{
+					MessageSelectionControl selection = ConsoleFixture.Field<MessageSelectionControl>(filter, "_messageSelection");
+					foreach (ReportRecord record in ConsoleFixture.Field<AxReportControl>(selection, "messageReport").Records)
+					{
+						if ((string)record.Tag == "205")
+							record[0].Checked = true;
+					}
+					ConsoleFixture.Field<Button>(filter, "buttonOK").PerformClick();
+				});
+				ConsoleFixture.Field<Button>(settings, "eventsPaneMessagesButton").PerformClick();
+				settings.DialogResult = DialogResult.Cancel;
+			});
+			_console.Run(delegate { ConsoleFixture.Field<ToolStripMenuItem>(_console.Window, "viewMenu").DropDownItems[9].PerformClick(); });
+
+			Assert.Equal(blocked, DataManager.Instance.GetEventFilterString(false));
+		}
+	}
+}

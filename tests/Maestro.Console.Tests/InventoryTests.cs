@@ -1,0 +1,178 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using AxXtremeReportControl;
+using Maestro.Application;
+using Maestro.Application.Controls;
+using Maestro.Application.Information;
+using Maestro.Application.Inventory;
+using XtremePropertyGrid;
+using Xunit;
+using Actions = Maestro.Application.Inventory.Actions;
+
+namespace Maestro.Console.Tests
+{
+	[Collection("Console")]
+	public class InventoryTests
+	{
+		readonly ConsoleFixture _console;
+
+		public InventoryTests(ConsoleFixture console)
+		{
+			_console = console;
+		}
+
+		static void AddGridRow(DataGridView grid, params object[] values)
+		{
+			int index = grid.Rows.Add();
+			for (int i = 0; i < values.Length; i++)
+				grid.Rows[index].Cells[i].Value = values[i];
+		}
+
+		static void Click(Form form, string button)
+		{
+			ConsoleFixture.Field<Button>(form, button).PerformClick();
+		}
+
+		int Quantity(string itemGuid, string location)
+		{
+			NetworkDataSet.ItemInventoryRow row = InventoryManager.Instance.FindItemInventoryRow(itemGuid, location);
+			return row == null ? 0 : row.Quantity;
+		}
+
+		NetworkDataSet.ItemAssociationRow[] Installed(string printerGuid, string itemGuid)
+		{
+			return InventoryManager.Instance.FindItemAssociationRows(printerGuid, itemGuid);
+		}
+
+		/// <summary>
+		/// The inventory's life through the console: a location and a type are defined, an item
+		/// with no name is refused and then made, received, used, moved, installed on a printer
+		/// and removed from it; each step comes back from the service.
+		/// </summary>
+		[Fact]
+		public void InventoryItemFromDefinitionToPrinterAndBack()
+		{
+			// The service keeps its inventory from run to run: this run's names are its own.
+			string run = " " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			string shelfA = "Shelf A" + run, shelfB = "Shelf B" + run, type = "Thermal Ribbon" + run;
+			_console.Answer<DefineLocationsForm>(form => { DataGridView grid = ConsoleFixture.Field<DataGridView>(form, "gridLocations"); AddGridRow(grid, shelfA); AddGridRow(grid, shelfB); Click(form, "buttonOK"); });
+			_console.Run(delegate { Actions.ShowDefineLocations(_console.Window); });
+			ConsoleFixture.WaitFor(() => Array.Exists(InventoryManager.Instance.GetItemLocations(), l => l.Location == shelfA), "the location was not defined");
+
+			_console.Answer<DefineTypesForm>(form => { AddGridRow(ConsoleFixture.Field<DataGridView>(form, "gridTypes"), type, "Pigment"); Click(form, "buttonOK"); });
+			_console.Run(delegate { Actions.ShowDefineTypes(_console.Window); });
+			ConsoleFixture.WaitFor(() => InventoryManager.Instance.FindItemTypeByName(type) != null, "the type was not defined");
+
+			// No name: refused with a message and the dialog stays; then named.
+			DialogWatch refused = null;
+			_console.Answer<ItemPropertiesForm>(form =>
+			{
+				refused = _console.Answer<Form>(box => box.DialogResult = DialogResult.OK, box => box.GetType().Name == "MessageForm");
+				Click(form, "buttonOK");
+				Assert.True(refused.Answered && form.Visible);
+				ConsoleFixture.Field<TextBox>(form, "textBoxDescription").Text = "Ribbon 110 mm" + run;
+				ConsoleFixture.Field<ComboBox>(form, "comboBoxType").Text = type;
+				Click(form, "buttonOK");
+			});
+			NetworkDataSet.ItemDefinitionRow item = _console.Get(() => Actions.NewItem(new List<string>(), _console.Window));
+			Assert.Contains("Enter a name", refused.Text);
+			string itemGuid = item.ItemGuid;
+			ConsoleFixture.WaitFor(() => _console.Get(() => _console.Window.InventoryPane.CurrentSelection.Count == 0 && InventoryManager.Instance.FindItemDefinitionRow(itemGuid) != null), "the item was not made");
+			Assert.Equal("Pigment", InventoryManager.Instance.FindItemDefinitionRow(itemGuid).Category);
+
+			List<string> items = new List<string> { itemGuid };
+			_console.Answer<ReceiveItemForm>(form => { ConsoleFixture.Field<ComboBox>(form, "comboBoxLocation").Text = shelfA; ConsoleFixture.Field<NumericUpDown>(form, "numericUpDownQuantityReceived").Value = 5; Click(form, "buttonOK"); });
+			_console.Run(delegate { Actions.ReceiveItem(items, _console.Window); });
+			ConsoleFixture.WaitFor(() => Quantity(itemGuid, shelfA) == 5, "not received");
+
+			_console.Answer<UseItemForm>(form => { ConsoleFixture.Field<ComboBox>(form, "comboBoxLocation").Text = shelfA; ConsoleFixture.Field<NumericUpDown>(form, "numericUpDownQuantityUsed").Value = 1; Click(form, "buttonOK"); });
+			_console.Run(delegate { Actions.UseItem(items, _console.Window); });
+			ConsoleFixture.WaitFor(() => Quantity(itemGuid, shelfA) == 4, "not used");
+
+			// Moved from the Tools menu, with the item selected in the inventory pane.
+			ConsoleFixture.WaitFor(() => _console.Get(() => Select(ConsoleFixture.Field<AxReportControl>(_console.Window.InventoryPane, "inventoryReport"), itemGuid)), "the item is not in the inventory pane");
+			_console.Answer<MoveItemForm>(form => { ConsoleFixture.Field<ComboBox>(form, "comboBoxFromLocation").Text = shelfA; ConsoleFixture.Field<ComboBox>(form, "comboBoxToLocation").Text = shelfB; ConsoleFixture.Field<NumericUpDown>(form, "numericUpDownQuantityMoved").Value = 1; Click(form, "buttonOK"); });
+			_console.Run(delegate { ((ToolStripMenuItem)_console.Window.MainMenuStrip.Items[4]).DropDownItems[5].PerformClick(); });
+			ConsoleFixture.WaitFor(() => Quantity(itemGuid, shelfA) == 3 && Quantity(itemGuid, shelfB) == 1, "not moved");
+
+			// Installed by dropping the item on a printer, removed with the information pane's button.
+			string printerGuid = _console.Printer("Shipping Labels").PrinterGuid;
+			_console.Answer<MoveItemToPrinterForm>(form => { ConsoleFixture.Field<ComboBox>(form, "comboBoxLocation").Text = shelfA; Click(form, "buttonOK"); });
+			_console.Run(delegate { DropOnPrinter(items, printerGuid); });
+			ConsoleFixture.WaitFor(() => Installed(printerGuid, itemGuid).Length == 1, "not installed");
+
+			// This edition lists no installed items in the information pane (no Remove button there):
+			// an item is removed from the printer by replacing it.
+			string associationGuid = Installed(printerGuid, itemGuid)[0].AssociationGuid;
+			_console.Run(delegate { MainForm.Information.SelectedPrinter = printerGuid; });
+			AxXtremePropertyGrid.AxPropertyGrid grid = ConsoleFixture.Field<AxXtremePropertyGrid.AxPropertyGrid>(MainForm.Information, "informationPropertyGrid");
+			Assert.Null(_console.Get(() => FindButton(((TreeView)grid.Controls[0]).Nodes, associationGuid)));
+
+			DialogWatch replace = _console.Answer<MoveItemToPrinterForm>(form =>
+			{
+				_console.Answer<RemoveItemFromPrinterForm>(remove => { ConsoleFixture.Field<RadioButton>(remove, "radioButtonDiscard").Checked = true; Click(remove, "buttonOK"); });
+				ConsoleFixture.Field<RadioButton>(form, "radioButtonReplaceItem").Checked = true;
+				ConsoleFixture.Field<ComboBox>(form, "comboBoxReplace").SelectedIndex = 0;
+				ConsoleFixture.Field<ComboBox>(form, "comboBoxLocation").Text = shelfA;
+				Click(form, "buttonOK");
+			});
+			_console.Run(delegate { DropOnPrinter(items, printerGuid); });
+			Assert.Null(replace.Error);
+			ConsoleFixture.WaitFor(() => InventoryManager.Instance.FindItemAssociationRow(associationGuid) == null, "the replaced item was not removed");
+			Assert.NotEqual(associationGuid, Assert.Single(Installed(printerGuid, itemGuid)).AssociationGuid);
+
+			_console.Run(delegate { Actions.Delete(items); });
+			ConsoleFixture.WaitFor(() => InventoryManager.Instance.FindItemDefinitionRow(itemGuid).Deleted && Installed(printerGuid, itemGuid).Length == 0, "the item was not deleted");
+		}
+
+		static bool Select(AxReportControl report, string tag)
+		{
+			foreach (XtremeReportControl.ReportRow row in report.Rows)
+			{
+				if (row.Record != null && (string)row.Record.Tag == tag)
+				{
+					row.Selected = true;
+					return true;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Drops the item on the printer's row the way the printers pane's drag and drop does.
+		/// </summary>
+		void DropOnPrinter(List<string> items, string printerGuid)
+		{
+			DragTracker.Source = DragTracker.SourceType.InventoryPane;
+			DragTracker.Object = items;
+			AxReportControl report = ConsoleFixture.Field<AxReportControl>(_console.Window.PrintersPane, "printersReport");
+			ListView list = (ListView)((Control)report.GetOcx()).Controls[0];
+			foreach (ListViewItem row in list.Items)
+			{
+				if (row.Tag is XtremeReportControl.ReportRow && ((XtremeReportControl.ReportRow)row.Tag).Record != null && (string)((XtremeReportControl.ReportRow)row.Tag).Record.Tag == printerGuid)
+				{
+					_DReportControlEvents_OLEDragDropEvent drop = new _DReportControlEvents_OLEDragDropEvent(null, 0, 1, 0, row.Bounds.Left + 4, row.Bounds.Top + 4);
+					_console.Window.PrintersPane.GetType().GetMethod("printersReport_OLEDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(_console.Window.PrintersPane, new object[] { report, drop });
+					return;
+				}
+			}
+			throw new InvalidOperationException("the printer's row is not shown");
+		}
+
+		static PropertyGridInplaceButton FindButton(TreeNodeCollection nodes, string associationGuid)
+		{
+			foreach (TreeNode node in nodes)
+			{
+				PropertyGridInplaceButton button = node.Tag as PropertyGridInplaceButton;
+				if (button != null && button.Id == 2 && (string)button.Item.Tag == associationGuid)
+					return button;
+				button = FindButton(node.Nodes, associationGuid);
+				if (button != null)
+					return button;
+			}
+			return null;
+		}
+	}
+}
