@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
@@ -7,6 +8,7 @@ using Maestro.Application;
 using Maestro.Application.Controls;
 using Maestro.Application.Information;
 using Maestro.Application.Inventory;
+using Maestro.Library.Networking;
 using XtremePropertyGrid;
 using Xunit;
 using Actions = Maestro.Application.Inventory.Actions;
@@ -39,6 +41,18 @@ namespace Maestro.Console.Tests
 		{
 			NetworkDataSet.ItemInventoryRow row = InventoryManager.Instance.FindItemInventoryRow(itemGuid, location);
 			return row == null ? 0 : row.Quantity;
+		}
+
+		/// <summary>
+		/// The quantity the service holds and the console shows (the console's own change shows at
+		/// once, the service's copy a moment later).
+		/// </summary>
+		bool Stocked(string itemGuid, string location, int quantity)
+		{
+			NetworkDataSet service = new NetworkDataSet();
+			service.MergeExternal(_console.Proxy.GetNetworkDataSet(NetworkDataType.Inventory, new Hashtable()));
+			NetworkDataSet.ItemInventoryRow row = service.ItemInventory.FindByItemGuidLocation(itemGuid, location);
+			return row != null && row.Quantity == quantity && Quantity(itemGuid, location) == quantity;
 		}
 
 		NetworkDataSet.ItemAssociationRow[] Installed(string printerGuid, string itemGuid)
@@ -85,17 +99,18 @@ namespace Maestro.Console.Tests
 			List<string> items = new List<string> { itemGuid };
 			_console.Answer<ReceiveItemForm>(form => { ConsoleFixture.Field<ComboBox>(form, "comboBoxLocation").Text = shelfA; ConsoleFixture.Field<NumericUpDown>(form, "numericUpDownQuantityReceived").Value = 5; Click(form, "buttonOK"); });
 			_console.Run(delegate { Actions.ReceiveItem(items, _console.Window); });
-			ConsoleFixture.WaitFor(() => Quantity(itemGuid, shelfA) == 5, "not received");
+			ConsoleFixture.WaitFor(() => Stocked(itemGuid, shelfA, 5), "not received");
 
 			_console.Answer<UseItemForm>(form => { ConsoleFixture.Field<ComboBox>(form, "comboBoxLocation").Text = shelfA; ConsoleFixture.Field<NumericUpDown>(form, "numericUpDownQuantityUsed").Value = 1; Click(form, "buttonOK"); });
 			_console.Run(delegate { Actions.UseItem(items, _console.Window); });
-			ConsoleFixture.WaitFor(() => Quantity(itemGuid, shelfA) == 4, "not used");
+			ConsoleFixture.WaitFor(() => Stocked(itemGuid, shelfA, 4), "not used");
 
 			// Moved from the Tools menu, with the item selected in the inventory pane.
 			ConsoleFixture.WaitFor(() => _console.Get(() => Select(ConsoleFixture.Field<AxReportControl>(_console.Window.InventoryPane, "inventoryReport"), itemGuid)), "the item is not in the inventory pane");
-			_console.Answer<MoveItemForm>(form => { ConsoleFixture.Field<ComboBox>(form, "comboBoxFromLocation").Text = shelfA; ConsoleFixture.Field<ComboBox>(form, "comboBoxToLocation").Text = shelfB; ConsoleFixture.Field<NumericUpDown>(form, "numericUpDownQuantityMoved").Value = 1; Click(form, "buttonOK"); });
+			DialogWatch move = _console.Answer<MoveItemForm>(form => { ConsoleFixture.Field<ComboBox>(form, "comboBoxFromLocation").Text = shelfA; ConsoleFixture.Field<ComboBox>(form, "comboBoxToLocation").Text = shelfB; ConsoleFixture.Field<NumericUpDown>(form, "numericUpDownQuantityMoved").Value = 1; Click(form, "buttonOK"); });
 			_console.Run(delegate { ((ToolStripMenuItem)_console.Window.MainMenuStrip.Items[4]).DropDownItems[5].PerformClick(); });
-			ConsoleFixture.WaitFor(() => Quantity(itemGuid, shelfA) == 3 && Quantity(itemGuid, shelfB) == 1, "not moved");
+			Assert.True(move.Answered && move.Error == null, "move dialog: " + move.Answered + " " + move.Error);
+			ConsoleFixture.WaitFor(() => Stocked(itemGuid, shelfA, 3) && Stocked(itemGuid, shelfB, 1), "not moved");
 
 			// Installed by dropping the item on a printer, removed with the information pane's button.
 			string printerGuid = _console.Printer("Shipping Labels").PrinterGuid;
@@ -129,6 +144,7 @@ namespace Maestro.Console.Tests
 
 		static bool Select(AxReportControl report, string tag)
 		{
+			report.SelectedRows.DeleteAll();
 			foreach (XtremeReportControl.ReportRow row in report.Rows)
 			{
 				if (row.Record != null && (string)row.Record.Tag == tag)
