@@ -9,6 +9,28 @@ namespace Maestro
 	/// </summary>
 	public partial class NetworkDataSet
 	{
+		/// <summary>
+		/// What an installed item has used, in base units: pages or meters on its printer's
+		/// odometer, or days, since it was installed.
+		/// </summary>
+		public double GetAssociatedItemUsed(ItemAssociationRow associationRow)
+		{
+			return GetAssociatedItemUsed(associationRow, FindPrinterStatus(associationRow.OwnerGuid));
+		}
+
+		public static double GetAssociatedItemUsed(ItemAssociationRow associationRow, PrinterStatusRow statusRow)
+		{
+			switch (associationRow.Tracking)
+			{
+				case "Days":
+				case "Weeks":
+					return (double)(DateTime.UtcNow.Ticks - associationRow.InitialTime) / TimeSpan.TicksPerDay;
+				case "Pages":
+					return statusRow == null ? 0 : statusRow.OdometerPages - (double)associationRow.InitialOdometerPages;
+			}
+			return statusRow == null ? 0 : statusRow.OdometerDistance - associationRow.InitialOdometerDistance;
+		}
+
 		public class ItemDefinitionDataTable : NetworkDataTable<ItemDefinitionRow>
 		{
 			public ItemDefinitionDataTable() : base("ItemDefinition", 1, "ItemGuid PartNumber Description Category Type DisplayAs DefaultLocation Notes Attributes Tracking TrackingEnabled:bool Deleted:bool UsageLevelMaximum:double UsageLevelRed:double UsageLevelYellow:double UsageLevelAdjustment:double UsageLevelRedEnabled:bool UsageLevelYellowEnabled:bool UsageAlertEnabled:bool UsageAlertFlags:int UsageAlertReminderEnabled:bool UsageAlertReminderInterval:int InventoryAlertEnabled:bool InventoryAlertEventGenerated:bool InventoryAlertFlags:int InventoryAlertReminderEnabled:bool InventoryAlertReminderInterval:int InventoryLevelWarning:int LastUpdatedTicks:long") { }
@@ -67,6 +89,16 @@ namespace Maestro
 			public bool IsInventoryAlertFlagsNull() { return IsNull("InventoryAlertFlags"); }
 			public bool IsInventoryAlertReminderIntervalNull() { return IsNull("InventoryAlertReminderInterval"); }
 			public bool IsInventoryLevelWarningNull() { return IsNull("InventoryLevelWarning"); }
+
+			/// <summary>
+			/// A detached copy of the row's values, to compare with after an edit.
+			/// </summary>
+			public object Clone()
+			{
+				DataRow copy = Table.NewRow();
+				copy.ItemArray = ItemArray;
+				return copy;
+			}
 		}
 
 		public class ItemInventoryDataTable : NetworkDataTable<ItemInventoryRow>
@@ -75,6 +107,21 @@ namespace Maestro
 			public ItemInventoryRow NewItemInventoryRow() { return (ItemInventoryRow)NewRow(); }
 			public void AddItemInventoryRow(ItemInventoryRow row) { Rows.Add(row); }
 			public ItemInventoryRow FindByItemGuidLocation(string itemGuid, string location) { return FindByKey(itemGuid, location); }
+
+			/// <summary>
+			/// The quantity of an item over all locations; false when no location holds a row of it.
+			/// </summary>
+			public bool GetTotalInventory(string itemGuid, out int totalQuantity)
+			{
+				ItemInventoryRow[] rows = FindRows(row => row.ItemGuid == itemGuid && !row.Deleted);
+				totalQuantity = 0;
+				foreach (ItemInventoryRow row in rows)
+				{
+					if (!row.IsQuantityNull())
+						totalQuantity += row.Quantity;
+				}
+				return rows.Length > 0;
+			}
 		}
 
 		public class ItemInventoryRow : NetworkDataRow
@@ -132,10 +179,16 @@ namespace Maestro
 
 		public class ItemAssociationDataTable : NetworkDataTable<ItemAssociationRow>
 		{
-			public ItemAssociationDataTable() : base("ItemAssociation", 1, "AssociationGuid ItemGuid OwnerGuid ComputerGuid Deleted:bool Tracking TrackingEnabled:bool UsageLevelMaximum:double UsageLevelRed:double UsageLevelYellow:double UsageLevelAdjustment:double UsageAlertLevelRedEnabled:bool UsageAlertLevelYellowEnabled:bool UsageAlertReminderEnabled:bool UsageAlertReminderInterval:int InitialOdometerDistance:double InitialOdometerPages:uint InitialTime:long LastUpdatedTicks:long") { }
+			public ItemAssociationDataTable() : base("ItemAssociation", 1, "AssociationGuid ItemGuid OwnerGuid ComputerGuid Deleted:bool Tracking TrackingEnabled:bool UsageLevelMaximum:double UsageLevelRed:double UsageLevelYellow:double UsageLevelAdjustment:double UsageAlertLevelRedEnabled:bool UsageAlertLevelYellowEnabled:bool UsageAlertReminderEnabled:bool UsageAlertReminderInterval:int InitialOdometerDistance:double InitialOdometerPages:int InitialTime:long LastUpdatedTicks:long") { }
 			public ItemAssociationRow NewItemAssociationRow() { return (ItemAssociationRow)NewRow(); }
 			public void AddItemAssociationRow(ItemAssociationRow row) { Rows.Add(row); }
 			public ItemAssociationRow FindByAssociationGuid(string associationGuid) { return FindByKey(associationGuid); }
+			// Rows marked Deleted stay in the table until the peers have them; they are left out
+			// unless asked for.
+			public ItemAssociationRow[] FindByItemGuid(string itemGuid) { return FindByItemGuid(itemGuid, false); }
+			public ItemAssociationRow[] FindByItemGuid(string itemGuid, bool includeDeletedRows) { return FindRows(row => row.ItemGuid == itemGuid && (includeDeletedRows || !row.Deleted)); }
+			public ItemAssociationRow[] FindByOwnerGuid(string ownerGuid) { return FindRows(row => row.OwnerGuid == ownerGuid && !row.Deleted); }
+			public ItemAssociationRow[] FindByOwnerGuidItemGuid(string ownerGuid, string itemGuid) { return FindRows(row => row.OwnerGuid == ownerGuid && row.ItemGuid == itemGuid && !row.Deleted); }
 		}
 
 		public class ItemAssociationRow : NetworkDataRow
@@ -157,7 +210,7 @@ namespace Maestro
 			public bool UsageAlertReminderEnabled { get { return Get<bool>("UsageAlertReminderEnabled"); } set { this["UsageAlertReminderEnabled"] = value; } }
 			public int UsageAlertReminderInterval { get { return Get<int>("UsageAlertReminderInterval"); } set { this["UsageAlertReminderInterval"] = value; } }
 			public double InitialOdometerDistance { get { return Get<double>("InitialOdometerDistance"); } set { this["InitialOdometerDistance"] = value; } }
-			public uint InitialOdometerPages { get { return Get<uint>("InitialOdometerPages"); } set { this["InitialOdometerPages"] = value; } }
+			public int InitialOdometerPages { get { return Get<int>("InitialOdometerPages"); } set { this["InitialOdometerPages"] = value; } }
 			public long InitialTime { get { return Get<long>("InitialTime"); } set { this["InitialTime"] = value; } }
 			public long LastUpdatedTicks { get { return Get<long>("LastUpdatedTicks"); } set { this["LastUpdatedTicks"] = value; } }
 			public bool IsUsageLevelMaximumNull() { return IsNull("UsageLevelMaximum"); }

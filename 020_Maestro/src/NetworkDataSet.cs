@@ -149,6 +149,8 @@ namespace Maestro
 		public JobsRow FindJob(string jobGuid) { return Jobs.FindByJobGuid(jobGuid); }
 		public JobStatusRow FindJobStatus(string jobGuid) { return JobStatus.FindByJobGuid(jobGuid); }
 		public EventsRow FindEvent(string eventGuid) { return Events.FindByEventGuid(eventGuid); }
+		public PrintersRow[] FindPrinters(string computerGuid) { return Printers.FindRows(row => row.ComputerGuid == computerGuid); }
+		public JobsRow[] FindJobs(string printerGuid) { return Jobs.FindRows(row => row.PrinterGuid == printerGuid); }
 
 		/// <summary>
 		/// A table of typed rows. Columns are given as "Name[:type] ..." (string when no type); the
@@ -162,7 +164,9 @@ namespace Maestro
 				foreach (string column in columns.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
 				{
 					string[] parts = column.Split(':');
-					Columns.Add(parts[0], parts.Length > 1 ? ColumnType(parts[1]) : typeof(string));
+					DataColumn added = Columns.Add(parts[0], parts.Length > 1 ? ColumnType(parts[1]) : typeof(string));
+					if (added.DataType == typeof(bool))
+						added.DefaultValue = false;
 				}
 				DataColumn[] key = new DataColumn[keyColumns];
 				for (int i = 0; i < keyColumns; i++)
@@ -204,6 +208,17 @@ namespace Maestro
 			}
 
 			protected TRow FindByKey(params object[] key) { return (TRow)Rows.Find(key); }
+
+			internal TRow[] FindRows(Predicate<TRow> match)
+			{
+				List<TRow> rows = new List<TRow>();
+				foreach (TRow row in this)
+				{
+					if (row.RowState != DataRowState.Deleted && match(row))
+						rows.Add(row);
+				}
+				return rows.ToArray();
+			}
 		}
 
 		public abstract class NetworkDataRow : DataRow
@@ -521,9 +536,11 @@ namespace Maestro
 			public EventsDataTable() : base("Events", 1, "EventGuid MessageID:int Message Category Severity ComputerName PrinterName ContextData UtcTimestamp:DateTime LastUpdatedTicks:long") { }
 			public EventsRow NewEventsRow() { return (EventsRow)NewRow(); }
 			public void AddEventsRow(EventsRow row) { Rows.Add(row); }
+			public void RemoveEventsRow(EventsRow row) { Rows.Remove(row); }
 			public EventsRow FindByEventGuid(string eventGuid) { return FindByKey(eventGuid); }
 		}
 
+		// A computer or printer name that an event does not carry reads as "".
 		public class EventsRow : NetworkDataRow
 		{
 			internal EventsRow(DataRowBuilder builder) : base(builder) { }
@@ -532,8 +549,8 @@ namespace Maestro
 			public string Message { get { return Get<string>("Message"); } set { this["Message"] = value; } }
 			public string Category { get { return Get<string>("Category"); } set { this["Category"] = value; } }
 			public string Severity { get { return Get<string>("Severity"); } set { this["Severity"] = value; } }
-			public string ComputerName { get { return Get<string>("ComputerName"); } set { this["ComputerName"] = value; } }
-			public string PrinterName { get { return Get<string>("PrinterName"); } set { this["PrinterName"] = value; } }
+			public string ComputerName { get { return IsNull("ComputerName") ? "" : (string)this["ComputerName"]; } set { this["ComputerName"] = value; } }
+			public string PrinterName { get { return IsNull("PrinterName") ? "" : (string)this["PrinterName"]; } set { this["PrinterName"] = value; } }
 			public string ContextData { get { return Get<string>("ContextData"); } set { this["ContextData"] = value; } }
 			public DateTime UtcTimestamp { get { return Get<DateTime>("UtcTimestamp"); } set { this["UtcTimestamp"] = value; } }
 			public long LastUpdatedTicks { get { return Get<long>("LastUpdatedTicks"); } set { this["LastUpdatedTicks"] = value; } }

@@ -64,7 +64,7 @@ namespace Maestro.Service
 				{
 					if (item.Deleted || !item.TrackingEnabled || item.IsUsageLevelMaximumNull())
 						continue;
-					double used = item.Tracking == "Distance" ? statusRow.OdometerDistance - item.InitialOdometerDistance : statusRow.OdometerPages - (double)item.InitialOdometerPages;
+					double used = NetworkDataSet.GetAssociatedItemUsed(item, statusRow);
 					double left = item.UsageLevelMaximum + (item.IsNull("UsageLevelAdjustment") ? 0 : item.UsageLevelAdjustment) - used;
 					int level = 0;
 					if (item.UsageAlertLevelRedEnabled && !item.IsUsageLevelRedNull() && left <= item.UsageLevelRed)

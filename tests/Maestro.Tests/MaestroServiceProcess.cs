@@ -86,10 +86,15 @@ namespace Maestro.Tests
 			_service.WaitForExit(30000);
 		}
 
+		// Only this test's service: "/stop" would end every Maestro service on the machine.
 		public void Dispose()
 		{
 			if (!_service.HasExited)
-				Stop();
+			{
+				using (Process stop = Process.Start("kill", "-TERM " + _service.Id))
+					stop.WaitForExit();
+				_service.WaitForExit(30000);
+			}
 			if (!_service.HasExited)
 				_service.Kill();
 			_service.Dispose();

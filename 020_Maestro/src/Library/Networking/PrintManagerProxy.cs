@@ -23,6 +23,7 @@ namespace Maestro.Library.Networking
 		}
 
 		private static readonly object _channelLock = new object();
+		private static readonly Dictionary<string, string> _ipAddresses = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 		private readonly string _host;
 		private readonly IPrintManager _printManager;
 		private string _protocolVersion;
@@ -45,7 +46,29 @@ namespace Maestro.Library.Networking
 					ChannelServices.RegisterChannel(new TcpClientChannel(properties, null), false);
 				}
 			}
-			_printManager = (IPrintManager)Activator.GetObject(typeof(IPrintManager), string.Format("tcp://{0}:{1}/{2}", host, Channel.Port, Channel.Name));
+			string address;
+			lock (_ipAddresses)
+			{
+				if (!_ipAddresses.TryGetValue(host, out address))
+					address = host;
+			}
+			_printManager = (IPrintManager)Activator.GetObject(typeof(IPrintManager), string.Format("tcp://{0}:{1}/{2}", address, Channel.Port, Channel.Name));
+		}
+
+		/// <summary>
+		/// Takes the computers' addresses from the network data, so a proxy made by a computer's
+		/// name reaches the address that computer reported.
+		/// </summary>
+		public static void UpdateIpAddressTable(NetworkDataSet nds)
+		{
+			lock (_ipAddresses)
+			{
+				foreach (NetworkDataSet.ComputersRow row in nds.Computers)
+				{
+					if (!row.IsNull("ComputerName") && !row.IsIpAddressNull() && row.IpAddress.Length > 0)
+						_ipAddresses[row.ComputerName] = row.IpAddress;
+				}
+			}
 		}
 
 		/// <summary>
