@@ -22,6 +22,7 @@ namespace Maestro.Service
 
 		private Dictionary<DatabaseTableManager, NetworkDataType> _tables = new Dictionary<DatabaseTableManager, NetworkDataType>();
 		private DatabaseTableManager _computersTable;
+		private DataTable _cachedComputers;
 		private PeerDataPropagator _propagator;
 		private DBConnectionType _connectionType;
 		private string _connectionString;
@@ -48,6 +49,7 @@ namespace Maestro.Service
 			if (IsLocal)
 			{
 				_computersTable = CreateTableManager(schema.Computers);
+				_cachedComputers = schema.Computers;
 				_propagator = new PeerDataPropagator();
 			}
 		}
@@ -107,6 +109,13 @@ namespace Maestro.Service
 					NetworkDataSet nds = new NetworkDataSet();
 					if (MaestroService.serviceMonitor != null)
 						MaestroService.serviceMonitor.GetNetworkDataSet(nds, NetworkDataType.Computers, null);
+					// The cache keeps the computers known now: one forgotten, or this computer under
+					// an earlier GUID, leaves it.
+					foreach (DataRow cached in _cachedComputers.Select())
+					{
+						if (nds.Computers.FindByComputerGuid((string)cached["ComputerGuid"]) == null)
+							cached.Delete();
+					}
 					_computersTable.MergePeerData(nds);
 				}
 				catch (Exception e)

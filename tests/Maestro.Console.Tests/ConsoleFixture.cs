@@ -109,11 +109,17 @@ namespace Maestro.Console.Tests
 			return (T)Window.Invoke(read);
 		}
 
+		// Met once is enough: a console answer fetched before the service's change can still put
+		// back an older value for a moment.
 		public static void WaitFor(Func<bool> condition, string failure)
 		{
-			for (int i = 0; i < 150 && !condition(); i++)
+			bool met = condition();
+			for (int i = 0; i < 150 && !met; i++)
+			{
 				Thread.Sleep(200);
-			Assert.True(condition(), failure);
+				met = condition();
+			}
+			Assert.True(met, failure);
 		}
 
 		/// <summary>

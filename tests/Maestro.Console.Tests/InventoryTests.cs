@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using AxXtremeReportControl;
 using Maestro.Application;
@@ -103,6 +104,10 @@ namespace Maestro.Console.Tests
 
 			_console.Answer<UseItemForm>(form => { ConsoleFixture.Field<ComboBox>(form, "comboBoxLocation").Text = shelfA; ConsoleFixture.Field<NumericUpDown>(form, "numericUpDownQuantityUsed").Value = 1; Click(form, "buttonOK"); });
 			_console.Run(delegate { Actions.UseItem(items, _console.Window); });
+			ConsoleFixture.WaitFor(() => Stocked(itemGuid, shelfA, 4), "not used");
+			// An answer the console fetched before the service had the use may still be merged (it
+			// would put back 5): the move starts once that has passed.
+			Thread.Sleep(2500);
 			ConsoleFixture.WaitFor(() => Stocked(itemGuid, shelfA, 4), "not used");
 
 			// Moved from the Tools menu, with the item selected in the inventory pane.

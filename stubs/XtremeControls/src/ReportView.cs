@@ -46,6 +46,7 @@ namespace XtremeControls
 			list.ColumnClick += List_ColumnClick;
 			list.ColumnWidthChanged += (s, e) => { if (!filling) ((Column)list.Columns[e.ColumnIndex].Tag).Width = list.Columns[e.ColumnIndex].Width; };
 			list.MouseUp += (s, e) => sink?.MouseUp(Button(e.Button), Shift(), e.X, e.Y);
+			list.Resize += (s, e) => SizeColumns();
 			// Mono's list view passes no mouse event on from its column header: the header's own are.
 			if (typeof(ListView).GetField("header_control", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(list) is Control header)
 			{
@@ -223,9 +224,21 @@ namespace XtremeControls
 				row.Item.Focused = Equals(focused, (object)row.Record ?? row.GroupCaption);
 				RowList.List.Add(row);
 			}
+			SizeColumns();
 			list.EndUpdate();
 			filling = false;
 			fieldChooser?.Fill();
+		}
+
+		// AutoColumnSizing shares the view's width among the visible columns in proportion to their widths.
+		void SizeColumns()
+		{
+			int total = list.Columns.Cast<ColumnHeader>().Sum(h => ((Column)h.Tag).Width);
+			bool wasFilling = filling;
+			filling = true;
+			foreach (ColumnHeader header in list.Columns)
+				header.Width = AutoColumnSizing && total > 0 ? ((Column)header.Tag).Width * (list.ClientSize.Width - 4) / total : ((Column)header.Tag).Width;
+			filling = wasFilling;
 		}
 
 		ListViewItem NewItem(Row row, List<Column> visible)
