@@ -23,14 +23,17 @@ namespace Seagull.BtSystem.Support
 		}
 
 		/// <summary>
-		/// Opens the given label documents with the program registered for them. The designer is
-		/// not part of this suite, so without documents there is nothing to open.
+		/// Starts the label designer (Bartend.exe, installed beside this library) with the given
+		/// switches, which the callers quote themselves (/AF="document"); false when it is not
+		/// installed, as it is not part of this suite.
 		/// </summary>
-		public static bool LaunchBarTender(params string[] files)
+		public static bool LaunchBarTender(params string[] arguments)
 		{
-			foreach (string file in files)
-				Process.Start(new ProcessStartInfo(file) { UseShellExecute = true });
-			return files.Length > 0;
+			string path = Path.Combine(InstallFolder, "Bartend.exe");
+			if (!File.Exists(path))
+				return false;
+			Process.Start(new ProcessStartInfo(path, string.Join(" ", arguments)) { UseShellExecute = false, WorkingDirectory = InstallFolder }).Dispose();
+			return true;
 		}
 
 		public static Process LaunchCommander() { return Launch("Cmdr.exe"); }
