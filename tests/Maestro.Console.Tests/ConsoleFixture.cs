@@ -50,13 +50,14 @@ namespace Maestro.Console.Tests
 		{
 			try
 			{
-				int securityPort = FreePort();
+				// Both ports are taken before either service starts, so they differ.
+				int securityPort = FreePort(), servicePort = FreePort(securityPort);
 				SecuritySettings = Path.Combine(TempFolder, "security.settings");
 				File.WriteAllText(SecuritySettings, "");
 				_securityService = Start("mono", string.Format("{0} {1} {2}", Path.Combine(OutFolder, "SecurityService.exe"), securityPort, SecuritySettings));
 				Environment.SetEnvironmentVariable("SEAGULL_SECURITY_URL", string.Format("tcp://127.0.0.1:{0}/SecurityService", securityPort));
 
-				Channel.SetPort(FreePort());
+				Channel.SetPort(servicePort);
 				_service = Start("mono", string.Format("/usr/lib/mono/4.5/mono-service.exe -l:{0} -d:{1} {1}/Maestro.Service.exe", Path.Combine(TempFolder, "service.lock"), OutFolder));
 				Proxy = new PrintManagerProxy("127.0.0.1");
 				WaitFor(() => { try { return Proxy.GetProtocolVersion() != null; } catch (Exception) { return false; } }, "the service did not open its channel");
@@ -79,11 +80,13 @@ namespace Maestro.Console.Tests
 		public PrintManagerProxy Proxy { get; private set; }
 		public string SecuritySettings { get; private set; }
 
-		static int FreePort()
+		static int FreePort(int other = 0)
 		{
 			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();
 			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			if (port == other)
+				port = FreePort(other);
 			listener.Stop();
 			return port;
 		}
