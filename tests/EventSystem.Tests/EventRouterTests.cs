@@ -1,13 +1,10 @@
 using System;
-using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Threading;
 using EventSystem.Router;
 using Maestro;
+using Maestro.Tests;
 using Xunit;
 
 namespace EventSystem.Tests
@@ -42,12 +39,13 @@ namespace EventSystem.Tests
         [Fact]
         public void RoutedEventIsMailedBySmtpTarget()
         {
-            using (SmtpListener smtp = new SmtpListener())
+            using (SmtpListener smtp = new SmtpListener(2525))
             {
                 _router.AddTarget("Mail", SmtpChannel, null);
                 _router.Event(90, Context("PrintHost"));
 
-                string mail = smtp.WaitForMail();
+                string mail = smtp.WaitForMail(15000);
+                Assert.True(mail != null, "no mail arrived");
                 Assert.Contains("Subject: PrintHost is down", mail);
                 Assert.Contains("admin@example.com", mail);
                 Assert.Contains("From PrintHost", mail);
@@ -58,14 +56,14 @@ namespace EventSystem.Tests
         [Fact]
         public void FilterThatDoesNotMatchSendsNothing()
         {
-            using (SmtpListener smtp = new SmtpListener())
+            using (SmtpListener smtp = new SmtpListener(2525))
             {
                 _router.AddTarget("Mail", SmtpChannel, "<Filter><FilterGroup Operator='And'><Criteria Field='Message.ID' Condition='Equals'><Value>90</Value></Criteria></FilterGroup></Filter>");
                 _router.Event(1, Context("Skipped"));
                 _router.Event(90, Context("Sent"));
 
                 // Events reach a target in order, so a mail for event 1 would come first.
-                Assert.Contains("Subject: Sent is down", smtp.WaitForMail());
+                Assert.Contains("Subject: Sent is down", smtp.WaitForMail(15000) ?? "no mail arrived");
             }
         }
 
@@ -126,83 +124,6 @@ namespace EventSystem.Tests
         {
             return new EventData("<Event><Printer Name='" + printerName + "'/><Severity ID='" + severity + "'>" + severity +
                 "</Severity><Message ID='" + messageID + "'>text</Message></Event>");
-        }
-
-        /// <summary>
-        /// SMTP listener on 127.0.0.1 at the port App.config gives the mail settings; it accepts
-        /// every command and keeps the data of each mail.
-        /// </summary>
-        sealed class SmtpListener : IDisposable
-        {
-            readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 2525);
-            readonly BlockingCollection<string> _mails = new BlockingCollection<string>();
-
-            public SmtpListener()
-            {
-                _listener.Start();
-                new Thread(Serve) { IsBackground = true }.Start();
-            }
-
-            public string WaitForMail()
-            {
-                string mail;
-                Assert.True(_mails.TryTake(out mail, 15000), "no mail arrived");
-                return mail;
-            }
-
-            void Serve()
-            {
-                try
-                {
-                    while (true)
-                    {
-                        using (TcpClient client = _listener.AcceptTcpClient())
-                        using (NetworkStream stream = client.GetStream())
-                        {
-                            StreamReader reader = new StreamReader(stream, Encoding.ASCII);
-                            StreamWriter writer = new StreamWriter(stream, Encoding.ASCII) { AutoFlush = true, NewLine = "\r\n" };
-                            writer.WriteLine("220 localhost");
-                            StringBuilder data = null;
-                            string line;
-                            while ((line = reader.ReadLine()) != null)
-                            {
-                                if (data != null)
-                                {
-                                    if (line == ".")
-                                    {
-                                        _mails.Add(data.ToString());
-                                        data = null;
-                                        writer.WriteLine("250 OK");
-                                    }
-                                    else
-                                        data.AppendLine(line);
-                                }
-                                else if (line.StartsWith("DATA", StringComparison.OrdinalIgnoreCase))
-                                {
-                                    data = new StringBuilder();
-                                    writer.WriteLine("354 Send data");
-                                }
-                                else if (line.StartsWith("QUIT", StringComparison.OrdinalIgnoreCase))
-                                {
-                                    writer.WriteLine("221 Bye");
-                                    break;
-                                }
-                                else
-                                    writer.WriteLine("250 OK");
-                            }
-                        }
-                    }
-                }
-                catch (Exception)
-                {
-                    // The listener was stopped.
-                }
-            }
-
-            public void Dispose()
-            {
-                _listener.Stop();
-            }
         }
     }
 }

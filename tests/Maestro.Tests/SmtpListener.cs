@@ -9,16 +9,17 @@ using System.Threading;
 namespace Maestro.Tests
 {
 	/// <summary>
-	/// SMTP listener on 127.0.0.1:25, where the service's mail goes (its config names no other
-	/// port); it accepts every command and keeps the data of each mail.
+	/// SMTP listener on 127.0.0.1 at the given port (25 for the service, whose config names no
+	/// other); it accepts every command and keeps the data of each mail. EventSystem.Tests shares it.
 	/// </summary>
 	sealed class SmtpListener : IDisposable
 	{
-		readonly TcpListener _listener = new TcpListener(IPAddress.Loopback, 25);
+		readonly TcpListener _listener;
 		readonly BlockingCollection<string> _mails = new BlockingCollection<string>();
 
-		public SmtpListener()
+		public SmtpListener(int port = 25)
 		{
+			_listener = new TcpListener(IPAddress.Loopback, port);
 			_listener.Start();
 			new Thread(Serve) { IsBackground = true }.Start();
 		}
