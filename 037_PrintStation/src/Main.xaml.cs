@@ -60,6 +60,14 @@ namespace PrintStation
             {
                 _appData = appData;
                 InitializeComponent();
+                _buttonAdmin.ToolTip = Localize.GetString("ToolTip_CustomizeAndControl");
+                _menuGeneralOptions.Header = Localize.GetString("Menu_GeneralOptions");
+                _menuPasswordSetup.Header = Localize.GetString("Menu_PasswordSetup");
+                _menuHelp.Header = Localize.GetString("Menu_Help");
+                _menuAbout.Header = Localize.GetString("Menu_About");
+                _labelZoom.Content = Localize.GetString("Control_Size");
+                _thumbnailViewButton.ToolTip = Localize.GetString("ToolTip_SimpleItemView");
+                _tileViewButton.ToolTip = Localize.GetString("ToolTip_VerboseItemView");
 
                 // Position and size are restored before SetFullScreen, because going full screen
                 // saves the current bounds and restoring from full screen reloads them.

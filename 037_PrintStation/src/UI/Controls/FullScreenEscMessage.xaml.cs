@@ -1,17 +1,16 @@
 using System.Windows;
 using System.Windows.Controls;
 using Seagull.Library;
+using PrintStation.Support;
 
 namespace PrintStation.UI.Controls
 {
     public partial class FullScreenEscMessage : UserControl
     {
-        /// <summary>
-        /// The markup holds only an empty grid.
-        /// </summary>
         public FullScreenEscMessage()
         {
             InitializeComponent();
+            _textMessage.Text = Localize.GetString("Message_PressESCKey");
         }
     }
 }

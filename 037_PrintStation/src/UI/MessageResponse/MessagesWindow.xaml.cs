@@ -25,6 +25,9 @@ namespace PrintStation.UI.MessageResponse
     public MessagesWindow(string title, Messages messages, AppData appData)
     {
       InitializeComponent();
+      Title = Localize.GetString("Control_MainWindowTitle");
+      _buttonCopy.ToolTip = Localize.GetString("ToolTip_CopyToClipboard");
+      _buttonOk.Content = Localize.GetString("Control_OK");
       _labelTitle.Text = title;
       // Width is restored from the previous session; height comes from content via SizeToContent.
       Width = appData.LastMessageWindowWidth;

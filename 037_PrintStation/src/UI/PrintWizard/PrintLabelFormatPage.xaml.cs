@@ -13,6 +13,8 @@ namespace PrintStation.UI.PrintWizard
     public PrintLabelFormatPage()
     {
       InitializeComponent();
+      _buttonPrint.Content = Localize.GetString("Control_Print");
+      _buttonCancel.Content = Localize.GetString("Control_Cancel");
     }
 
     public string PrinterName

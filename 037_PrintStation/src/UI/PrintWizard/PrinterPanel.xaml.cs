@@ -25,6 +25,7 @@ namespace PrintStation.UI.PrintWizard
     public PrinterPanel()
     {
       InitializeComponent();
+      _PrintStationerPort.Content = Localize.GetString("Control_Port");
       // Bindings in the markup read from this control, not from an inherited DataContext.
       _printerPanel.DataContext = this;
       ((PrinterNameList)Application.Current.Resources["PrinterNameListResource"]).Refresh();

@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Seagull.BarTender.Print;
 using System.Windows.Threading;
+using PrintStation.Support;
 
 
 namespace PrintStation.UI.PrintWizard
@@ -23,6 +24,7 @@ namespace PrintStation.UI.PrintWizard
       : base()
     {
       InitializeComponent();
+      _buttonCancel.Content = Localize.GetString("Control_Cancel");
     }
 
     #endregion

@@ -19,6 +19,7 @@ namespace PrintStation.UI.PrintWizard
     public RunCommandFilePage()
     {
       InitializeComponent();
+      _buttonCancel.Content = Localize.GetString("Control_Cancel");
     }
 
     public string HeaderText

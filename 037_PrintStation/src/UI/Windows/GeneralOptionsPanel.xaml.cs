@@ -18,6 +18,12 @@ namespace PrintStation.UI.Windows
     public GeneralOptionsPanel()
     {
       InitializeComponent();
+      _optionShowPrintDialog.Content = Localize.GetString("Control_ShowPrintDialog");
+      _checkAllowPrinterSelection.Content = Localize.GetString("Control_AllowPrinterSelection");
+      _optionImmediatelyPrint.Content = Localize.GetString("Control_ImmediatelyPrint");
+      _checkOverrideDefaultTitle.Content = Localize.GetString("Control_OverrideDefaultTitle");
+      _checkViewFullScreen.Content = Localize.GetString("Control_ViewFullScreen");
+      _checkAdminToExitFullScreen.Content = Localize.GetString("Control_AdminFullScreenExit");
     }
 
     #endregion

@@ -35,6 +35,7 @@ namespace PrintStation.UI.Windows
         {
             //Initialize
             InitializeComponent();
+            Title = Localize.GetString("Control_PrintStationSetup");
 
             //Init member data
             _appData = appData;
