@@ -50,7 +50,7 @@ namespace Seagull.Controls.LabelBrowser.Core
             {
                 // The thumbnail is drawn as a square of ImageCreateSize pixels (400 by default)
                 // and later decoded down to ImageDecodeSize (85 by default).
-                using (var image = Thumbnail.Create(fullPath, Thumbnail.FileType.BTW,
+                using (var image = Thumbnail.Create(fullPath, Thumbnail.FileType.BarTenderBatch,
                     Color.FromArgb(115, 115, 115), new Size(ImageCreateSize, ImageCreateSize)))
                 {
                     using (var bitmap = new Bitmap(image))
