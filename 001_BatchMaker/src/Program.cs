@@ -26,6 +26,10 @@ namespace BatchMaker
             MessageBox.Show("Usage: BatchMaker.exe <batch file>", Application.ProductName);
         }
       }
+      catch (Exception ex)
+      {
+        MessageBox.Show(ex.Message, Application.ProductName);
+      }
       finally
       {
         TaskManagerSingleton.DeleteInstance();

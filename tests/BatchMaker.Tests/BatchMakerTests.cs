@@ -149,6 +149,14 @@ namespace BatchMaker.Tests
         }
 
         [Fact]
+        public void MissingBatchFileShowsItsError()
+        {
+            Run(Path.Combine(_folder, "missing.btbat"));
+
+            Assert.StartsWith("Dialog: ", Assert.Single(_shown));
+        }
+
+        [Fact]
         public void EnginesStopWhenTheIdlePeriodEnds()
         {
             System.Timers.Timer idleTimer = (System.Timers.Timer)typeof(TaskManagerSingleton)
