@@ -33,7 +33,7 @@ namespace Maestro.Application.Controls
             closeButton.Click += delegate { Close(); };
             Panel buttonPanel = new Panel();
             buttonPanel.Dock = DockStyle.Bottom;
-            buttonPanel.Height = 40;
+            buttonPanel.Size = new Size(480, 40);
             buttonPanel.Controls.Add(closeButton);
 
             Controls.Add(_list);
