@@ -14,6 +14,7 @@ namespace XtremeControls
 	public class Record : ReportRecord
 	{
 		internal readonly List<RecordItem> Items = new List<RecordItem>();
+		internal Row Row;
 
 		public string PreviewText { get; set; }
 		public object Tag { get; set; }
@@ -35,6 +36,7 @@ namespace XtremeControls
 	{
 		readonly Record record;
 		EditOptions editOptions;
+		bool isChecked;
 
 		internal RecordItem(Record record)
 		{
@@ -42,7 +44,15 @@ namespace XtremeControls
 		}
 
 		public string Caption { get; set; }
-		public bool Checked { get; set; }
+		/// <summary>
+		/// A check set from code shows at once in the record's row.
+		/// </summary>
+		public bool Checked
+		{
+			get { return isChecked; }
+			set { isChecked = value; record.Row?.ShowChecked(); }
+		}
+
 		public bool Editable { get; set; } = true;
 		public bool Focusable { get; set; } = true;
 		public uint ForeColor { get; set; }
@@ -186,6 +196,7 @@ namespace XtremeControls
 			this.owner = owner;
 			Record = record;
 			GroupCaption = groupCaption;
+			if (record != null) record.Row = this;
 		}
 
 		public ReportRecord Record { get; }
@@ -214,6 +225,7 @@ namespace XtremeControls
 			set { if (Item != null) Item.Selected = value; }
 		}
 
+		internal void ShowChecked() => owner.ShowChecked(this);
 		public void EnsureVisible() => Item?.EnsureVisible();
 		public void GetRect(ref int left, ref int top, ref int right, ref int bottom) => throw new NotSupportedException();
 		public void GetItemRect(ReportRecordItem Item, ref int left, ref int top, ref int right, ref int bottom) => throw new NotSupportedException();

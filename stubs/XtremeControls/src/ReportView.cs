@@ -352,9 +352,9 @@ namespace XtremeControls
 				object value = box.Text;
 				bool cancel = false;
 				sink?.ValueChanging(row, column, item, ref value, ref cancel);
-				committing = false;
 				if (cancel)
 				{
+					committing = false;
 					box.Focus();
 					return;
 				}
@@ -366,12 +366,25 @@ namespace XtremeControls
 			box.KeyDown += (s, e) =>
 			{
 				if (e.KeyCode == Keys.Enter) commit();
-				if (e.KeyCode == Keys.Escape) { close(); sink?.EditCanceled(row, column, item); }
+				if (e.KeyCode == Keys.Escape) { committing = true; close(); sink?.EditCanceled(row, column, item); }
 			};
 			box.LostFocus += (s, e) => { if (!committing && !box.IsDisposed) commit(); };
 			list.Controls.Add(box);
 			box.Focus();
 			if (item.EditOptions != null && ((EditOptions)item.EditOptions).SelectTextOnEdit) box.SelectAll();
+		}
+
+		internal void ShowChecked(Row row)
+		{
+			Column first = columns.List.FirstOrDefault(c => c.Visible);
+			if (row.Item == null || first == null)
+			{
+				return;
+			}
+			bool wasFilling = filling;
+			filling = true;
+			row.Item.Checked = Item((Record)row.Record, first)?.Checked == true;
+			filling = wasFilling;
 		}
 
 		void List_ItemChecked(object sender, ItemCheckedEventArgs e)
