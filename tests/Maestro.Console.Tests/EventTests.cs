@@ -63,27 +63,24 @@ namespace Maestro.Console.Tests
 
 		/// <summary>
 		/// View Settings' events filter dialog (010's message selection) shows the tracked messages
-		/// ticked and saves a newly ticked one: with job message 205 blocked too, ticking it gives
-		/// back the blocked messages of before.
+		/// ticked and saves a changed one: unticking job message 205 in the list blocks it.
 		/// </summary>
 		[Fact]
 		public void EventsFilterDialogSavesItsChoice()
 		{
-			string blocked = DataManager.Instance.GetEventFilterString(false);
-			List<string> tracked = new List<string>(DataManager.Instance.GetEventFilterString(true).Split(','));
-			tracked.Remove(Messages.Job.Paused.ToString());
-			DataManager.Instance.SetEventFilterString(string.Join(", ", tracked.ToArray()));
-			Assert.Contains("205", DataManager.Instance.GetEventFilterString(false));
+			string tracked = DataManager.Instance.GetEventFilterString(true);
+			Assert.DoesNotContain("205", DataManager.Instance.GetEventFilterString(false));
 
 			_console.Answer<ViewSettingsForm>(settings =>
 			{
 				_console.Answer<EventsFilterForm>(filter =>
 				{
 					MessageSelectionControl selection = ConsoleFixture.Field<MessageSelectionControl>(filter, "_messageSelection");
-					foreach (ReportRecord record in ConsoleFixture.Field<AxReportControl>(selection, "messageReport").Records)
+					ListView list = (ListView)((Control)ConsoleFixture.Field<AxReportControl>(selection, "messageReport").GetOcx()).Controls[0];
+					foreach (ListViewItem item in list.Items)
 					{
-						if ((string)record.Tag == "205")
-							record[0].Checked = true;
+						if (((ReportRow)item.Tag).Record != null && (string)((ReportRow)item.Tag).Record.Tag == "205")
+							item.Checked = false;
 					}
 					ConsoleFixture.Field<Button>(filter, "buttonOK").PerformClick();
 				});
@@ -92,7 +89,8 @@ namespace Maestro.Console.Tests
 			});
 			_console.Run(delegate { ConsoleFixture.Field<ToolStripMenuItem>(_console.Window, "viewMenu").DropDownItems[9].PerformClick(); });
 
-			Assert.Equal(blocked, DataManager.Instance.GetEventFilterString(false));
+			Assert.Contains("205", DataManager.Instance.GetEventFilterString(false));
+			DataManager.Instance.SetEventFilterString(tracked);
 		}
 	}
 }

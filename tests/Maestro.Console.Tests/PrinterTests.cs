@@ -1,6 +1,10 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using AxXtremeReportControl;
+using XtremeReportControl;
 using Xunit;
 using Actions = Maestro.Application.Printers.Actions;
 
@@ -66,7 +70,17 @@ namespace Maestro.Console.Tests
 			_console.Run(delegate { Actions.CancelAllJobs(printers); });
 			ConsoleFixture.WaitFor(() => JobCount(guid) == 0, "the jobs were not cancelled");
 
-			_console.Run(delegate { Actions.RenamePrinter(printers, "Office Laser 2"); });
+			// Renamed in place in the printers list, Enter ending the edit.
+			AxReportControl report = ConsoleFixture.Field<AxReportControl>(_console.Window.PrintersPane, "printersReport");
+			_console.Run(delegate
+			{
+				foreach (ReportRow row in report.Rows)
+					row.Selected = row.Record != null && (string)row.Record.Tag == guid;
+				_console.Window.PrintersPane.printerMenu_Rename_Click(null, null);
+				TextBox box = ((Control)report.GetOcx()).Controls[0].Controls.OfType<TextBox>().Single();
+				box.Text = "Office Laser 2";
+				typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { new KeyEventArgs(Keys.Enter) });
+			});
 			ConsoleFixture.WaitFor(() => _console.Printer("Office Laser 2") != null, "not renamed");
 
 			_console.AnswerMessage(DialogResult.Yes);
