@@ -133,7 +133,8 @@ namespace Spooler
 		}
 
 		/// <summary>
-		/// Pauses, resumes or purges the queue, or deletes the printer with its jobs.
+		/// Pauses, resumes or purges the queue, or deletes the printer with its jobs (each cancelled as
+		/// SetJob cancels it).
 		/// </summary>
 		public static void Control(SpoolerPrinter printer, SpoolerChange change)
 		{
@@ -150,6 +151,7 @@ namespace Spooler
 				else if (change == SpoolerChange.Purged || change == SpoolerChange.Deleted)
 				{
 					removed.AddRange(printer.Jobs);
+					removed.ForEach(job => job.Status |= SpoolerJob.Cancelled);
 					printer.Jobs.Clear();
 					if (change == SpoolerChange.Deleted)
 						_printers.Remove(printer);
@@ -158,7 +160,10 @@ namespace Spooler
 					throw new ArgumentException("Not a queue action: " + change, "change");
 			}
 			foreach (SpoolerJob job in removed)
+			{
+				Raise(SpoolerChange.JobCancelled, printer, job, null);
 				Raise(SpoolerChange.JobFinalized, printer, job, null);
+			}
 			Raise(change, printer, null, null);
 			if (oldStatus != printer.Status)
 				Raise(SpoolerChange.Status, printer, null, oldStatus);
