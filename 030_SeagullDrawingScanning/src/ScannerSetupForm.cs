@@ -90,6 +90,8 @@ namespace Seagull.Drawing.Scanning
 			// OK stays disabled and the cursor waits until the background enumeration has listed
 			// devices.
 			buttonOK.Enabled = false;
+			listViewDevices.Items.Clear();
+			_cancelEnumeration = false;
 			Cursor = Cursors.WaitCursor;
 			_delegateDisplayDevices = DisplayDevices;
 			_enumerationThread = new Thread(EnumerateDevices);

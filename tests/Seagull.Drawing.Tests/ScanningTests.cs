@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -36,11 +37,13 @@ namespace Seagull.Drawing.Tests
         }
 
         /// <summary>
-        /// Notes the device the open setup dialog lists and presses its OK button once the list is filled.
+        /// Notes the devices the open setup dialog lists and presses its OK button once the list is filled
+        /// (closes the dialog if OK stays off for 10 s).
         /// </summary>
         Timer PressOkWhenListed()
         {
             Timer timer = new Timer { Interval = 100 };
+            int waited = 0;
             timer.Tick += delegate
             {
                 foreach (Form form in Application.OpenForms)
@@ -48,9 +51,13 @@ namespace Seagull.Drawing.Tests
                     Button ok = (Button)form.Controls.Find("buttonOK", true)[0];
                     ListView list = (ListView)form.Controls.Find("listViewDevices", true)[0];
                     if (!ok.Enabled)
+                    {
+                        if (++waited == 100)
+                            form.Close();
                         continue;
+                    }
                     timer.Stop();
-                    _listed = list.SelectedItems[0].Text;
+                    _listed = string.Join(", ", list.Items.Cast<ListViewItem>().Select(item => item.Text));
                     ok.PerformClick();
                     return;
                 }
@@ -68,6 +75,19 @@ namespace Seagull.Drawing.Tests
             Assert.Equal("Stand-in scanner", _listed);
             using (RegistryKey key = Registry.LocalMachine.OpenSubKey(SettingsKey))
                 Assert.Equal(StandInDevice, key.GetValue("Device ID"));
+        }
+
+        [Fact]
+        public void SetupShownAgainInOneSessionListsTheDeviceAgain()
+        {
+            ScanningSession session = new ScanningSession();
+            for (int i = 0; i < 2; i++)
+            {
+                _listed = null;
+                using (PressOkWhenListed())
+                    session.ScannerSetup(null);
+                Assert.Equal("Stand-in scanner", _listed);
+            }
         }
 
         [Fact]
