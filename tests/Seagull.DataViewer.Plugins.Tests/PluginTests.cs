@@ -7,6 +7,8 @@ using System.Net;
 using System.Net.Sockets;
 using System.Runtime.Remoting.Channels;
 using System.Windows.Forms;
+using DevExpress.Xpo;
+using DevExpress.Xpo.Metadata;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraNavBar;
 using Seagull.BtSystem.BtStringResources;
@@ -22,6 +24,7 @@ using ReprintJob = BarTender::Seagull.DataViewer.BarTender.ReprintJob;
 using ReprintPlugin = BarTender::Seagull.DataViewer.BarTender.Reprint.ReprintPlugin;
 using Seagull.DataViewer.DataAccess;
 using Seagull.DataViewer.InventoryEvents;
+using Mono.Data.Sqlite;
 using Seagull.Security;
 using Xunit;
 using Timer = System.Windows.Forms.Timer;
@@ -210,6 +213,47 @@ namespace Seagull.DataViewer.Plugins.Tests
 			finally
 			{
 				SecurityStandIn.Rules("");
+			}
+		}
+
+		[Fact]
+		public void AJobQueuedForReprintFromTheViewerCarriesItsNameServerAndPrinter()
+		{
+			string file = Path.GetTempFileName();
+			System.Reflection.FieldInfo shared = typeof(XpoDbConnection).GetField("m_session", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			object before = shared.GetValue(XpoDbConnection.Instance);
+			using (SqliteConnection connection = new SqliteConnection("Data Source=" + file))
+			{
+				connection.Open();
+				Session session = new Session(connection);
+				// The data model's tables (the first class of a table gives its columns).
+				foreach (Type type in typeof(PrintJob).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(XPBaseObject)) && !t.IsAbstract).OrderBy(t => t != typeof(PrintJob)))
+				{
+					XPClassInfo info = session.Dictionary.GetClassInfo(type);
+					using (var create = connection.CreateCommand())
+					{
+						create.CommandText = "CREATE TABLE IF NOT EXISTS [" + info.TableName + "] (" + string.Join(", ", info.Members.Select(m => "[" + m.MappingField + "]")) + ")";
+						create.ExecuteNonQuery();
+					}
+				}
+				new PrintJob(session) { PrintJobID = 7, NameID = 1, ServerID = 2, PrinterID = 3 }.Save();
+				new JobName(session) { JobNameID = 1, Name = "Shipping labels" }.Save();
+				new Server(session) { ServerID = 2, Name = "PRINTHOST" }.Save();
+				new Printer(session) { PrinterID = 3, Name = "Zebra" }.Save();
+				shared.SetValue(XpoDbConnection.Instance, session);
+				try
+				{
+					ReprintJob job = new ReprintJob();
+					job.AddReprint(new PrintJobSummary(session) { PrintJobID = 7 });
+					Assert.Equal("Shipping labels", job.Reprints[0].JobName);
+					Assert.Equal("PRINTHOST", job.Reprints[0].TargetServer.Name);
+					Assert.Equal("Zebra", job.Reprints[0].TargetPrinter);
+				}
+				finally
+				{
+					shared.SetValue(XpoDbConnection.Instance, before);
+					File.Delete(file);
+				}
 			}
 		}
 

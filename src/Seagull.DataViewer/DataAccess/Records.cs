@@ -119,7 +119,7 @@ namespace Seagull.DataViewer.DataAccess
 			return job;
 		}
 
-		private void ReadDetails(Session session)
+		internal void ReadDetails(Session session)
 		{
 			JobName = session.GetObjectByKey<JobName>(NameID)?.Name;
 			UserName = session.GetObjectByKey<User>(UserID)?.Name;

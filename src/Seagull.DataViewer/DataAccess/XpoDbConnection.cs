@@ -96,7 +96,9 @@ namespace Seagull.DataViewer.DataAccess
 
 		public T GetObjectByKey<T>(object key)
 		{
-			return GetSession(false).GetObjectByKey<T>(key);
+			T found = GetSession(false).GetObjectByKey<T>(key);
+			(found as PrintJob)?.ReadDetails(GetSession(false));
+			return found;
 		}
 
 		internal bool HasRows(Type type)
