@@ -336,6 +336,7 @@ namespace DevExpress.XtraGrid.Views.Base
 					DataPropertyName = c.FieldName, Name = c.FieldName, HeaderText = c.Caption ?? c.FieldName, Tag = c,
 					Width = c.Width, SortMode = DataGridViewColumnSortMode.Programmatic, DefaultCellStyle = { Font = c.AppearanceCell.Font }
 				});
+			if (this is LayoutView && OptionsView.StretchCardToViewWidth && g.Columns.Count > 0) g.Columns[g.Columns.Count - 1].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
 			g.AutoGenerateColumns = g.Columns.Count == 0;
 			var source = GridControl.DataSource;
 			if (source is XPServerCollectionSource server) source = server.GetList(activeFilter);
@@ -522,7 +523,7 @@ namespace DevExpress.XtraGrid.Views.Layout
 		public GroupElementLocation ExpandButtonLocation { get; set; }
 	}
 
-	// Shows its rows as rows of the grid, one line per card.
+	// Shows its rows as rows of the grid, one line per card; a card stretched to the view's width fills it with its last column.
 	public class LayoutView : ColumnView
 	{
 		public Size CardMinSize { get; set; }
