@@ -37,6 +37,7 @@ namespace XtremeControls
 		readonly Record record;
 		EditOptions editOptions;
 		bool isChecked;
+		object value;
 
 		internal RecordItem(Record record)
 		{
@@ -50,7 +51,7 @@ namespace XtremeControls
 		public bool Checked
 		{
 			get { return isChecked; }
-			set { isChecked = value; record.Row?.ShowChecked(); }
+			set { isChecked = value; record.Row?.ShowItems(); }
 		}
 
 		public bool Editable { get; set; } = true;
@@ -61,7 +62,15 @@ namespace XtremeControls
 		public ReportRecord Record => record;
 		public int SortPriority { get; set; } = -1;
 		public string Tooltip { get; set; }
-		public object Value { get; set; }
+		/// <summary>
+		/// A value set from code shows at once in the record's row.
+		/// </summary>
+		public object Value
+		{
+			get { return value; }
+			set { this.value = value; record.Row?.ShowItems(); }
+		}
+
 		public ReportRecordItemEditOptions EditOptions => editOptions;
 
 		public void CreateEditOptions()
@@ -225,7 +234,7 @@ namespace XtremeControls
 			set { if (Item != null) Item.Selected = value; }
 		}
 
-		internal void ShowChecked() => owner.ShowChecked(this);
+		internal void ShowItems() => owner.ShowItems(this);
 		public void EnsureVisible() => Item?.EnsureVisible();
 		public void GetRect(ref int left, ref int top, ref int right, ref int bottom) => throw new NotSupportedException();
 		public void GetItemRect(ReportRecordItem Item, ref int left, ref int top, ref int right, ref int bottom) => throw new NotSupportedException();

@@ -374,16 +374,23 @@ namespace XtremeControls
 			if (item.EditOptions != null && ((EditOptions)item.EditOptions).SelectTextOnEdit) box.SelectAll();
 		}
 
-		internal void ShowChecked(Row row)
+		/// <summary>
+		/// Shows the record's values and check, set from code, in its row.
+		/// </summary>
+		internal void ShowItems(Row row)
 		{
-			Column first = columns.List.FirstOrDefault(c => c.Visible);
-			if (row.Item == null || first == null)
+			if (row.Item == null || list.Columns.Count == 0)
 			{
 				return;
 			}
 			bool wasFilling = filling;
 			filling = true;
-			row.Item.Checked = Item((Record)row.Record, first)?.Checked == true;
+			ListViewItem shown = NewItem(row, list.Columns.Cast<ColumnHeader>().Select(h => (Column)h.Tag).ToList());
+			for (int i = 0; i < shown.SubItems.Count; i++)
+			{
+				row.Item.SubItems[i].Text = shown.SubItems[i].Text;
+			}
+			row.Item.Checked = shown.Checked;
 			filling = wasFilling;
 		}
 
