@@ -1305,6 +1305,7 @@ namespace Librarian.Files
                         // for the new path finds it instead of adding a second row.
                         _reportHelper.ReassignRecord(previousPath, newPath);
                         DataManager.SetHistoryPath(newPath);
+                        VaultManagerForm.Instance.HistoryPane.SetCurrentFile(newPath);
                         VaultManagerForm.Instance.RefreshView(false);     
                     }
                 }
