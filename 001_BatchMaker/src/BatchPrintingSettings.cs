@@ -43,7 +43,7 @@ namespace BatchMaker
       lock (registrySyncObject)
       {
         // try to get the key.
-        RegistryKey setupKey = localMachineKey.CreateSubKey(BatchMakerSubKey);
+        RegistryKey setupKey = localMachineKey.OpenSubKey(BatchMakerSubKey);
         if (setupKey != null)
         {
           // if exists - load settings.
