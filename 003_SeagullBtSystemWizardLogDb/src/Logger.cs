@@ -387,7 +387,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
             WriteEntry(message, string.Empty, TraceEventType.Error);
 
             Process currentProcess = Process.GetCurrentProcess();
-            currentProcess.Close();
+            currentProcess.Kill();
             return false;
         }
 
@@ -410,7 +410,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
             WriteEntry(id, SeagullMessage.GetDescription(id, parameters), string.Empty, TraceEventType.Error);
 
             Process currentProcess = Process.GetCurrentProcess();
-            currentProcess.Close();
+            currentProcess.Kill();
             return false;
         }
 
@@ -426,7 +426,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
             WriteEntry(message, details, TraceEventType.Error);
 
             Process currentProcess = Process.GetCurrentProcess();
-            currentProcess.Close();
+            currentProcess.Kill();
             return false;
         }
 
