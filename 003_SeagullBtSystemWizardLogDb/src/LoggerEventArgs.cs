@@ -183,6 +183,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
             m_MessageType = args.m_MessageType;
             m_Message = args.Message;
             m_DetailMessage = args.DetailMessage;
+            m_MessageID = args.MessageID;
 
             this.m_PID = args.m_PID;
             this.m_TID = args.m_TID;
