@@ -32,10 +32,11 @@ namespace Seagull.BtSystem.Wizard.LogDb
         public MsgboxLogger()
             : base()
         {
-            // Subscribing at construction means message boxes appear at once, whatever Enabled
-            // reads.
+            // Subscribing at construction means message boxes appear at once, and Enabled reads
+            // true.
             m_Logger = Logger.Instance;
             m_mphFilterMessage = null;
+            m_bEnabled = true;
             m_mphWriteMessage = m_Logger.GetMessageBoxDelegator();
 
             m_Logger.OnWriteEntry += m_mphWriteMessage;
@@ -56,6 +57,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
 
             m_Logger.OnWriteEntry += m_mphWriteMessage;
             m_Logger.OnProposeMessage += m_mphFilterMessage;
+            m_bEnabled = true;
         }
 
         /// <summary>
@@ -65,10 +67,13 @@ namespace Seagull.BtSystem.Wizard.LogDb
         public bool Enabled
         {
             get { return m_bEnabled; }
-            // Setting true again adds a second subscription, so each message would then be shown
-            // twice.
+            // Setting the current value again changes nothing, so each message is shown once.
             set
             {
+                if (m_bEnabled == value)
+                {
+                    return;
+                }
                 m_bEnabled = value;
                 if (m_bEnabled == true)
                 {
