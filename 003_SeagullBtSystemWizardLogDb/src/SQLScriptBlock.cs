@@ -188,7 +188,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
         private void AddCommentedLine(string sLine)
         {
             m_builder.Append(cnsCommentPrefix);
-            m_builder.Append(sLine);
+            m_builder.Append(sLine.Replace("'", "''"));
             m_builder.AppendLine(cnsCommentPostfix);
         }
 
