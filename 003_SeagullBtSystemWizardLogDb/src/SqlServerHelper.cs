@@ -475,7 +475,7 @@ ELSE
                             {
                                 command.ExecuteNonQuery();
 
-                                if (command.Parameters[0].Value != null)
+                                if (command.Parameters[0].Value != null && command.Parameters[0].Value != DBNull.Value)
                                 {
                                     iver = int.Parse(command.Parameters[0].Value.ToString());
                                     bok = true;
@@ -612,6 +612,8 @@ ELSE
                 if (!bSucceeded)
                 {
                     CleanupConnection(conn, command, false);
+                    conn = null;
+                    command = null;
                 }
             }
 
@@ -689,8 +691,8 @@ ELSE
                 {
                     // The IDS_LINEBLOCK text takes iBlockStart and iBlockEnd as format items. The
                     // script is logged only outside silent mode.
-                    string message = string.Format(BtStrings.IDS_EXECUTESQLSCRIPT + BtStrings.IDS_LINEBLOCK + "\r\n" + command.CommandText,
-                                                   iBlockStart, iBlockEnd);
+                    string message = string.Format(BtStrings.IDS_EXECUTESQLSCRIPT + BtStrings.IDS_LINEBLOCK,
+                                                   iBlockStart, iBlockEnd) + "\r\n" + command.CommandText;
                     Logger.Instance.Info(message);
                 }
 
@@ -755,7 +757,7 @@ ELSE
 
             //skip = sign
             idx += 1;
-            while (idx < builder.Length && !char.IsWhiteSpace(builder[idx]) && !char.IsPunctuation(builder[idx]))
+            while (idx < builder.Length && !char.IsWhiteSpace(builder[idx]) && builder[idx] != ';')
             {
                 builder[idx++] = '*';
             }
