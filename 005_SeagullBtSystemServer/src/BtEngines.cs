@@ -54,6 +54,7 @@ namespace Seagull.BtSystem.Server
     public BtRequestResult Execute(string xml, Guid requestGuid)
     {
       BtRequestResult result = null;
+      bool bLockTaken = false;
 
       try
       {
@@ -65,7 +66,10 @@ namespace Seagull.BtSystem.Server
         //We use the lock to gurantee exclusivity unless parallel requests are allowed
         //while sharing the Engines via the timeout mechansim
         if (!m_useTimeout || !m_allowParallelRequests)
+        {
           Monitor.Enter(m_executeLock);
+          bLockTaken = true;
+        }
         try
         {
           // Skips starting the engines if the request was aborted or timed out while it waited.
@@ -161,7 +165,7 @@ namespace Seagull.BtSystem.Server
       }
       finally
       {
-        if (!m_useTimeout || !m_allowParallelRequests)
+        if (bLockTaken)
           Monitor.Exit(m_executeLock);
 
         // Always unregisters, so an abort that arrives later finds nothing to remove.
