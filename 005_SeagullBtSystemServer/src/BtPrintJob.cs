@@ -308,6 +308,9 @@ namespace Seagull.BtSystem.Server
 					// Set up the BarTender request commands.
 					xmlRequest.Commands = new RequestCommand[xmlReprints.PrintJobs.Length];
 
+					BtRequestResult response;
+					try
+					{
 					using (var connection = EntityFactory.CreateConnection(true))
 					{
 						var printJobEntity = EntityFactory.CreateEntity<BtPrintJobsEntity>(connection);
@@ -365,13 +368,15 @@ namespace Seagull.BtSystem.Server
 						}
 					}
 
-					BtRequestResult response = SubmitRequest(xmlRequest, requestGuid);
-
-					// Runs right after the submission and before any response checks, so the
-					// cached image files taken while building the commands are released even when
-					// the response turns out to be empty or bad. If SubmitRequest itself throws,
-					// this line is skipped.
-					ReleaseImages(xmlRequest.Commands);
+						response = SubmitRequest(xmlRequest, requestGuid);
+					}
+					finally
+					{
+						// Runs right after the submission and before any response checks, so the
+						// cached image files taken while building the commands are released even when
+						// the response turns out to be empty or bad, or building or submitting throws.
+						ReleaseImages(xmlRequest.Commands);
+					}
 
 					if (response.Messages != null)
 					{
@@ -654,6 +659,9 @@ namespace Seagull.BtSystem.Server
                 xmlRequest.Commands[0].DataServices.User = Environment.UserName;
 
 				int logLabelID = int.MinValue;
+				BtRequestResult response;
+				try
+				{
                 using (var connection = EntityFactory.CreateConnection(true))
                 {
                     var label = CreateReprintLabel(labelID, 1, connection);
@@ -705,10 +713,13 @@ namespace Seagull.BtSystem.Server
                     logLabelID = printedLabelEntity.PrintedLabelID;
                 }
 
-                BtRequestResult response = SubmitRequest(xmlRequest, requestGuid);
-
-                // Same as in Resubmit: the images are released before the response is checked.
-                ReleaseImages(xmlRequest.Commands);
+                    response = SubmitRequest(xmlRequest, requestGuid);
+                }
+                finally
+                {
+                    // Same as in Resubmit: the images are released before the response is checked.
+                    ReleaseImages(xmlRequest.Commands);
+                }
 
                 if (response.Messages != null)
                 {
