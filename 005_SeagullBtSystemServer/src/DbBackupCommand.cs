@@ -150,7 +150,8 @@ namespace Seagull.BtSystem.Server
                 // The output is read only when all five parameters are present, so @result is the
                 // last one at index 4.
                 int param = dbpBackup.Parameters.Count - 1;
-                if ((param == 4) && dbpBackup.Parameters[param].Value != null)
+                if ((param == 4) && dbpBackup.Parameters[param].Value != null
+                    && !Convert.IsDBNull(dbpBackup.Parameters[param].Value))
                 {
                     m_result = int.Parse(dbpBackup.Parameters[param].Value.ToString());
                 }
