@@ -335,6 +335,10 @@ namespace Seagull.BtSystem.Server
 			{
 				// Only the first configured plan is reported; planID is not used, and the copy is
 				// refreshed outside the lock so the database call does not hold m_plans.
+				if ( 0 == m_plans.Count )
+				{
+					return info;
+				}
 				planCopy = new DbMaintenancePlan( m_plans[ 0 ] );
 			}
 
