@@ -914,6 +914,7 @@ internal class DbMaintenancePlan
             {
                 case EMaintenanceTypes.Backup:
                     dsPlan.DoBackup = true;
+                    dsPlan.DoPurge = false;
                     break;
                 case EMaintenanceTypes.BackupAndPurge:
                     dsPlan.DoBackup = true;
