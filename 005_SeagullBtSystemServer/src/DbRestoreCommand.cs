@@ -122,9 +122,8 @@ namespace Seagull.BtSystem.Server
             if (String.IsNullOrEmpty(m_sDatabase))
                 return false;
 
-            // An empty device also fails here, even for a multi-user reset, although that script
-            // never uses the device.
-            if (String.IsNullOrEmpty(m_sDevice))
+            // An empty device fails a restore; a multi-user reset never uses the device.
+            if (!m_bIsMultiUser && String.IsNullOrEmpty(m_sDevice))
                 return false;
 
             // Need to open a connection to master database
