@@ -204,8 +204,9 @@ namespace Seagull.BtSystem.Server
 				if (m_hdQueue.Count > 0 || ((m_maxQueueSizeInRam > 0 && m_currentQueueSize > m_maxQueueSizeInRam) || (m_maxJobsInRam > 0 && m_queue.Count >= m_maxJobsInRam)))
 				{
 					// When this check fails the item is not queued at all.
-					if (!m_losingData && (m_driveInfo.AvailableFreeSpace > m_minHdFreeSpace))
+					if (m_driveInfo.AvailableFreeSpace > m_minHdFreeSpace)
 					{
+						m_losingData = false;
 						//max queue in bytes
 						if (m_maxQueueSizeInRam > 0)
 						{
@@ -505,6 +506,7 @@ namespace Seagull.BtSystem.Server
 					//read stored files from this queue
 					m_hdQueue.Clear();
 					m_jobsInCurrendFile = 0;
+					m_dataSizeInCurrentFile = 0;
 					m_hdCurrentNumber = 1;
 					DirectoryInfo di = new DirectoryInfo(m_cacheDirectory);
 					// Also matches file 0 from Save, which sorts first and is therefore processed
