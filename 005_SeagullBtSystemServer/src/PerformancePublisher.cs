@@ -95,6 +95,19 @@ namespace Seagull.BtSystem.Server
             // The counter category is removed from the machine on every stop and is created again
             // by the next Initialize or TestEnabled.
             DeleteCategories();
+            m_bCategoriesCreated = false;
+            m_bEnabled = false;
+            m_itemsInQ = null;
+            m_XMLResp = null;
+            m_jobsProc = null;
+            m_jobsDone = null;
+            m_retries = null;
+            m_avgLogT = null;
+            m_avgDesT = null;
+            m_avgDbT = null;
+            m_printersInDal = null;
+            m_printJobsInDal = null;
+            m_collectedDalPrintJobs = null;
 
             return true;
         }
