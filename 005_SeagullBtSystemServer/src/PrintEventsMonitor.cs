@@ -248,6 +248,7 @@ namespace Seagull.BtSystem.Server
                 DataServiceTrace.TraceError(MsgNum.IDS_ERROR_ADD_NEW_PRINT_JOB,
                     DataServiceTrace.CategoryBtSystemService,
                     BtStrings.IDS_CANNOT_ADD_NEW_PRINT_JOB + ": ", e);
+                m_jobThreadManager.Release(printJobSubmissionGuid);
             }
         }
 
