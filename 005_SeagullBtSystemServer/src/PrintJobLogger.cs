@@ -461,11 +461,13 @@ namespace Seagull.BtSystem.Server
 
 			bool bCheckSecondaryKey = true;
 
+			int lastMessageStored = m_lastMessageStored;
+
 			m_connection.BeginTransaction();
 			// The loop resumes after m_lastMessageStored, so a retry skips messages committed
 			// earlier. The counter advances once per index, including null entries, which keeps it
 			// equal to the last index handled.
-			for (int msgIdx = m_lastMessageStored + 1; msgIdx < m_xmlSubmission.Messages.Length; msgIdx++)
+			for (int msgIdx = lastMessageStored + 1; msgIdx < m_xmlSubmission.Messages.Length; msgIdx++)
 			{
 				ResponseMessageType rmt = m_xmlSubmission.Messages[msgIdx];
 
@@ -474,7 +476,7 @@ namespace Seagull.BtSystem.Server
 					// A null entry disables the retry duplicate probe for the rest of the
 					// messages.
 					bCheckSecondaryKey = false;
-					m_lastMessageStored++;
+					lastMessageStored++;
 					continue;
 				}
 
@@ -520,7 +522,7 @@ namespace Seagull.BtSystem.Server
 						
 						if (Utils.IsValidID( bpjme.FindKey( true ) ))
 						{
-							m_lastMessageStored++;
+							lastMessageStored++;
 							continue;
 						}
 					}
@@ -531,10 +533,11 @@ namespace Seagull.BtSystem.Server
 				
 				bpjme.Save();
 
-				m_lastMessageStored++;
+				lastMessageStored++;
 			}
 
 			m_connection.CommitTransaction();
+			m_lastMessageStored = lastMessageStored;
 
 			return true;
 		}
@@ -714,6 +717,10 @@ namespace Seagull.BtSystem.Server
 							{
 								boeBB.ImageKey = Convert.FromBase64String( labelObject.HashKey );
 							}
+							else
+							{
+								boeBB.ImageKey = null;
+							}
 
 							boeBB.ObjectNameID = ltnc.FindId( labelObject.Name, birteBB );
 							boeBB.Save();
@@ -872,7 +879,7 @@ namespace Seagull.BtSystem.Server
 				+ sizeof( int ) /* m_lastPageStored */
 				+ sizeof( int ) /* m_printJobNameID */
 				+ Marshal.SizeOf( m_printJobGUID )
-				+ Marshal.SizeOf( m_changedDate );
+				+ sizeof( long ) /* m_changedDate */;
 		}
 
 		public override void Reset()
