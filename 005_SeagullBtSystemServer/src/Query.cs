@@ -23,11 +23,13 @@ namespace Seagull.BtSystem.Server
             {
                 errorMsg = string.Format(BtStrings.IDS_QUERY_FAILED_WITH_ERROR,
                                                        DataServiceTrace.ExceptionCompositeMessage(ex));
+                throw;
             }
             catch (Exception ex)
             {
                 errorMsg = string.Format(BtStrings.IDS_QUERY_FAILED_WITH_ERROR, 
                                                        DataServiceTrace.ExceptionCompositeMessage(ex));
+                throw;
             }
             finally
             {
@@ -54,11 +56,13 @@ namespace Seagull.BtSystem.Server
             {
                 errorMsg = string.Format(BtStrings.IDS_LOADING_DATA_FAILED +
                                                         ": ", DataServiceTrace.ExceptionCompositeMessage(ex));
+                throw;
             }
             catch (Exception ex)
             {
                 errorMsg = string.Format(BtStrings.IDS_LOADING_DATA_FAILED + 
                                                         ": ", DataServiceTrace.ExceptionCompositeMessage(ex));
+                throw;
             }
             finally
             {
