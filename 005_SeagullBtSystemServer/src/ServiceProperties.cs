@@ -202,12 +202,14 @@ namespace Seagull.BtSystem.Server
 
         public static bool Apply(bool suspendService)
         {
+            bool suspended = false;
             try
             {
                 lock (m_xmlDataService)
                 {
                     if (suspendService)
                         DataServiceSingleton.SuspendAllThreads();
+                    suspended = suspendService;
 
                     if (DataServiceOptions.Database != null)
                     {
@@ -254,6 +256,7 @@ namespace Seagull.BtSystem.Server
 
                     if (suspendService)
                         DataServiceSingleton.ResumeAllThreads();
+                    suspended = false;
 
                     if (suspendService && DataServiceOptions.Settings != null)
                         DataServiceSingleton.StartPeerDiscoveryServer();
@@ -263,6 +266,8 @@ namespace Seagull.BtSystem.Server
             catch (Exception ex)
             {
                 DataServiceTrace.TraceErrorNoDb(MsgNum.IDS_AN_ERROR_OCCURRED_WHILE_CHANGING_SERVER_CONFIGURATION, BtStrings.IDS_AN_ERROR_OCCURRED_WHILE_CHANGING_SERVER_CONFIGURATION, ex);
+                if (suspended)
+                    DataServiceSingleton.ResumeAllThreads();
             }
             return false;
         }
