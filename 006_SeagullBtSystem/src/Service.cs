@@ -256,10 +256,10 @@ namespace Seagull.BtSystem
 
         private CommonSecurityDescriptor GetUsersSecurityDescriptor()
         {
-            SecurityIdentifier sidEveryone = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
+            SecurityIdentifier sidUsers = new SecurityIdentifier(WellKnownSidType.BuiltinUsersSid, null);
             DiscretionaryAcl dacl
                   = new DiscretionaryAcl(false, false, 1);
-            dacl.AddAccess(AccessControlType.Allow, sidEveryone, -1, InheritanceFlags.None, PropagationFlags.None);
+            dacl.AddAccess(AccessControlType.Allow, sidUsers, -1, InheritanceFlags.None, PropagationFlags.None);
             return new CommonSecurityDescriptor(false, false,
                 ControlFlags.GroupDefaulted |
                 ControlFlags.OwnerDefaulted |
@@ -281,7 +281,7 @@ namespace Seagull.BtSystem
             try
             {
                 System.Runtime.Remoting.Channels.BinaryServerFormatterSinkProvider serverSinkProvider = new System.Runtime.Remoting.Channels.BinaryServerFormatterSinkProvider();
-                serverSinkProvider.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full;
+                serverSinkProvider.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Low;
                 IDictionary properties = new Hashtable();
                 properties["name"] = "tcp data service";
                 properties["port"] = ServiceProperties.DataServiceSettings.TcpPortDataService;
@@ -299,7 +299,7 @@ namespace Seagull.BtSystem
             try
             {
                 System.Runtime.Remoting.Channels.BinaryServerFormatterSinkProvider serverSinkProvider = new System.Runtime.Remoting.Channels.BinaryServerFormatterSinkProvider();
-                serverSinkProvider.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full;
+                serverSinkProvider.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Low;
                 IDictionary properties = new Hashtable();
                 properties["name"] = "ipc data service";
                 properties["priority"] = "20";
