@@ -135,7 +135,7 @@ namespace Seagull.BtSystem.Setup
             if (m_parentForm != null)
             {
                 m_ClientHelper = m_parentForm.ClientHelper;
-                m_Title = theForm.Title;
+                m_Title = m_parentForm.Title;
             }
             SetMaxFreeSpace();
             RefreshPageInfo();
