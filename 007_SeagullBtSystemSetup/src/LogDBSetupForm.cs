@@ -219,6 +219,10 @@ namespace Seagull.BtSystem.Setup
             else
             {
                 RunWizard();
+                if (this.Opacity == 0)
+                {
+                    return;
+                }
             }
 
             Reload();
@@ -633,6 +637,10 @@ namespace Seagull.BtSystem.Setup
                     SeagullMessage.Show(ex.MsgNum, ex.Parameters);
                 else
                     SeagullMessage.Show(ex.MsgNum);
+                PrepareUpdateThread();
+                m_updateThread.Start();
+                this.Enabled = true;
+                this.Cursor = Cursors.Default;
             }
         }
 
@@ -847,7 +855,10 @@ namespace Seagull.BtSystem.Setup
                             // A value such as "0905" parses to 905 and becomes 9.05. A string that
                             // does not parse leaves the version null rather than failing the whole
                             // update.
-                            version = float.Parse(dbVersion) / 100;
+                            if (dbVersion.IndexOf('.') >= 0)
+                                version = float.Parse(dbVersion, System.Globalization.CultureInfo.InvariantCulture);
+                            else
+                                version = float.Parse(dbVersion) / 100;
                         }
                         catch (FormatException)
                         {
