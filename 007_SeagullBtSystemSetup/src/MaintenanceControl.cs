@@ -1073,7 +1073,7 @@ namespace Seagull.BtSystem.Setup
 			// 
 			lock (m_stateLock)
 			{
-				if (m_runState == ERunState.PrepareRun)
+				if (m_runState == ERunState.PrepareRun && m_bCommanded == false)
 					return m_runState;
 			}
 			bSegment = false;
@@ -1086,8 +1086,8 @@ namespace Seagull.BtSystem.Setup
 			lock (m_stateLock)
 			{
 				// While this application has commanded a plan that the service has not yet
-				// reported as queued, the state stays PrepareRun. The early return above then
-				// hands back PrepareRun without polling.
+				// reported as queued, the state stays PrepareRun. Later ticks keep polling the
+				// queued status until it latches.
 				if (m_bCommanded == true && m_bQueued == false)
 					m_runState = ERunState.PrepareRun;
 				else
@@ -1446,10 +1446,11 @@ namespace Seagull.BtSystem.Setup
 				xmlDoc.Maintenance.Tasks[0] = m_task;
 			}
 			string settings = XmlDataService.Serialize(xmlDoc);
-			if (!string.IsNullOrEmpty(settings))
+			if (!string.IsNullOrEmpty(settings) && m_ClientHelper != null
+					&& m_ClientHelper.DataServiceConnection != null)
 			{
-				m_ClientHelper.DataServiceConnection.SetServiceProperties(settings, null, 1);
-				if (bLocallyValid)
+				SetPropertiesResult result = m_ClientHelper.DataServiceConnection.SetServiceProperties(settings, null, 1);
+				if (bLocallyValid && result == SetPropertiesResult.Success)
 				{
 					Exception ex = null;
 					m_ClientHelper.DataServiceConnection.RefreshMaintanancePlans(out ex);
