@@ -214,7 +214,10 @@ namespace Seagull.BtSystem.Setup
                     break;
 
                 case EOperation.Restore:
-                    InitializeBackupPath();
+                    if (string.IsNullOrEmpty(m_sBackupPath))
+                    {
+                        InitializeBackupPath();
+                    }
                     rowId = serverConn.Restore(m_sBackupPath, out m_opException);
                     break;
 
@@ -591,7 +594,7 @@ namespace Seagull.BtSystem.Setup
         private bool Initialize()
         {
             // An existing helper is reused without reconnecting. A new connection is made only
-            // when none exists yet.
+            // when none exists yet or the last attempt failed.
             if (m_helper != null)
             {
                 return true;
@@ -599,6 +602,7 @@ namespace Seagull.BtSystem.Setup
 
             if (!ConnectToClientHelper())
             {
+                m_helper = null;
                 return false;
             }
 
