@@ -344,7 +344,7 @@ namespace EventSystem.Configuration
                 {
                     ReportColumn hitColumn = this.messageReport.HitTest(e.x, e.y).Column;
 
-                    if (hitColumn.Equals(columnCheckbox))
+                    if (hitColumn != null && hitColumn.Equals(columnCheckbox))
                     {
                         clearMap = false;
                         selectedRows.DeleteAll();
