@@ -358,7 +358,7 @@ namespace Seagull.DataViewer.BarTender {
                         else {
                             barButtonItem1.Enabled = true;
                             m_copyToolbarButton.Enabled = true;
-                            m_printToolbarButton.Enabled = true;
+                            CheckForValidReprint();
                         }
                         GridView view = grid.MainView as GridView;
 
@@ -912,7 +912,11 @@ namespace Seagull.DataViewer.BarTender {
                 BeginInvoke(new DelegateString(PopulateDetailsReportInvoked2), finalOutput.ToString());
             }
             catch (Exception) {
-                Invoke(new DelegateString(PopulateDetailsReportInvoked2), NoDataText);
+                try {
+                    Invoke(new DelegateString(PopulateDetailsReportInvoked2), NoDataText);
+                }
+                catch {
+                }
             }
         }
 
