@@ -636,7 +636,7 @@ namespace Seagull.DataViewer.BarTender
                     return;
                 }
                 // The source is rebuilt only when the submission changes. A call for another label
-                // in the same submission returns without moving the navigator.
+                // in the same submission only moves the navigator to that label.
                 if (m_submissionId != submissionId)
                 {
                     m_submissionId = submissionId;
@@ -654,6 +654,10 @@ namespace Seagull.DataViewer.BarTender
                     {
                         PopulateInvoked(labels, printedLabelId);
                     }
+                }
+                else if (printedLabelId != int.MinValue)
+                {
+                    ThreadPool.QueueUserWorkItem(new WaitCallback(ChangeLabel), printedLabelId);
                 }
             }
             catch { }
