@@ -215,7 +215,7 @@ namespace Seagull.DataViewer.BarTender
 					m_nullText.Width = ( int ) nullSize.Width + 10;
 					// The caption sits about two text heights above the vertical middle. The link
 					// sits one text height below it.
-					m_nullText.Top = System.Convert.ToInt32( this.Top + ( this.Height / 2 ) - ( nullSize.Height * 2 ) );
+					m_nullText.Top = System.Convert.ToInt32( ( this.Height / 2 ) - ( nullSize.Height * 2 ) );
 					m_nullText.Left = System.Convert.ToInt32( horizontalPosition );
 					m_nullText.Visible = true;
 				}
@@ -232,7 +232,7 @@ namespace Seagull.DataViewer.BarTender
 					}
 
 					m_detailsLink.Width = ( int ) nullSize.Width + 10;
-					m_detailsLink.Top = ( this.Top + ( this.Height / 2 ) ) + ( ( int ) nullSize.Height );
+					m_detailsLink.Top = ( this.Height / 2 ) + ( ( int ) nullSize.Height );
 					m_detailsLink.Left = System.Convert.ToInt32( horizontalPosition );
 					// The link is hidden unless the failed result has messages to show.
 					m_detailsLink.Visible = ( this.Image == null && this.Result != null && !this.Result.Success && this.Result.Messages != null && this.Result.Messages.Length > 0 );
