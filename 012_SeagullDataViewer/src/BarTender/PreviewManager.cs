@@ -74,7 +74,7 @@ namespace Seagull.DataViewer.BarTender
 		/// </summary>
 		internal void Flush()
 		{
-			m_previews.Clear();
+			lock (m_previews) m_previews.Clear();
 		}
 
 		/// <summary>
@@ -109,7 +109,7 @@ namespace Seagull.DataViewer.BarTender
 		public void RemoveFromCache(DataAccess.Label label)
 		{
 			// Removing a key that is not present does nothing in a Hashtable.
-			m_previews.Remove(label.PrintedLabelID);
+			lock (m_previews) m_previews.Remove(label.PrintedLabelID);
 		}
 
 		/// <summary>
@@ -147,7 +147,7 @@ namespace Seagull.DataViewer.BarTender
 				worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(previewWorker_Completed);
 				// The null placeholder is added before the worker starts so repeated calls for the
 				// same label are caught by the ContainsKey check above.
-				m_previews.Add(label.PrintedLabelID, null);
+				lock (m_previews) m_previews.Add(label.PrintedLabelID, null);
 				worker.RunWorkerAsync(label);				
 			}
 			catch (Exception) {}
@@ -235,9 +235,8 @@ namespace Seagull.DataViewer.BarTender
 							throw new UiException(BtStrings.IDS_THE_ORIGINAL_LABEL_FORMAT_FILE_HAS_BEEN_MODIFIED + ". \r\n\r\n" + BtStrings.IDS_LABEL_FORMAT + ": \r\n'" + jobInfo.FormatPath + "'", MsgNum.IDSCR_CHECKSUM_MISMATCH);
 						}
 
-						// With flagged objects present, a preview is never generated, even when
-						// none of them is DatabasePathNotFound; the result then has neither image
-						// nor messages.
+						// A DatabasePathNotFound flag stops the request; other flagged objects
+						// do not prevent the preview.
 						if (valid.FlaggedObjects != null)
 						{
 							foreach (FlaggedObjectType flagged in valid.FlaggedObjects)
@@ -248,7 +247,7 @@ namespace Seagull.DataViewer.BarTender
 								}
 							}
 						}
-						else
+
 						{
 							//Do the actual preview request:
 							connection = ReprintSupport.GetConnection(peer);
@@ -344,7 +343,7 @@ namespace Seagull.DataViewer.BarTender
 					if (result.Preview.Image == null)
 					{
 						if (result.Label != null)
-							m_previews.Remove(result.Label.PrintedLabelID);
+							lock (m_previews) m_previews.Remove(result.Label.PrintedLabelID);
 					}
 					else
 					{
@@ -355,7 +354,7 @@ namespace Seagull.DataViewer.BarTender
 						req.Preview = result.Preview;
 						// Indexer assignment replaces the null placeholder; Add would throw
 						// because the key already exists.
-						m_previews[result.Label.PrintedLabelID] = req;
+						lock (m_previews) m_previews[result.Label.PrintedLabelID] = req;
 					}
 
 					if (result.Preview.Image == null)
@@ -378,7 +377,7 @@ namespace Seagull.DataViewer.BarTender
 				{
 					// On retry the placeholder is removed so the subscriber can call
 					// RequestPreview again for the same label.
-					m_previews.Remove(result.Label.PrintedLabelID);
+					lock (m_previews) m_previews.Remove(result.Label.PrintedLabelID);
 				}
 
 				PreviewReady(this, result);
@@ -393,7 +392,7 @@ namespace Seagull.DataViewer.BarTender
 		/// </summary>
 		private void PerformCleanup(object stateInfo)
 		{
-			// Locks the Hashtable itself, but the other methods that change it take no lock.
+			// Locks the Hashtable itself, as do the other methods that change it.
 			lock (m_previews)
 			{
 				if (m_previews.Count > 0)
