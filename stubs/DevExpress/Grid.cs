@@ -302,6 +302,7 @@ namespace DevExpress.XtraGrid.Views.Base
 			var rows = g.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index).OrderBy(i => i).ToArray();
 			return rows.Length > 0 || g.CurrentRow == null ? rows : new[] { g.CurrentRow.Index };
 		}
+		public bool IsRowSelected(int rowHandle) => GetSelectedRows().Contains(rowHandle);
 		public int GetRowHandle(int listSourceIndex)
 		{
 			var list = boundList;

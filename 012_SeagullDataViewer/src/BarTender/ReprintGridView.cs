@@ -340,8 +340,9 @@ namespace Seagull.DataViewer.BarTender
             {
                 DXMenuItem menuItem = sender as DXMenuItem;
                 int handle = (int)menuItem.Tag;
-                // Every selected row is reprinted, whatever handle the menu item carries.
-                Reprint( GetSelectedRows() );
+                // A clicked row that is part of the selection reprints every selected row;
+                // otherwise only the clicked row is reprinted.
+                Reprint( IsRowSelected( handle ) ? GetSelectedRows() : new int[] { handle } );
             }
             catch( Exception ) { }
         }
