@@ -102,9 +102,9 @@ namespace Seagull.DataViewer.BarTender
 				DefaultPrinter = printJob.PrinterName;
 			}
 
-			// This checks only the job ID, not the label ID. Once any entry for the job exists, a
-			// further single label from it is not added.
-			if ( ContainsReprint( labelObject.PrintJobID ) )
+			// The duplicate check uses the same single-element label array that is queued below,
+			// so a label already queued is skipped.
+			if ( ContainsReprint( labelObject.PrintJobID, new int[] { labelObject.PrintedLabelID } ) )
 			{
 				return;
 			}
