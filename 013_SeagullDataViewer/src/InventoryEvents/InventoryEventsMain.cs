@@ -641,11 +641,11 @@ namespace Seagull.DataViewer.InventoryEvents
 
         private void LoadDefaultState()
         {
-            m_dateFrom.DateTime = DateTime.Now;
-            m_dateTo.DateTime = DateTime.Now.AddHours(-12);
+            m_dateFrom.DateTime = DateTime.Now.AddHours(-12);
+            m_dateTo.DateTime = DateTime.Now;
 
-            m_timeFrom.Time = DateTime.Now;
-            m_timeTo.Time = DateTime.Now.AddHours(-12);
+            m_timeFrom.Time = DateTime.Now.AddHours(-12);
+            m_timeTo.Time = DateTime.Now;
         }
 
         internal void SaveState()
