@@ -106,7 +106,6 @@ namespace Seagull.DataViewer.MaestroJobs {
 			m_comboHelper.RegisterView(m_printEventGridView, new GridColumn[] { m_severityColumn });
 			m_comboHelper.RegisterDelegate(typeof(StringResourcesSeverity), new DelegateImageIndex(this.DetermineSeverityImageIndex));
 
-			m_comboHelper = new ImageComboPreQuery(XpoDbConnection.Instance);
 			// The designer leaves Parent null, and it is attached to the grid only here.
 			m_textMemo.Parent = m_printEventsGrid;
 
@@ -464,13 +463,14 @@ namespace Seagull.DataViewer.MaestroJobs {
 		/// </summary>
 		private void PopulateDetailsReportInvoked1(object state) {
 			try {
-				if (m_currentJob == null) {
+				var job = m_currentJob;
+				if (job == null) {
 					if (this.IsHandleCreated)
 						this.Invoke(new DelegateString(this.PopulateDetailsReportInvoked2), NoDataText);
 					return;
 				}
 
-				var details = MaestroJobDetails.GetDetails(XpoDbConnection.Instance.GetSession(false), m_currentJob);
+				var details = MaestroJobDetails.GetDetails(XpoDbConnection.Instance.GetSession(false), job);
 				var serializer = new XmlSerializer(typeof(MaestroJobDetails));
 				var xml = new StringBuilder();
 				var writer = new StringWriter(xml);
@@ -494,8 +494,12 @@ namespace Seagull.DataViewer.MaestroJobs {
 
 				s.Dispose();
 
+				var html = results.ToString();
 				if (this.IsHandleCreated)
-					this.BeginInvoke(new DelegateString(this.PopulateDetailsReportInvoked2), results.ToString());
+					this.BeginInvoke(new MethodInvoker(delegate {
+						if (job == m_currentJob)
+							this.PopulateDetailsReportInvoked2(html);
+					}));
 			}
 			catch (Exception) {
 				if (this.IsHandleCreated)
