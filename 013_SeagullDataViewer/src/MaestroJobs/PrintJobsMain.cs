@@ -1953,11 +1953,11 @@ namespace Seagull.DataViewer.MaestroJobs
         /// </summary>
         private void LoadDefaultState()
         {
-            this.m_dateFrom.DateTime = DateTime.Now;
-            this.m_dateTo.DateTime   = DateTime.Now.AddHours(-12);
+            this.m_dateFrom.DateTime = DateTime.Now.AddHours(-12);
+            this.m_dateTo.DateTime   = DateTime.Now;
 
-            this.m_timeFrom.Time = DateTime.Now;
-            this.m_timeTo.Time   = DateTime.Now.AddHours(-12);
+            this.m_timeFrom.Time = DateTime.Now.AddHours(-12);
+            this.m_timeTo.Time   = DateTime.Now;
         }
 
         internal void SaveState()
