@@ -1548,10 +1548,10 @@ namespace Seagull.DataViewer.UserActions {
         }
 
         private void LoadDefaultState() {
-            m_dateFrom.DateTime = DateTime.Now;
-            m_dateTo.DateTime = DateTime.Now.AddHours(-12);
-            m_timeFrom.Time = DateTime.Now;
-            m_timeTo.Time = DateTime.Now.AddHours(-12);
+            m_dateFrom.DateTime = DateTime.Now.AddHours(-12);
+            m_dateTo.DateTime = DateTime.Now;
+            m_timeFrom.Time = DateTime.Now.AddHours(-12);
+            m_timeTo.Time = DateTime.Now;
         }
 
         /// <summary>
@@ -1716,7 +1716,10 @@ namespace Seagull.DataViewer.UserActions {
             m_timeSpanItem.EditValue = m_timeSpanItemEdit.Items[0];
             m_viewIndex = DxHelper.ApplyItemsToCombobox(m_view,
                 resources.GetString("m_view.Properties.Items"),
-                resources.GetString("m_view.Properties.Items1")
+                resources.GetString("m_view.Properties.Items1"),
+                resources.GetString("m_view.Properties.Items2"),
+                resources.GetString("m_view.Properties.Items3"),
+                resources.GetString("m_view.Properties.Items4")
             );
         }
         #endregion
