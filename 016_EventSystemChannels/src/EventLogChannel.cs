@@ -97,9 +97,9 @@ namespace EventSystem.Channels
                     }
                 }
 
-                // The target machine is reset from each event, so entries land on the computer
-                // named in the event data rather than the local one.
-                _eventLog.MachineName = eventData.ComputerName;
+                // The target machine is kept as the local computer, where the source was
+                // registered in Open.
+                _eventLog.MachineName = ".";
                 // MessageID must parse as an integer or int.Parse throws; Win32Exceptions raised
                 // while writing are swallowed so a failed log write does not fail the event.
                 _eventLog.WriteEntry(eventData.Message, entryType, int.Parse(eventData.MessageID));
