@@ -40,8 +40,8 @@ namespace Maestro
         {
             RegistryKey rootKey;
             ParseRegistryPath(ref registryPath, out rootKey);
-            // The writable argument is ignored; the key is always opened with write access.
-            return rootKey.OpenSubKey(registryPath, true);
+            // The key is opened with write access only when writable is true.
+            return rootKey.OpenSubKey(registryPath, writable);
         }
 
         /// <summary>
