@@ -69,14 +69,16 @@ namespace EventSystem.Channels.WindowsMessenger
 
             lock (syncLock)
             {
-                // Only Offline triggers a reconnect; Connecting or AuthenticationError fall
-                // through to the send, which then fails.
-                if (_messenger.Status == WindowsMessenger.ConnectionStatus.Offline)
+                // Offline or Connecting (a sign-in that never completed) triggers a reconnect;
+                // AuthenticationError falls through to the send, which then fails.
+                if (_messenger.Status == WindowsMessenger.ConnectionStatus.Offline ||
+                    _messenger.Status == WindowsMessenger.ConnectionStatus.Connecting)
                 {
                     _messenger.Connect();
-                    // After Connect, Offline means the attempt failed outright; the exception lets
+                    // After Connect, Offline or Connecting means the attempt failed; the exception lets
                     // the router retry later.
-                    if (_messenger.Status == WindowsMessenger.ConnectionStatus.Offline)
+                    if (_messenger.Status == WindowsMessenger.ConnectionStatus.Offline ||
+                        _messenger.Status == WindowsMessenger.ConnectionStatus.Connecting)
                     {
                         throw new ChannelsConnectionException("MSN", "Could not sign into the server");
                     }
@@ -105,10 +107,12 @@ namespace EventSystem.Channels.WindowsMessenger
 
             lock (syncLock)
             {
-                if (_messenger.Status == WindowsMessenger.ConnectionStatus.Offline)
+                if (_messenger.Status == WindowsMessenger.ConnectionStatus.Offline ||
+                    _messenger.Status == WindowsMessenger.ConnectionStatus.Connecting)
                 {
                     _messenger.Connect();
-                    if (_messenger.Status == WindowsMessenger.ConnectionStatus.Offline)
+                    if (_messenger.Status == WindowsMessenger.ConnectionStatus.Offline ||
+                        _messenger.Status == WindowsMessenger.ConnectionStatus.Connecting)
                     {
                         throw new ChannelsConnectionException("MSN", "Could not sign into the server");
                     }
