@@ -1219,11 +1219,37 @@ namespace DriverAutomationLibrary
 		}
 
 		/// <summary>
-		/// Only suppresses finalization; sinks stay advised and the connection point held until
-		/// each handler is removed.
+		/// Unadvises every sink still connected and releases the connection point, then
+		/// suppresses finalization. A later add connects afresh.
 		/// </summary>
 		public void Dispose() 
 		{
+			Monitor.Enter(this);
+			try
+			{
+				if (m_ConnectionPoint != null)
+				{
+					try
+					{
+						int count = m_aEventSinkHelpers.Count;
+						for (int index = 0; index < count; ++index)
+						{
+							_IPrintJobEvents_SinkHelper helper = (_IPrintJobEvents_SinkHelper)m_aEventSinkHelpers[index];
+							m_ConnectionPoint.Unadvise( helper.m_dwCookie);
+						}
+					}
+					finally
+					{
+						Marshal.ReleaseComObject((object)m_ConnectionPoint);
+						m_ConnectionPoint = null;
+						m_aEventSinkHelpers = null;
+					}
+				}
+			}
+			finally
+			{
+				Monitor.Exit(this);
+			}
 			GC.SuppressFinalize(this);
 		}
 	}
