@@ -31,6 +31,7 @@ namespace EventSystem.Channels.AOLMessenger
 
             public string GetMessage()
             {
+                string result = null;
                 lock (this)
                 {
                     // wait if there's no message available yet.
@@ -56,13 +57,14 @@ namespace EventSystem.Channels.AOLMessenger
                     if (!stop)
                     {
                         // retrieve the message
+                        result = message;
                         availableMessage = false;
                         // Frees a sender waiting in SetMessage for the slot to empty.
                         Monitor.Pulse(this);
                     }
                 }
                 // keep running...
-                if (!stop) { return message; }
+                if (!stop) { return result; }
                 else { return null; }
             }
 
@@ -166,11 +168,8 @@ namespace EventSystem.Channels.AOLMessenger
 
         public void Stop()
         {
-            if (Active)
-            {
-                Active = false;
-                aMessege.Stop();
-            }
+            Active = false;
+            aMessege.Stop();
         }
 
         static private object sendingLock = new object();
