@@ -23,7 +23,7 @@ namespace Seagull.Drawing.Scanning
 
 		private Thread _enumerationThread;
 		private DelegateDisplayDevices _delegateDisplayDevices;
-		private bool _cancelEnumeration;
+		private volatile bool _cancelEnumeration;
 
 		private IContainer components;
 		private TableLayoutPanel tableLayoutPanel1;
@@ -116,7 +116,16 @@ namespace Seagull.Drawing.Scanning
 				return;
 
 			// List view changes must run on the UI thread.
-			Invoke(_delegateDisplayDevices);
+			try
+			{
+				Invoke(_delegateDisplayDevices);
+			}
+			catch (InvalidOperationException)
+			{
+				// The form may have closed after the check above.
+				if (!_cancelEnumeration)
+					throw;
+			}
 		}
 
 		private void DisplayDevices()
