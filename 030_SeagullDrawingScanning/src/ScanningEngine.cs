@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Drawing;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Leadtools.Twain;
 using Leadtools.Wia;
@@ -269,23 +270,33 @@ namespace Seagull.Drawing.Scanning
 
 		private void OnWiaAcquireFileEvent(object sender, WiaAcquireFileEventArgs e)
 		{
-			// Only events flagged LastPage add a file to the result.
-			if (e.Flags == WiaAcquiredPageFlags.LastPage)
-				_scanResult.Files.Add(e.FileName);
+			// Every saved page file is added to the result.
+			_scanResult.Files.Add(e.FileName);
 		}
 
 		private void OnTwainAcquirePage(object sender, TwainAcquirePageEventArgs e)
 		{
 			// Compute the new filename
-			using (Image image = Image.FromHbitmap(e.Image.ToHBitmap()))
+			IntPtr hBitmap = e.Image.ToHBitmap();
+			try
 			{
-				// Each TWAIN page gets its own random name in the temp folder, unrelated to the
-				// transfer file name set in Scan.
-				string filename = Path.GetFileNameWithoutExtension(Path.GetRandomFileName()) + ".bmp";
-				string fullFilename = Path.Combine(Path.GetTempPath(), filename);
-				image.Save(fullFilename);
-				_scanResult.Files.Add(fullFilename);
+				using (Image image = Image.FromHbitmap(hBitmap))
+				{
+					// Each TWAIN page gets its own random name in the temp folder, unrelated to the
+					// transfer file name set in Scan.
+					string filename = Path.GetFileNameWithoutExtension(Path.GetRandomFileName()) + ".bmp";
+					string fullFilename = Path.Combine(Path.GetTempPath(), filename);
+					image.Save(fullFilename);
+					_scanResult.Files.Add(fullFilename);
+				}
+			}
+			finally
+			{
+				DeleteObject(hBitmap);
 			}
 		}
+
+		[DllImport("gdi32.dll")]
+		private static extern bool DeleteObject(IntPtr hObject);
 	}
 }
