@@ -1050,11 +1050,11 @@ namespace Librarian.Controls
             ReportRecord record = FindRecord(tag);
             if (record != null)
             {
-                // Packs the colour as 0xRRGGBB with red in the high byte, e.g. R=0x12, G=0x34,
-                // B=0x56 gives 0x123456; alpha is dropped.
-                uint color = foreGroundTextColor.R;
+                // Packs the colour as 0xBBGGRR with blue in the high byte, e.g. R=0x12, G=0x34,
+                // B=0x56 gives 0x563412; alpha is dropped.
+                uint color = foreGroundTextColor.B;
                 color = (color << 8) + foreGroundTextColor.G;
-                color = (color << 8) + foreGroundTextColor.B;
+                color = (color << 8) + foreGroundTextColor.R;
 
                 IEnumerator itemenum = record.GetEnumerator();
                 while (itemenum.MoveNext())
