@@ -1255,7 +1255,7 @@ namespace Librarian.Files
             {
                 fileMenu_Delete_Click(null, null);
             }
-            else if (e.keyCode == 113) // F2 - rename
+            else if (e.keyCode == 113 && CurrentSelection.Count > 0) // F2 - rename
             {
                 fileMenu_Rename_Click(null, null);
             }
