@@ -404,11 +404,12 @@ namespace Librarian.History
 
 			// Rollback is offered only when there are at least two records and the selected
 			// revision is not the newest one.
-			bool rollbackFiles = historyReportControl.Records.Count > 1 && CurrentSelection.Revision != _latestRevision;
+			VaultItem selected = CurrentSelection;
+			bool rollbackFiles = historyReportControl.Records.Count > 1 && selected != null && selected.Revision != _latestRevision;
 			historyMenu_Rollback.Visible = rollbackFiles;
 			toolStripSeparatorRollback.Visible = rollbackFiles;
 
-			bool showChangeState = Actions.ShowChangeFileStateMenuItem(CurrentSelection);
+			bool showChangeState = selected != null && Actions.ShowChangeFileStateMenuItem(selected);
 			historyMenu_ChangeState.Available = showChangeState;
 			toolStripSeparatorChangeState.Available = showChangeState;
 
