@@ -319,6 +319,11 @@ namespace Librarian
 		public void Start(params object[] args)
 		{
 			this._args = args;
+			this._exception = null;
+			lock (_lock)
+			{
+				_cancelled = false;
+			}
 
 			// A negative delay skips the progress form entirely; ProgressMessage then only stores
 			// its value and ReportProgress does nothing.
