@@ -137,7 +137,11 @@ namespace Librarian
 
         private void buttonCancel_Click(object sender, EventArgs e)
         {
-            Cancel(this, e);
+            EventHandler handler = Cancel;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
             this.Close();
         }
 
