@@ -300,10 +300,10 @@ namespace Librarian
                 _updateQueue.Enqueue(changes);
 
                 // More than 12 pending change sets force suppression off, which restarts polling
-                // and drains the queue through UpdateView. The lock is re-entrant, so calling
-                // SuppressUpdate while holding it does not deadlock.
+                // and drains the queue through UpdateView. SuppressUpdate is posted to the form's
+                // thread, so UpdateView runs there.
                 if (_updateQueue.Count > 12)
-                    SuppressUpdate(false);
+                    BeginInvoke((MethodInvoker)delegate { SuppressUpdate(false); });
             }
         }
 
