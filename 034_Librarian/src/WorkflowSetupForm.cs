@@ -1301,7 +1301,7 @@ namespace Librarian
 
             public override Int32 GetHashCode(String s)
             {
-                return s.GetHashCode();
+                return StringComparer.InvariantCultureIgnoreCase.GetHashCode(s);
             }
         }
         #endregion
