@@ -178,7 +178,7 @@ namespace Maestro.Application.ActionControl
             {
                 lock (_progressSyncObject)
                 {
-                    _actionDialog.ExternalUpdateProgress(_nActionsCompleted);
+                    UpdateDialogProgress();
                 }
             }
 
@@ -236,7 +236,7 @@ namespace Maestro.Application.ActionControl
                         Thread.Sleep(50);
                     }
 
-                    _actionDialog.ExternalUpdateProgress(_nActionsCompleted);
+                    UpdateDialogProgress();
 
                     //  Attempt to close the dialog here
                     if (_nActionsCompleted >= _nTotalActionsToComplete)
@@ -284,6 +284,27 @@ namespace Maestro.Application.ActionControl
             // Decremented last so the timer cannot start another ticket until this one has fully
             // released its slot.
             Interlocked.Decrement(ref _nWorkerThreads);
+        }
+
+        /// <summary>
+        /// The UI thread disposes and clears the dialog after a user cancel without taking
+        /// _progressSyncObject (a worker may hold it while invoking onto that thread), so the
+        /// dialog is read once and an update that races the cancel is dropped.
+        /// </summary>
+        private void UpdateDialogProgress()
+        {
+            ActionDialog actionDialog = _actionDialog;
+            try
+            {
+                if (!_dialogClosed && actionDialog != null)
+                {
+                    actionDialog.ExternalUpdateProgress(_nActionsCompleted);
+                }
+            }
+            catch (System.InvalidOperationException)
+            {
+                // OK to eat this exception if the user canceled the dialog
+            }
         }
 
         //  Ensures that the ActionDialog instance is not closed prior
