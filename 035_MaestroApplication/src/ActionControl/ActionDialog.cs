@@ -75,6 +75,7 @@ namespace Maestro.Application.ActionControl
         /// <param name="eventArgs">Event arguments</param>
         private void CloseActionDialog(Object sender, EventArgs eventArgs)
         {
+            _dialogClosing = true;
             this.Close();
         }
 
@@ -113,6 +114,11 @@ namespace Maestro.Application.ActionControl
 
         private void ActionDialog_Closing(object sender, FormClosingEventArgs e)
         {
+            // A close that did not come through CloseActionDialog was started by the user.
+            if ( false == _dialogClosing )
+            {
+                _dialogCancelled = true;
+            }
             // Set before the form goes away, so later External calls stop invoking onto it.
             _dialogClosing = true;
         }
