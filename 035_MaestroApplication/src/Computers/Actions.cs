@@ -362,10 +362,10 @@ namespace Maestro.Application.Computers
             {
                 NetworkDataSet.ComputersRow cr = dm.FindComputer(computerGuids[0]);
 
-                if (!IsComputerOffline(computerGuids[0]))
+                if (cr != null && !IsComputerOffline(computerGuids[0]))
                 {
                     string mstscPath = Environment.GetEnvironmentVariable("SystemRoot") + @"\system32\mstsc.exe";
-                    // The row is used here without a null check.
+                    // The row is known to exist here.
                     if (!PrinterUtility.IsComputerLocal(cr.ComputerName) && File.Exists(mstscPath))
                     {
                         return true;
