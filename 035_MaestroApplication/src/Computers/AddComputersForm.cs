@@ -244,6 +244,7 @@ namespace Maestro.Application.Computers
 		{
 			try
 			{
+				_scanCompleted.Reset();
 				SearchArguments arguments = e.Argument as SearchArguments;
 			
 				WaitCallback findCallback = new WaitCallback(findComputer);
@@ -383,10 +384,10 @@ namespace Maestro.Application.Computers
 					progressBar.Value = 3;
 				}
 			}
-			// ADD_COMPUTER builds a tracker with a total of 1 and never waits on _scanCompleted,
-			// so that total is left out here. For the searches, this releases the worker blocked
-			// in WaitOne once the last probe has reported.
-			if ((this.tracker.CurrentScanned == this.tracker.TotalComputers) && (this.tracker.TotalComputers != 1)) 
+			// ADD_COMPUTER never waits on _scanCompleted, and the event is reset when a scan
+			// starts. For the searches, this releases the worker blocked in WaitOne once the
+			// last probe has reported.
+			if (this.tracker.CurrentScanned == this.tracker.TotalComputers) 
 			{
 				_scanCompleted.Set();
 			}
@@ -429,7 +430,7 @@ namespace Maestro.Application.Computers
 					{
 						// Entries sit back to back, each SIZE bytes. With SIZE 8, entry 3 starts
 						// 24 bytes into the buffer.
-						ptr = new IntPtr((int)pBuf + (x * SIZE));
+						ptr = new IntPtr(pBuf.ToInt64() + (x * SIZE));
 						_SERVER_INFO_100 serverInfo = (_SERVER_INFO_100) Marshal.PtrToStructure(ptr, typeof(_SERVER_INFO_100));
 						list.Add(serverInfo.sv100_name);
 					}
@@ -527,7 +528,10 @@ namespace Maestro.Application.Computers
                     if (protocolVersion.Equals(ourProtocolVersion))
                     {
                         addComputer(name);
-                        tracker.NewComputersFound++;
+                        lock (this.tracker)
+                        {
+                            tracker.NewComputersFound++;
+                        }
                     }
                 }
             }
@@ -541,7 +545,10 @@ namespace Maestro.Application.Computers
             }
             finally
             {
-                this.tracker.CurrentScanned++;
+                lock (this.tracker)
+                {
+                    this.tracker.CurrentScanned++;
+                }
                 this.computerFinder.ReportProgress(tracker.CurrentScanned);
             }
 		}
