@@ -286,7 +286,11 @@ namespace Maestro.Application.Configuration
       bool upgradeDatabase = false;
       bool createDatabase = false;
       // The database name is not part of this string; it is passed to SqlDatabaseSetup separately.
-      string connstring = "server=" + _server + ";uid=" + _userID + ";pwd=" + _password;
+      SqlConnectionStringBuilder connBuilder = new SqlConnectionStringBuilder();
+      connBuilder.DataSource = _server;
+      connBuilder.UserID = _userID;
+      connBuilder.Password = _password;
+      string connstring = connBuilder.ConnectionString;
       SqlDatabaseSetup databaseSetup = new SqlDatabaseSetup( connstring, _database );
       string schemaVersionOnServer;
 
