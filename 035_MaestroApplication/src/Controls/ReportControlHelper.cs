@@ -700,7 +700,7 @@ namespace Maestro.Application.Controls
                     {
                         // Size to fit is offered only when auto column sizing is off and the
                         // clicked column allows auto size.
-                        menuItem.Available = (control.AutoColumnSizing == false && _contextMenuColumn.AutoSize);
+                        menuItem.Available = (control.AutoColumnSizing == false && _contextMenuColumn != null && _contextMenuColumn.AutoSize);
                     }
                     if (menuInfo.ID == MenuItemInfo.SizeAllColumnsToFit)
                     {
@@ -708,7 +708,7 @@ namespace Maestro.Application.Controls
                     }
                     if (menuInfo.ID == MenuItemInfo.GroupByThisColumn)
                     {
-                        menuItem.Available = _contextMenuColumn.Groupable;
+                        menuItem.Available = (_contextMenuColumn != null && _contextMenuColumn.Groupable);
                     }
                 }
             }
@@ -1021,11 +1021,11 @@ namespace Maestro.Application.Controls
             ReportRecord record = FindRecord(tag);
             if (record != null)
             {
-                // The color is packed with red in the high byte and blue in the low byte, so
-                // R=0x12, G=0x34, B=0x56 gives 0x123456.
-                uint color = foreGroundTextColor.R;
+                // The color is packed with blue in the high byte and red in the low byte, so
+                // R=0x12, G=0x34, B=0x56 gives 0x563412.
+                uint color = foreGroundTextColor.B;
                 color = (color << 8) + foreGroundTextColor.G;
-                color = (color << 8) + foreGroundTextColor.B;
+                color = (color << 8) + foreGroundTextColor.R;
 
                 // Every item of the record gets the same fore color, and the record is then queued
                 // so the next RedrawChanges repaints it.
