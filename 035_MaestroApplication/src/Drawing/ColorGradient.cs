@@ -68,7 +68,7 @@ namespace Maestro.Application.Drawing
             int valid_position = ValidatePosition(position);
 
             // decimal from 0 to 1 of current tween position between floor and ceiling
-            double percentPos = (double)(valid_position - _floor) / (double)(_ceiling - _floor);
+            double percentPos = _ceiling == _floor ? 0 : (double)(valid_position - _floor) / (double)(_ceiling - _floor);
 
             HSV temp;
 
@@ -137,7 +137,12 @@ namespace Maestro.Application.Drawing
                 return hsvColor;
             }
 
-            // hue
+            // hue; grays have no hue, so 0 is used
+            if (delta == 0)
+            {
+                hsvColor.h = 0;
+                return hsvColor;
+            }
             if (r == MAX)
                 hsvColor.h = (g - b) / delta;
             else if (g == MAX)
