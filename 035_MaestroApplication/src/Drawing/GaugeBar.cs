@@ -157,9 +157,9 @@ namespace Maestro.Application.Drawing
             }
 
             Rectangle progressBounds = _bounds;
-            // Divides by the maximum, not by the span; with range 0..200 and position 50 this
-            // gives 25, so the bar is a quarter of the width. A maximum of zero throws.
-            int pmult = ((pos - _range.X) * 100) / _range.Y;            
+            // Divides by the span from minimum to maximum; an empty span draws no filled bar.
+            int span = _range.Y - _range.X;
+            int pmult = span > 0 ? ((pos - _range.X) * 100) / span : 0;
             progressBounds.Width = (_bounds.Width * pmult) / 100;
 
             Rectangle shadowBounds = new Rectangle();
@@ -219,8 +219,8 @@ namespace Maestro.Application.Drawing
                         position = 0; // don't support negative numbers
                     }
                     // Uses the raw position, not the clamped draw position, so a value above the
-                    // maximum can show more than 100%.
-                    int percent = (position*100)/_range.Y;
+                    // maximum can show more than 100%. A maximum of zero shows 0%.
+                    int percent = _range.Y != 0 ? (position*100)/_range.Y : 0;
                     outputText = percent.ToString();
                     outputText += "%";
                 }
