@@ -144,10 +144,9 @@ namespace Maestro.Application
         /// </summary>
         public int ImportXML(XmlDocument eventConfigurationXML)
         {
-            // Loads the baseline only when none exists; because the field is initialised at
-            // construction, an import without an earlier GetXML compares against an empty dataset
-            // and treats every target as new.
-            if (_nds == null)
+            // Loads the baseline when none exists or it holds no rows, so an import without an
+            // earlier GetXML still compares against the targets already on the server.
+            if (_nds == null || _nds.EventSettings.Rows.Count == 0)
             {
                 _nds = new NetworkDataSet();
 
