@@ -131,11 +131,19 @@ namespace Maestro.Application.Information
                 // update computer
                 if (_selectedComputerGuid != null)
                 {
-                    // A deleted computer is dropped through ShowComputer(null), which also picks
-                    // another view.
+                    // A deleted computer is dropped; when it is displayed, ShowComputer(null) also
+                    // picks another view.
                     if (updateData.DeletedComputers.FindByComputerGuid(_selectedComputerGuid) != null)
                     {
-                        ShowComputer(null);
+                        if (_displayedInformationType == InformationType.Computer)
+                        {
+                            ShowComputer(null);
+                        }
+                        else
+                        {
+                            _selectedComputerGuid = null;
+                            UpdateToolStripHighlight();
+                        }
                     }
                     else
                     {
@@ -151,7 +159,15 @@ namespace Maestro.Application.Information
                 {
                     if (updateData.DeletedPrinters.FindByPrinterGuid(_selectedPrinterGuid) != null)
                     {
-                        ShowPrinter(null);
+                        if (_displayedInformationType == InformationType.Printer)
+                        {
+                            ShowPrinter(null);
+                        }
+                        else
+                        {
+                            _selectedPrinterGuid = null;
+                            UpdateToolStripHighlight();
+                        }
                     }
                     else
                     {
@@ -180,9 +196,14 @@ namespace Maestro.Application.Information
                             ShowJob(_selectedJobGuid);
                         }
                     }
-                    else
+                    else if (_displayedInformationType == InformationType.Job)
                     {
                         ShowJob(null);
+                    }
+                    else
+                    {
+                        _selectedJobGuid = null;
+                        UpdateToolStripHighlight();
                     }
                 }
                 // Inventory has no deletion check. ShowInventory drops the selection itself when
