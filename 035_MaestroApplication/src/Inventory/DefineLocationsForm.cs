@@ -105,8 +105,11 @@ namespace Maestro.Application.Inventory
 					gridLocations.Sort(gridLocations.Columns[GridColumnIndex.DisplayOrder], ListSortDirection.Ascending);
 				}
 			}
-			catch (Exception)
-			{ }
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message, Properties.Resources.defineLocations, MessageBoxButtons.OK);
+				buttonOK.Enabled = false;
+			}
 		}
 
 		// Fill the grid based on the contents of the NetworkDataSet
@@ -262,8 +265,11 @@ namespace Maestro.Application.Inventory
 						NetworkDataType.ItemDefinition | NetworkDataType.ItemInventory | NetworkDataType.ItemLocations, ht);
 				}
 			}
-			catch (Exception)
-			{ }
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message, Properties.Resources.defineLocations, MessageBoxButtons.OK);
+				DialogResult = DialogResult.Cancel;
+			}
 		}
 
 		private void buttonHelp_Click(object sender, EventArgs e)
