@@ -161,7 +161,7 @@ namespace Maestro.Application.Inventory
                                 typeRow.Type = type;
                             }
 
-                            if (typeRow.Category != category)
+                            if (typeRow.IsCategoryNull() || typeRow.Category != category)
                             {
                                 typeRow.Category = category;
                             }
@@ -247,7 +247,7 @@ namespace Maestro.Application.Inventory
 
             if (!string.IsNullOrEmpty(type))
             {
-                if (InventoryUtility.IsPredefinedItemType(type) || !ConfirmDelete(type))
+                if (InventoryUtility.IsPredefinedItemType(InventoryUtility.GetUnlocalizedItemType(type)) || !ConfirmDelete(type))
                 {
                     e.Cancel = true;
                 }
