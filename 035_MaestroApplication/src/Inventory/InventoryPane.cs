@@ -963,16 +963,23 @@ namespace Maestro.Application.Inventory
         private void inventoryReport_RowDblClick(object sender, AxXtremeReportControl._DReportControlEvents_RowDblClickEvent e)
         {
             List<string> guids = this.CurrentSelection;
+            // A group row holds no item, so nothing is edited when no item is selected.
+            if (guids.Count == 0)
+                return;
+
             Actions.EditItem(guids, this);
 
-            // After the editor returns, the definition row is read again and the selected record
-            // is refreshed. Indexing guids[0] requires a non-empty selection.
+            // After the editor returns, the definition row is read again and the record of the
+            // first selected item is refreshed.
             NetworkDataSet.ItemDefinitionRow row = _inventoryManager.FindItemDefinitionRow(guids[0]);
             if (row != null)
             {
-                ReportRecord record = this.inventoryReport.SelectedRows.get_Row(0).Record;
-                UpdateRecord(record, row);
-                this.reportHelper.RedrawChanges();
+                ReportRecord record = this.reportHelper.FindRecord(guids[0]);
+                if (record != null)
+                {
+                    UpdateRecord(record, row);
+                    this.reportHelper.RedrawChanges();
+                }
             }
         }
 
