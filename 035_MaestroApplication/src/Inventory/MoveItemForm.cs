@@ -86,7 +86,7 @@ namespace Maestro.Application.Inventory
             // Only rows holding stock are offered as sources.
             foreach (NetworkDataSet.ItemInventoryRow itemInventoryRow in _inventorySet.ItemInventory.Rows)
             {
-                if (itemInventoryRow.Quantity > 0)
+                if (itemInventoryRow.ItemGuid == _itemGuid && itemInventoryRow.Quantity > 0)
                 {
                     comboBoxFromLocation.Items.Add(itemInventoryRow.Location);
                 }
