@@ -451,6 +451,7 @@ namespace Maestro.Application.Inventory
             if (!_inLoadProcess)
             {
                 _itemGuid = comboBoxItem.SelectedValue as string;
+                FillPrinterAssociations();
                 FillItemLocations();
                 FillTracking();
             }
