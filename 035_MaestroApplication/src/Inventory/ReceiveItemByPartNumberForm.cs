@@ -410,7 +410,7 @@ namespace Maestro.Application.Inventory
 			if(!string.IsNullOrEmpty(locationToSelect))
 			{
 				NetworkDataSet.ItemInventoryRow rowItemInventory = InventoryManager.Instance.FindItemInventoryRow(_itemGuid, locationToSelect);
-				if(rowItemInventory != null)
+				if((rowItemInventory != null) && !rowItemInventory.Deleted)
 				{
 					currentQuantity = rowItemInventory.Quantity;
 				}
@@ -420,7 +420,7 @@ namespace Maestro.Application.Inventory
 				// Needs at least one location row. With none, this index throws.
 				locationToSelect = _locationRows[0].Location;
 				NetworkDataSet.ItemInventoryRow rowItemInventory = InventoryManager.Instance.FindItemInventoryRow(_itemGuid, _locationRows[0].Location);
-				if(rowItemInventory != null)
+				if((rowItemInventory != null) && !rowItemInventory.Deleted)
 				{
 					currentQuantity = rowItemInventory.Quantity;
 				}
