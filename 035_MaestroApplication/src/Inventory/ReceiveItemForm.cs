@@ -243,6 +243,7 @@ namespace Maestro.Application.Inventory {
 		private void ReceiveItemForm_Load( object sender, EventArgs e ) {
 			NetworkDataSet.ItemDefinitionRow itemDefinitionRow = Application.InventoryManager.Instance.FindItemDefinitionRow( _itemGuid );
 			if ( itemDefinitionRow == null ) {
+				buttonOK.Enabled = false;
 				return;
 			}
 			textBoxItem.Text = itemDefinitionRow.Description;
@@ -332,6 +333,7 @@ namespace Maestro.Application.Inventory {
 			if ( _locationRows.Length > 1 ) {
 				if ( string.IsNullOrEmpty( comboBoxLocation.Text ) ) {
 					MessageBox.Show( Properties.Resources.locationNotSelected, Text, MessageBoxButtons.OK );
+					DialogResult = DialogResult.None;
 					return;
 				}
 				inventoryRow = _inventorySet.ItemInventory.FindByItemGuidLocation( _itemGuid, comboBoxLocation.Text );
@@ -343,7 +345,7 @@ namespace Maestro.Application.Inventory {
 				}
 			} else {
 				if ( _inventorySet.ItemInventory.Rows.Count > 0 ) {
-					inventoryRow = _inventorySet.ItemInventory.Rows[ 0 ] as NetworkDataSet.ItemInventoryRow;
+					inventoryRow = _inventorySet.ItemInventory.FindByItemGuidLocation( _itemGuid, _locationRows[ 0 ].Location );
 				}
 			}
 
