@@ -154,6 +154,7 @@ namespace Maestro.Application.Inventory
 			if (String.IsNullOrEmpty (this.comboBoxLocation.Text))
 			{
 				MessageBox.Show (Resources.locationNotSelected, this.Text, MessageBoxButtons.OK);
+				this.DialogResult = DialogResult.None;
 				return;
 			}
 			NetworkDataSet.ItemInventoryRow itemInventory = null;
