@@ -276,9 +276,10 @@ namespace Maestro.Application.Jobs
 
                 foreach (string jobGuid in selectedJobs)
                 {
-                    // The row is used without a null check, so every GUID in selectedJobs must be
-                    // found here. Otherwise the read throws before any script is built.
+                    // GUIDs that are not found here are skipped, so they form no group.
                     NetworkDataSet.JobsRow job = _dataManager.FindJob(jobGuid);
+                    if (job == null)
+                        continue;
 
                     Dictionary<string, List<string>> byComp = null;
                     if (!dict.TryGetValue(job.ComputerName, out byComp))
