@@ -195,8 +195,9 @@ namespace Maestro.Application.Jobs
         {
             List<string> rows = CurrentSelection;
 
-            // Reassigns only when a single selected row already equals SelectedJob.
-            if (rows.Count == 1 && MainForm.Information.SelectedJob == rows[0])
+            // Assigns a single selected row to SelectedJob, even when it already holds it, so the
+            // information pane shows this job again.
+            if (rows.Count == 1)
                 MainForm.Information.SelectedJob = rows[0];
         }
 
@@ -262,8 +263,8 @@ namespace Maestro.Application.Jobs
             {
                 UpdateRows(updateSet);
                 // Deletion runs after the add/update pass, so a job that arrives already finalized
-                // is added and then removed in the same call. Only jobs present in updateSet.Jobs
-                // are checked here.
+                // is added and then removed in the same call. Jobs present in updateSet.Jobs and
+                // status rows in updateSet.JobStatus are checked here.
                 DeleteRows(updateSet);
 
                 // Update the colors for offline computers or printers that have had job status changes
@@ -317,6 +318,12 @@ namespace Maestro.Application.Jobs
 
                 if (statusRow != null && statusRow.Finalized)
                     reportHelper.DeleteRecord(row.JobGuid);
+            }
+
+            foreach (NetworkDataSet.JobStatusRow status in updateSet.JobStatus.Rows)
+            {
+                if (status.Finalized)
+                    reportHelper.DeleteRecord(status.JobGuid);
             }
         }
 
