@@ -522,10 +522,9 @@ namespace Maestro.Application.Jobs {
       // This can only happen when the user reselects this pane which implies he wants to see
       // the most up-to-date information
       List<string> selection = CurrentSelection;
-      // This assigns the value SelectedJob already holds, and only when it is the single
-      // selection. Multiple or changed selections are left alone.
-      if(selection.Count == 1
-         && MainForm.Information.SelectedJob == selection[0]) {
+      // This assigns the single selection to SelectedJob, even when it already holds it.
+      // Multiple selections are left alone.
+      if(selection.Count == 1) {
         MainForm.Information.SelectedJob = selection[0];
       }
     }
