@@ -505,8 +505,8 @@ namespace Maestro.Application
 
 		/// <summary>
 		/// Runs on a pool thread. With AutoReset false, each pass re-enables the timer in its own
-		/// finally block, so passes never overlap. The early return above that block leaves the
-		/// timer running, because Enabled is only cleared after this check.
+		/// finally block, so passes never overlap. The early return above that block re-enables
+		/// the timer itself before returning.
 		/// </summary>
 		private void OnRefreshTimer( object source, ElapsedEventArgs eventArgs )
 		  {
@@ -518,6 +518,13 @@ namespace Maestro.Application
 				// threads still running from a previous iteration which could take
 				// a long time if there a network cable is unplugged for example.
 				//
+				lock(_shutdownSyncObject)
+				  {
+					if( !_shutdownInProgress )
+					  {
+						_refreshTimer.Enabled = true;
+					  }
+				  }
 				return;
 			  }
 
