@@ -2371,7 +2371,10 @@ namespace Maestro.Application.Printers
             }
             else if (e.keyCode == (int)Keys.F2)
             {
-                printerMenu_Rename_Click(null, null);
+                if (Actions.RenamePrinterAllowed(CurrentSelection))
+                {
+                    printerMenu_Rename_Click(null, null);
+                }
             }
         }
 
