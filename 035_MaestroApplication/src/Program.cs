@@ -102,7 +102,8 @@ namespace Maestro.Application
                         bool parentClosed = false;
 
                         // Polls once a second until the elevated child answers; exceptions while
-                        // it starts up are swallowed and the loop keeps waiting.
+                        // it starts up are swallowed and the loop keeps waiting unless the child
+                        // has exited.
                         while (!parentClosed)
                         {
                             try
@@ -119,6 +120,7 @@ namespace Maestro.Application
                             }
                             catch
                             {
+                                parentClosed = p == null || p.HasExited;
                             }
                             finally
                             {
