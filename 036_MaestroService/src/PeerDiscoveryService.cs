@@ -1017,7 +1017,15 @@ namespace Maestro.Service
 			{
 				CloseMonitorSocket();
 				//Last word - if monitoring thread crashes, there is a chance that Maestro will keep detecting this computer
-				BroadcastCommand(FormatStatusCommand(_offlineCommand, false));
+				try
+				{
+					BroadcastCommand(FormatStatusCommand(_offlineCommand, false));
+				}
+				catch (Exception ex)
+				{
+					if (MaestroService.TraceLevelSwitch.TraceError)
+						Trace.TraceError("PeerDiscoveryService.DoMonitor    Could not broadcast OFFLINE.   Exception Message: {0}\n", ex.Message);
+				}
 			}
 
 		}  //DoMonitor
