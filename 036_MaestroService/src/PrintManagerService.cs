@@ -114,6 +114,10 @@ namespace Maestro.Service
 		public DataSet GetNetworkDataSet(NetworkDataType dataType, Hashtable filterProperties)
 		{
 			NetworkDataSet networkDataSet = MaestroService.GetNetworkDataSet(dataType, filterProperties);
+			if (networkDataSet == null && _injectedDataSets.Count > 0)
+			{
+				networkDataSet = new NetworkDataSet();
+			}
 			MergeInjectedDataSets(networkDataSet);
 			return networkDataSet;
 		}
