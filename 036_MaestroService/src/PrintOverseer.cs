@@ -121,7 +121,7 @@ namespace Maestro.Service
 
 		/// <summary>
 		/// If Initialize throws, the timer and monitor thread are never created and _initialized
-		/// stays false. Stop would then fail when it dereferences _purgeTimer.
+		/// stays false. Stop then skips the timer, which does not exist.
 		/// </summary>
 		public void Start()
 		{
@@ -173,8 +173,11 @@ namespace Maestro.Service
 		public void Stop()
 		{
 			_shuttingDown = true;
-			_purgeTimer.AutoReset = false;
-			_purgeTimer.Enabled = false;
+			if (_purgeTimer != null)
+			{
+				_purgeTimer.AutoReset = false;
+				_purgeTimer.Enabled = false;
+			}
 			_shutdownEvent.Set();
 
 			try
@@ -200,7 +203,8 @@ namespace Maestro.Service
 					_cachedPrintersLock.ReleaseWriterLock();
 				}
 
-				_purgeTimer.Dispose();
+				if (_purgeTimer != null)
+					_purgeTimer.Dispose();
 				_networkDataSet.Dispose();
 
 			}
