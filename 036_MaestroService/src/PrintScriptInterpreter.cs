@@ -264,7 +264,10 @@ namespace Maestro.Service
                     }
                     
                     xw.WriteStartElement("Job");
-                    xw.WriteAttributeString("ID", CurrentJob.ID.ToString());
+                    if (jobStack.Count > 0)
+                    {
+                        xw.WriteAttributeString("ID", CurrentJob.ID.ToString());
+                    }
 
                     String jobName = null;
                     try
