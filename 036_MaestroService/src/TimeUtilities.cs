@@ -8,6 +8,7 @@ using System.Runtime.Remoting.Channels.Tcp;
 using System.Runtime.Remoting.Channels.Ipc;
 using System.Runtime.Serialization.Formatters;
 using System.Security.Principal;
+using System.Runtime.InteropServices;
 using Microsoft.Win32;
 using EventSystem.Router;
 using Maestro.Library;
@@ -22,6 +23,8 @@ namespace Maestro.Service
 {
     public static class TimeUtilities
     {
+        [DllImport("kernel32.dll")]
+        private static extern ulong GetTickCount64();
         // Wrapper to make retrieving system up time a more descriptive method
         public static TimeSpan GetSystemUpTime()
         {
@@ -30,14 +33,22 @@ namespace Maestro.Service
 
         private static TimeSpan GetTimeSinceBoot()
         {
-            // Read hex string into long, fill in the blanks    
-            long tickCount = Convert.ToInt64("0x" + Environment.TickCount.ToString("X"),16);
+            long tickCount;
+            try
+            {
+                tickCount = (long)GetTickCount64();
+            }
+            catch (TypeLoadException)
+            {
+                // No GetTickCount64 (Mono): read the 32-bit count's hex string into long, fill in the blanks
+                tickCount = Convert.ToInt64("0x" + Environment.TickCount.ToString("X"),16);
+            }
 
             int propDays  = (int)( tickCount / (1000 * 60 * 60 * 24) );
             int propHours = (int)( tickCount / (1000 * 60 * 60 ) - ( propDays * 24 ) );
             int propMins  = (int)( tickCount / (1000 * 60 ) - ( propDays * 24 * 60 ) - (propHours* 60) ) ;
             int propSecs  = (int)( tickCount / (1000 ) - ( propDays * 24 * 60 * 60 ) - ( propHours * 60 * 60  ) - ( propMins*60)) ;
-            int propMSecs = (int)( tickCount - ( propDays   * 24 * 60 * 60 * 1000   ) - 
+            int propMSecs = (int)( tickCount - ( propDays   * 24L * 60 * 60 * 1000   ) - 
                 ( propHours * 60 * 60   * 1000 ) - 
                 ( propMins  * 60        * 1000 ) - 
                 ( propSecs  * 1000      )        ) ;
