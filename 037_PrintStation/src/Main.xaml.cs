@@ -115,10 +115,10 @@ namespace PrintStation
                 // ESC exits fullscreen.
                 if (e.Key == Key.Escape)
                 {
-                    // Escape always goes through SetFullScreen(false), even when the window is not
-                    // full screen. That path can ask for the admin password and reloads the saved
+                    // Escape goes through SetFullScreen(false) only when the window is full screen.
+                    // That path can ask for the admin password and reloads the saved
                     // window bounds.
-                    SetFullScreen(false);
+                    if (_fullScreen) SetFullScreen(false);
                 }
                 // ctrl+S for setup.
                 if ((Keyboard.Modifiers == ModifierKeys.Control) && (e.Key == Key.S))
