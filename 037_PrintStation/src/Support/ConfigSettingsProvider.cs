@@ -106,7 +106,7 @@ namespace PrintStation.Support
                     //Create folder
                     var folder = Path.GetDirectoryName(location);
                     // A failure to create the folder or file is swallowed, and the in-memory
-                    // document is returned anyway, possibly without a root node.
+                    // document is returned anyway, always with a root node.
                     if (!Directory.Exists(folder))
                     {
                         Directory.CreateDirectory(folder);
@@ -119,7 +119,7 @@ namespace PrintStation.Support
                     //Now create the root node
                     XmlNode root = doc.CreateNode(XmlNodeType.Element, RootNode, "");
                     // The root node must exist, since SetPropertyValues appends new settings under
-                    // it; if this step fails, writes to this document will fail.
+                    // it.
                     _ = doc.AppendChild(root);
 
                     //Write to disk
@@ -127,7 +127,11 @@ namespace PrintStation.Support
                 }
                 catch
                 {
-                    //do nothing
+                    //Keep a usable in-memory document
+                    if (doc.DocumentElement == null)
+                    {
+                        _ = doc.AppendChild(doc.CreateElement(RootNode));
+                    }
                 }
             }
 
@@ -245,13 +249,13 @@ namespace PrintStation.Support
                     {
                         //Create a new node
                         settingNode = settingsFile.CreateElement(value.Name);
-                        // New nodes go under the root element; this fails if the document was
-                        // created without one.
+                        // New nodes go under the root element, which a created document always
+                        // has.
                         settingsFile.SelectSingleNode(RootNode).AppendChild(settingNode);
                     }
 
                     //Update setting
-                    settingNode.InnerText = value.SerializedValue.ToString();
+                    settingNode.InnerText = Convert.ToString(value.SerializedValue);
                 }
             }
 
