@@ -174,9 +174,9 @@ namespace PrintStation.Support
       // we are only going to respect the installer language if the user is using a default culture. (if they changed language, don't set the installer language, otherwise installer language gets lost)
       if (registryKey != null)
       {
-        // GetValue returns null when the value is missing, so ToString throws if the key exists
-        // without "Installer Language".
-        string registryInstallerLanguage = registryKey.GetValue("Installer Language").ToString();
+        // GetValue returns null when the value is missing; Convert.ToString turns that into an
+        // empty string, which matches no language.
+        string registryInstallerLanguage = Convert.ToString(registryKey.GetValue("Installer Language"));
         for (int i = 0; i < SeagullLegacyLanguageNames.Length; i++)
         {
           if (SeagullLegacyLanguageNames[i] == registryInstallerLanguage)
