@@ -102,7 +102,7 @@ namespace PrintStation.UI.MessageResponse
       }
       // The icon is loaded from the application's Resources folder through a pack URI, so each
       // file name above must exist there.
-      IconSource = (ImageSource)converter.ConvertFromString("pack://application:,,/Resources/" + fileName);
+      IconSource = (ImageSource)converter.ConvertFromString("pack://application:,,,/Resources/" + fileName);
     }
     #endregion
 
