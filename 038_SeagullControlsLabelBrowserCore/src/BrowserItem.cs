@@ -119,7 +119,7 @@ namespace Seagull.Controls.LabelBrowser.Core
         {
             BrowserItem browserItem = browserItemIn as BrowserItem;
 
-            browserItem.Image = _workerThreadImageSource;
+            if (_workerThreadImageSource != null) browserItem.Image = _workerThreadImageSource;
             browserItem.ImageStretch = _workerThreadImageStretch;
             browserItem.Comment = _workerThreadComment;
 
