@@ -383,8 +383,11 @@ namespace Seagull.Drawing.Imaging.Internal
             {
                 if (s != null)
                 {
-                    Image returnImage = new Bitmap(s);
-                    return returnImage;
+                    using (Image streamImage = new Bitmap(s))
+                    {
+                        Image returnImage = new Bitmap(streamImage);
+                        return returnImage;
+                    }
                 }
             }
 
