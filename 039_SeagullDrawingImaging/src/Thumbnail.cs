@@ -89,7 +89,8 @@ namespace Seagull.Drawing.Imaging
                     // Decode the image from the text encoded string
                     byte[] imageAsArray = Convert.FromBase64String(xmlScriptParser.ThumbnailImagesBase64[0]);
                     using (MemoryStream memStream = new MemoryStream(imageAsArray))
-                        returnValue = Image.FromStream(memStream);
+                    using (Image streamImage = Image.FromStream(memStream))
+                        returnValue = new Bitmap(streamImage);
                 }
                 catch
                 {
