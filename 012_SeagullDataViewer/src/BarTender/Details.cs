@@ -853,7 +853,8 @@ namespace Seagull.DataViewer.BarTender {
         private void PopulateDetailsReportInvoked1(object state) {
             try
             {
-                PrintJob printJob = PrintJob.GetPrintJob(m_currentPrintJobSummary, XpoDbConnection.Instance);
+                PrintJobSummary summary = m_currentPrintJobSummary;
+                PrintJob printJob = PrintJob.GetPrintJob(summary, XpoDbConnection.Instance);
 
                 if (printJob == null) {
                     Invoke(new DelegateString(PopulateDetailsReportInvoked2), NoDataText);
@@ -909,7 +910,11 @@ namespace Seagull.DataViewer.BarTender {
                 XmlWriter resultsFile = XmlWriter.Create(finalOutput);
                 transform.Transform(xmldoc, resultsFile);
                 xmlStream2.Dispose();
-                BeginInvoke(new DelegateString(PopulateDetailsReportInvoked2), finalOutput.ToString());
+                string html = finalOutput.ToString();
+                BeginInvoke(new MethodInvoker(delegate {
+                    if (summary == m_currentPrintJobSummary)
+                        PopulateDetailsReportInvoked2(html);
+                }));
             }
             catch (Exception) {
                 try {
