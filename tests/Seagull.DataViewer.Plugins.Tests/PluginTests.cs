@@ -258,6 +258,44 @@ namespace Seagull.DataViewer.Plugins.Tests
 		}
 
 		[Fact]
+		public void TwoLabelsOfOneJobQueuedForReprintFromTheLabelGridAreBothQueued()
+		{
+			string file = Path.GetTempFileName();
+			System.Reflection.FieldInfo shared = typeof(XpoDbConnection).GetField("m_session", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			object before = shared.GetValue(XpoDbConnection.Instance);
+			using (SqliteConnection connection = new SqliteConnection("Data Source=" + file))
+			{
+				connection.Open();
+				Session session = new Session(connection);
+				foreach (Type type in typeof(PrintJob).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(XPBaseObject)) && !t.IsAbstract).OrderBy(t => t != typeof(PrintJob)))
+				{
+					XPClassInfo info = session.Dictionary.GetClassInfo(type);
+					using (var create = connection.CreateCommand())
+					{
+						create.CommandText = "CREATE TABLE IF NOT EXISTS [" + info.TableName + "] (" + string.Join(", ", info.Members.Select(m => "[" + m.MappingField + "]")) + ")";
+						create.ExecuteNonQuery();
+					}
+				}
+				new PrintJob(session) { PrintJobID = 7, NameID = 1, ServerID = 2, PrinterID = 3 }.Save();
+				new DataAccess.Label(session) { PrintedLabelID = 11, PrintJobID = 7 }.Save();
+				new DataAccess.Label(session) { PrintedLabelID = 12, PrintJobID = 7 }.Save();
+				shared.SetValue(XpoDbConnection.Instance, session);
+				try
+				{
+					ReprintJob job = new ReprintJob();
+					job.AddReprint(new LabelObject(session) { PrintedLabelID = 11 });
+					job.AddReprint(new LabelObject(session) { PrintedLabelID = 12 });
+					Assert.Equal(new[] { 11, 12 }, job.Reprints.SelectMany(r => r.LabelIds));
+				}
+				finally
+				{
+					shared.SetValue(XpoDbConnection.Instance, before);
+					File.Delete(file);
+				}
+			}
+		}
+
+		[Fact]
 		public void TheJobSearchNeedsTheLicence()
 		{
 			ViewerPlugin plugin = new ViewerPlugin();
