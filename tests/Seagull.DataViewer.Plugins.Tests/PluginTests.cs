@@ -1,4 +1,5 @@
 extern alias BarTender;
+extern alias UserActions;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -293,6 +294,19 @@ namespace Seagull.DataViewer.Plugins.Tests
 					File.Delete(file);
 				}
 			}
+		}
+
+		[Fact]
+		public void AfterALanguageChangeThePermissionCheckViewStillOffersEveryView()
+		{
+			UserActions::Seagull.DataViewer.ViewerPlugin plugin = new UserActions::Seagull.DataViewer.ViewerPlugin();
+			DevExpress.XtraEditors.ComboBoxEdit view = Named<DevExpress.XtraEditors.ComboBoxEdit>(plugin.MainControl, "m_view");
+			view.SelectedIndex = 4;
+
+			((Seagull.BtSystem.UI.ILocalizable)plugin.MainControl).Localize(System.Globalization.CultureInfo.CurrentUICulture);
+
+			Assert.Equal(5, view.Properties.Items.Count);
+			Assert.Equal(4, view.SelectedIndex);
 		}
 
 		[Fact]
