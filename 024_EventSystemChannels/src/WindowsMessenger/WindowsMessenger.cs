@@ -114,7 +114,7 @@ namespace EventSystem.Channels.WindowsMessenger
 
         /// <summary>
         /// Blocks up to 60 seconds for SignedIn to pulse. On timeout the status may still be
-        /// Connecting, which callers do not treat as Offline.
+        /// Connecting, which callers treat as a failed sign-in, as they do Offline.
         /// </summary>
         public void Connect()
         {
