@@ -121,6 +121,26 @@ namespace Maestro.Tests
 			Assert.Contains("Could not open No Such Printer on ", Assert.Single(failure.Exceptions));
 		}
 
+		// A job that cannot be opened (here: no printer is open) is reported as a job error; its
+		// commands are not run.
+		[Fact]
+		public void JobThatCannotBeOpenedGivesOneJobError()
+		{
+			XScript script = new XScript();
+			script.BeginScript("PrintScript", "1.0");
+			script.WriteStartElement("Job");
+			script.WriteAttribute("id", "1");
+			script.WriteElement("Job.Cancel");
+			script.WriteEndElement("Job");
+			script.EndScript();
+
+			PrintScriptFailException failure = Assert.Throws<PrintScriptFailException>(() => _service.Proxy.ExecutePrintScript(script.Script));
+
+			string exception = Assert.Single(failure.Exceptions);
+			Assert.Contains("Name=\"Job\"", exception);
+			Assert.Contains("<Category ID=\"Job\">", exception);
+		}
+
 		[Fact]
 		public void FilesArePutGotAndDeleted()
 		{
