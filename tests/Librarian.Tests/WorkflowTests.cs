@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Seagull.Framework;
 using Seagull.Librarian;
@@ -56,6 +57,26 @@ namespace Librarian.Tests
                 });
                 Assert.Equal("New", t.Item(path).State);
                 Assert.Equal("New", t.History(path).Single().State);
+            }
+        }
+
+        [Fact]
+        public void ImportedStateNamedLikeAnOriginalInOtherCaseTakesOverItsId()
+        {
+            using (TempVault t = new TempVault())
+            {
+                new Workflow().UpdateWorkflow(new WorkflowChange { FileStatesToAdd = new List<FileState> { State("Draft", 10000) } });
+                using (VaultManagerForm main = new VaultManagerForm(BtEdition.EnterpriseAutomation, false, false))
+                using (WorkflowSetupForm form = new WorkflowSetupForm())
+                {
+                    int original = main.WorkflowInterface.GetStates()[0].Id;
+                    uFileState imported = new uFileState("DRAFT", 20001);
+                    List<uFileState> states = (List<uFileState>)typeof(WorkflowSetupForm).GetField("_masterStateList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                    states.Clear();
+                    states.Add(imported);
+                    typeof(WorkflowSetupForm).GetMethod("ProcessImportedWorkflow", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+                    Assert.Equal(original, imported.ID);
+                }
             }
         }
 
