@@ -184,6 +184,7 @@ namespace Maestro.Application.Inventory
             if (String.IsNullOrEmpty(comboBoxToLocation.Text))
             {
                 MessageBox.Show(Properties.Resources.locationNotSelected, this.Text, MessageBoxButtons.OK);
+                this.DialogResult = DialogResult.None;
                 return;
             }
 
