@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using System.Net;
 using System.Windows.Forms;
 using Maestro.Application;
@@ -24,6 +25,32 @@ namespace Maestro.Console.Tests
 			Assert.NotNull(_console.Printer("Shipping Labels"));
 			Assert.True(_console.Get(() => _console.Window.ComputersPane.RowCount) >= 1);
 			Assert.True(_console.Get(() => _console.Window.PrintersPane.RowCount) >= 2);
+		}
+
+		/// <summary>
+		/// A refresh tick while every query thread is busy skips its pass; polling goes on.
+		/// </summary>
+		[Fact]
+		public void PollingGoesOnAfterATickWithAllQueryThreadsBusy()
+		{
+			ConsoleFixture.WaitFor(() => ConsoleFixture.Field<object>(_console.Window, "_networkDataCollector") != null, "the console does not poll");
+			object collector = ConsoleFixture.Field<object>(_console.Window, "_networkDataCollector");
+			System.Timers.Timer timer = ConsoleFixture.Field<System.Timers.Timer>(collector, "_refreshTimer");
+			FieldInfo cap = collector.GetType().GetField("_maximumQueryingThreadsAllowed", BindingFlags.Instance | BindingFlags.NonPublic);
+			object allowed = cap.GetValue(collector);
+			cap.SetValue(collector, 0);
+			try
+			{
+				// As the timer raises the tick: AutoReset is off, so the timer has stopped.
+				timer.Enabled = false;
+				collector.GetType().GetMethod("OnRefreshTimer", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(collector, new object[] { timer, null });
+				Assert.True(timer.Enabled, "the refresh timer stayed stopped");
+			}
+			finally
+			{
+				cap.SetValue(collector, allowed);
+				timer.Enabled = true;
+			}
 		}
 
 		/// <summary>
