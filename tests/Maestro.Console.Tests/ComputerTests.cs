@@ -66,5 +66,27 @@ namespace Maestro.Console.Tests
 			_console.Run(delegate { ConsoleFixture.Field<ToolStripMenuItem>(_console.Window.ComputersPane, "computerMenu_GroupBy_None").PerformClick(); });
 			Assert.Equal(0, _console.Get(() => report.GroupsOrder.Count));
 		}
+
+		/// <summary>
+		/// A right click on the header beyond the last column hits no column: the column menu opens
+		/// without the column's own items.
+		/// </summary>
+		[Fact]
+		public void HeaderRightClickBeyondTheLastColumnOpensTheColumnMenu()
+		{
+			AxReportControl report = ConsoleFixture.Field<AxReportControl>(_console.Window.ComputersPane, "computerReport");
+			object helper = ConsoleFixture.Field<object>(_console.Window.ComputersPane, "reportHelper");
+			ContextMenuStrip columnMenu = ConsoleFixture.Field<ContextMenuStrip>(helper, "_columnContextMenu");
+			try
+			{
+				_console.Run(delegate { helper.GetType().GetMethod("Handle_MouseUpEvent").Invoke(helper, new object[] { report, new _DReportControlEvents_MouseUpEvent(2, 0, 100000, 2) }); });
+				Assert.True(_console.Get(() => columnMenu.Visible));
+				Assert.False(_console.Get(() => columnMenu.Items[2].Available));
+			}
+			finally
+			{
+				_console.Run(delegate { columnMenu.Close(); });
+			}
+		}
 	}
 }
