@@ -115,8 +115,8 @@ namespace Seagull.BtSystem.Server
             XmlEncodeDecode encoder = new XmlEncodeDecode();
 
             byte [] utf8 = null;
-            // A deflated response is only decoded, while any other one is decompressed first.
-            if (item.Deflated)
+            // A deflated response is decompressed first, while any other one is only decoded.
+            if (!item.Deflated)
             {
                 utf8 = encoder.DecodeUTF8(item.XmlPrintResponse);
             }

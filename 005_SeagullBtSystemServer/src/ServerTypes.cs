@@ -54,9 +54,18 @@ namespace Seagull.BtSystem.Server
 	internal class XmlEncodeDecode
 	{
 		/// <summary>
-		/// Inflates a deflated response.
+		/// A response sent as it is: its encoding (by byte order mark) becomes UTF-8.
 		/// </summary>
 		public byte[] DecodeUTF8(byte[] data)
+		{
+			using (StreamReader reader = new StreamReader(new MemoryStream(data), Encoding.UTF8, true))
+				return new UTF8Encoding(false).GetBytes(reader.ReadToEnd());
+		}
+
+		/// <summary>
+		/// Inflates a deflated response.
+		/// </summary>
+		public byte[] XmlDecompressToUtf8(byte[] data)
 		{
 			using (MemoryStream output = new MemoryStream())
 			{
@@ -64,15 +73,6 @@ namespace Seagull.BtSystem.Server
 					inflater.CopyTo(output);
 				return output.ToArray();
 			}
-		}
-
-		/// <summary>
-		/// A response sent as it is: its encoding (by byte order mark) becomes UTF-8.
-		/// </summary>
-		public byte[] XmlDecompressToUtf8(byte[] data)
-		{
-			using (StreamReader reader = new StreamReader(new MemoryStream(data), Encoding.UTF8, true))
-				return new UTF8Encoding(false).GetBytes(reader.ReadToEnd());
 		}
 	}
 }
