@@ -220,6 +220,38 @@ namespace Seagull.DataViewer.Plugins.Tests
 		[Fact]
 		public void AJobQueuedForReprintFromTheViewerCarriesItsNameServerAndPrinter()
 		{
+			OnDataModelDatabase(session =>
+			{
+				new PrintJob(session) { PrintJobID = 7, NameID = 1, ServerID = 2, PrinterID = 3 }.Save();
+				new JobName(session) { JobNameID = 1, Name = "Shipping labels" }.Save();
+				new Server(session) { ServerID = 2, Name = "PRINTHOST" }.Save();
+				new Printer(session) { PrinterID = 3, Name = "Zebra" }.Save();
+				ReprintJob job = new ReprintJob();
+				job.AddReprint(new PrintJobSummary(session) { PrintJobID = 7 });
+				Assert.Equal("Shipping labels", job.Reprints[0].JobName);
+				Assert.Equal("PRINTHOST", job.Reprints[0].TargetServer.Name);
+				Assert.Equal("Zebra", job.Reprints[0].TargetPrinter);
+			});
+		}
+
+		[Fact]
+		public void TwoLabelsOfOneJobQueuedForReprintFromTheLabelGridAreBothQueued()
+		{
+			OnDataModelDatabase(session =>
+			{
+				new PrintJob(session) { PrintJobID = 7, NameID = 1, ServerID = 2, PrinterID = 3 }.Save();
+				new DataAccess.Label(session) { PrintedLabelID = 11, PrintJobID = 7 }.Save();
+				new DataAccess.Label(session) { PrintedLabelID = 12, PrintJobID = 7 }.Save();
+				ReprintJob job = new ReprintJob();
+				job.AddReprint(new LabelObject(session) { PrintedLabelID = 11 });
+				job.AddReprint(new LabelObject(session) { PrintedLabelID = 12 });
+				Assert.Equal(new[] { 11, 12 }, job.Reprints.SelectMany(r => r.LabelIds));
+			});
+		}
+
+		// Runs a test on a SQLite file holding the data model's tables, as the viewer's shared session.
+		static void OnDataModelDatabase(Action<Session> test)
+		{
 			string file = Path.GetTempFileName();
 			System.Reflection.FieldInfo shared = typeof(XpoDbConnection).GetField("m_session", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
 			object before = shared.GetValue(XpoDbConnection.Instance);
@@ -237,56 +269,10 @@ namespace Seagull.DataViewer.Plugins.Tests
 						create.ExecuteNonQuery();
 					}
 				}
-				new PrintJob(session) { PrintJobID = 7, NameID = 1, ServerID = 2, PrinterID = 3 }.Save();
-				new JobName(session) { JobNameID = 1, Name = "Shipping labels" }.Save();
-				new Server(session) { ServerID = 2, Name = "PRINTHOST" }.Save();
-				new Printer(session) { PrinterID = 3, Name = "Zebra" }.Save();
 				shared.SetValue(XpoDbConnection.Instance, session);
 				try
 				{
-					ReprintJob job = new ReprintJob();
-					job.AddReprint(new PrintJobSummary(session) { PrintJobID = 7 });
-					Assert.Equal("Shipping labels", job.Reprints[0].JobName);
-					Assert.Equal("PRINTHOST", job.Reprints[0].TargetServer.Name);
-					Assert.Equal("Zebra", job.Reprints[0].TargetPrinter);
-				}
-				finally
-				{
-					shared.SetValue(XpoDbConnection.Instance, before);
-					File.Delete(file);
-				}
-			}
-		}
-
-		[Fact]
-		public void TwoLabelsOfOneJobQueuedForReprintFromTheLabelGridAreBothQueued()
-		{
-			string file = Path.GetTempFileName();
-			System.Reflection.FieldInfo shared = typeof(XpoDbConnection).GetField("m_session", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-			object before = shared.GetValue(XpoDbConnection.Instance);
-			using (SqliteConnection connection = new SqliteConnection("Data Source=" + file))
-			{
-				connection.Open();
-				Session session = new Session(connection);
-				foreach (Type type in typeof(PrintJob).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(XPBaseObject)) && !t.IsAbstract).OrderBy(t => t != typeof(PrintJob)))
-				{
-					XPClassInfo info = session.Dictionary.GetClassInfo(type);
-					using (var create = connection.CreateCommand())
-					{
-						create.CommandText = "CREATE TABLE IF NOT EXISTS [" + info.TableName + "] (" + string.Join(", ", info.Members.Select(m => "[" + m.MappingField + "]")) + ")";
-						create.ExecuteNonQuery();
-					}
-				}
-				new PrintJob(session) { PrintJobID = 7, NameID = 1, ServerID = 2, PrinterID = 3 }.Save();
-				new DataAccess.Label(session) { PrintedLabelID = 11, PrintJobID = 7 }.Save();
-				new DataAccess.Label(session) { PrintedLabelID = 12, PrintJobID = 7 }.Save();
-				shared.SetValue(XpoDbConnection.Instance, session);
-				try
-				{
-					ReprintJob job = new ReprintJob();
-					job.AddReprint(new LabelObject(session) { PrintedLabelID = 11 });
-					job.AddReprint(new LabelObject(session) { PrintedLabelID = 12 });
-					Assert.Equal(new[] { 11, 12 }, job.Reprints.SelectMany(r => r.LabelIds));
+					test(session);
 				}
 				finally
 				{
