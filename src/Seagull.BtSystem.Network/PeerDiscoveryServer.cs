@@ -18,6 +18,7 @@ namespace Seagull.BtSystem.Network
 		private readonly int m_clientPort;
 		private UdpClient m_socket;
 		private Thread m_thread;
+		private volatile bool m_stopping;
 
 		public PeerDiscoveryServer(string name, int serverPort, int clientPort)
 		{
@@ -40,6 +41,7 @@ namespace Seagull.BtSystem.Network
 			if (m_socket == null)
 				return;
 
+			m_stopping = true;
 			m_socket.Close();
 			m_thread.Join();
 			m_socket = null;
@@ -49,7 +51,7 @@ namespace Seagull.BtSystem.Network
 		{
 			UdpClient socket = m_socket;
 			byte[] answer = Encoding.UTF8.GetBytes(m_name + "\n" + Environment.MachineName);
-			while (true)
+			while (!m_stopping)
 			{
 				try
 				{
@@ -57,14 +59,12 @@ namespace Seagull.BtSystem.Network
 					socket.Receive(ref asker);
 					socket.Send(answer, answer.Length, new IPEndPoint(asker.Address, m_clientPort));
 				}
-				catch (ObjectDisposedException)
+				catch (Exception)
 				{
-					return;
-				}
-				catch (SocketException)
-				{
-					if (socket.Client == null)
-						return;
+					// A failed datagram keeps the server listening. Once Stop closes the socket,
+					// Receive and Send fail in ways that depend on the system (on Linux a waiting
+					// Receive first returns empty, and UdpClient throws a null reference while it
+					// closes), so the loop ends on the stop flag, whatever the error.
 				}
 			}
 		}
