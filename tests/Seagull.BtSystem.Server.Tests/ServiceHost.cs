@@ -13,8 +13,9 @@ namespace Seagull.BtSystem.Server.Tests
 {
 	/// <summary>
 	/// The data service run under mono-service from a copy of out/ in a temp folder, on free ports
-	/// and with a short thread shutdown time. The service's data folder (Config.xml, job queues) is
-	/// set aside while the tests run and put back afterwards.
+	/// and with a short thread shutdown time; Start returns once its startup has finished. The
+	/// service's data folder (Config.xml, job queues) is set aside while the tests run and put back
+	/// afterwards.
 	/// </summary>
 	public sealed class ServiceHost : IDisposable
 	{
@@ -22,6 +23,8 @@ namespace Seagull.BtSystem.Server.Tests
 
 		public readonly string Folder = Path.Combine(Path.GetTempPath(), "btsvc-" + Guid.NewGuid().ToString("N"));
 		public readonly int Port = FreePort();
+		readonly int m_discoveryPort = FreePort();
+		readonly int m_answerPort = FreePort();
 		readonly string m_savedData = DataFolder + ".saved-" + Guid.NewGuid().ToString("N");
 		Process m_process;
 
@@ -40,7 +43,7 @@ namespace Seagull.BtSystem.Server.Tests
 			foreach (string file in Directory.GetFiles(outDir, "*.dll"))
 				File.Copy(file, Path.Combine(Folder, Path.GetFileName(file)));
 			File.Copy(Path.Combine(outDir, "BtSystem.Service.exe"), ExePath);
-			File.WriteAllText(ExePath + ".config", string.Format(ConfigFormat, Port, FreePort(), FreePort(), Guid.NewGuid().ToString("N")));
+			File.WriteAllText(ExePath + ".config", string.Format(ConfigFormat, Port, m_discoveryPort, m_answerPort, Guid.NewGuid().ToString("N")));
 
 			if (Directory.Exists(DataFolder))
 				Directory.Move(DataFolder, m_savedData);
@@ -63,12 +66,21 @@ namespace Seagull.BtSystem.Server.Tests
 				try
 				{
 					Connect().GetProperties();
+					// The startup thread's last step starts the discovery server: once that answers,
+					// a settings change no longer runs into the startup.
+					using (UdpClient asker = new UdpClient(new IPEndPoint(IPAddress.Loopback, m_answerPort)))
+					{
+						asker.Client.ReceiveTimeout = 200;
+						asker.Send(new byte[1], 1, new IPEndPoint(IPAddress.Loopback, m_discoveryPort));
+						IPEndPoint server = null;
+						asker.Receive(ref server);
+					}
 					return;
 				}
 				catch (Exception)
 				{
 					if (DateTime.Now > end || m_process.HasExited)
-						throw new InvalidOperationException("The service did not register its remote object.");
+						throw new InvalidOperationException("The service did not register its remote object or finish its startup.");
 					System.Threading.Thread.Sleep(200);
 				}
 			}
