@@ -22,12 +22,12 @@ namespace Seagull.BtSystem.Wizard.LogDb {
         if (DBWizardProgram.EvaluateBaseParameters(args)) {
           DBWizardProgram.Run(null);
 
-          // Abort and Cancel both map to 0; every other dialog result gives 1.
+          // Abort and Cancel both map to 1; every other dialog result gives 0.
           if (DBWizardProgram.Result == DialogResult.Abort || DBWizardProgram.Result == DialogResult.Cancel) {
-            Environment.ExitCode = 0;
+            Environment.ExitCode = 1;
           }
           else {
-            Environment.ExitCode = 1;
+            Environment.ExitCode = 0;
           }
         }
       }

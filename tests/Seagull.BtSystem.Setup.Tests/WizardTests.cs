@@ -83,6 +83,24 @@ namespace Seagull.BtSystem.Setup.Tests
 		}
 
 		[Fact]
+		public void CancelledWizardExitsWithTheErrorCode()
+		{
+			m_services.SetDatabase(LocalDatabase, true);
+			FormDriver<LogDBWizardForm> driver = new FormDriver<LogDBWizardForm>(Cancel);
+			try
+			{
+				typeof(Seagull.BtSystem.Wizard.LogDb.Program).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
+				driver.Check();
+				Assert.Equal(1, Environment.ExitCode);
+			}
+			finally
+			{
+				Environment.ExitCode = 0;
+				driver.Dispose();
+			}
+		}
+
+		[Fact]
 		public void ServerThatDoesNotAnswerIsRefusedWithTheReason()
 		{
 			m_services.SetDatabase(LocalDatabase, true);
