@@ -1005,8 +1005,8 @@ namespace Seagull.BtSystem.Wizard.LogDb
 
             m_Logger.Verbose(String.Format(LogStrings.IDS_SETTING_UP_SERVICE_DATABASE, LogStrings.IDS_SYSTEM_DATABASE));
 
-            // Marked as attempted only once a stage has finished or failed, so an exception leaves
-            // it false.
+            // Marked as attempted once a stage has finished or failed, or an exception has ended
+            // the setup.
             m_config.SetupAttempted = false;
             m_config.SetupSuccess = true;
 
@@ -1082,6 +1082,7 @@ namespace Seagull.BtSystem.Wizard.LogDb
                 m_Logger.Error(e.Message);
                 progressReporter.SetProgressToPercent(100d, e.Message);
                 m_config.SetupSuccess = false;
+                m_config.SetupAttempted = true;
             }
 
             return m_config.SetupSuccess;
