@@ -27,12 +27,9 @@ namespace EventSystem.Channels.WindowsMessenger
                     result = new WindowsMessengerConnection(userName, password, screenName);
                     _connections.Add(key, result);
                 }
+                result.AddReference();
             }
 
-            // Runs outside the dictionary lock, so a concurrent close can remove the entry before
-            // this reference is counted.
-            result.AddReference();
-            
             return result;
         }
 

@@ -32,11 +32,9 @@ namespace EventSystem.Channels.AOLMessenger
                     _oConnection = new AOLConnection(userName, password);
                     _connections.Add(key, _oConnection);
                 }
+                _oConnection.AddReference();
             }
 
-            // Counted outside the dictionary lock, so a close running between the add and this
-            // line can see a count of zero and close a connection that is about to be handed out.
-            _oConnection.AddReference();
             return _oConnection;
         }
 
