@@ -804,13 +804,14 @@ namespace Seagull.BtSystem.Server
             #region Event handlers
 
             /// <summary>
-            /// Completion writes no status row here; it only releases the waiter and queues the
-            /// entry for removal.
+            /// The Completed status is queued before the waiter is released and the entry is
+            /// queued for removal.
             /// </summary>
             public void OnJobCompleted(JobEventInfo eventInfo)
             {
                 try
                 {
+                    SubmitStatus(JobState.Completed, null);
                     OnJobFinalized();
                     DataServiceTrace.TraceVerbose(MsgNum.IDS_DEBUG_JOB_COMPLETED,
                         DataServiceTrace.CategoryBtSystemService,
