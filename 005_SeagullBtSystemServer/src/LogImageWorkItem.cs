@@ -82,6 +82,7 @@ namespace Seagull.BtSystem.Server
             }
 
             m_connection = EntityFactory.CreateConnection(true);
+            m_connection.BeginTransaction();
 
             BtImageBlobsEntity imageBlobEntity = EntityFactory.CreateEntity<BtImageBlobsEntity>(m_connection);
 
