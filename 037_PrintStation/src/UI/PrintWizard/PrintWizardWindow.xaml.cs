@@ -106,11 +106,9 @@ namespace PrintStation.UI.PrintWizard
         // 
         private void PrintWizardPanel_WizardCanceled(object sender, EventArgs e)
         {
-            // Cancelling raises WizardFinished, and finishing raises WizardCanceled, so
-            // subscribers get the event named for the opposite outcome.
             Close();
-            if (WizardFinished != null)
-                WizardFinished(this, new EventArgs());
+            if (WizardCanceled != null)
+                WizardCanceled(this, new EventArgs());
         }
 
         //
@@ -119,8 +117,8 @@ namespace PrintStation.UI.PrintWizard
         private void PrintWizardPanel_WizardFinished(object sender, EventArgs e)
         {
             Close();
-            if (WizardCanceled != null)
-                WizardCanceled(this, new EventArgs());
+            if (WizardFinished != null)
+                WizardFinished(this, new EventArgs());
         }
         #endregion
     }
