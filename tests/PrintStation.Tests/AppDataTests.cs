@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using PrintStation.Support;
 using Xunit;
@@ -46,6 +47,26 @@ namespace PrintStation.Tests
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
                 if (Directory.Exists(home))
                     Directory.Delete(home, true);
+            }
+        }
+
+        [Fact]
+        public void ASettingsFileThatCannotBeWrittenFailsTheSave()
+        {
+            string home = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+            try
+            {
+                // A folder where the user's settings file belongs makes writing it fail.
+                Directory.CreateDirectory(SettingsFile(Environment.SpecialFolder.ApplicationData));
+                AppData appData = new AppData();
+                appData.ZoomLevel = 1.5;
+                Assert.Throws<ConfigurationErrorsException>(() => appData.Save());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
+                Directory.Delete(home, true);
             }
         }
     }

@@ -260,6 +260,7 @@ namespace PrintStation.Support
             }
 
             //Write to disk
+            Exception saveError = null;
             try
             {
                 //Update current user properties
@@ -269,14 +270,14 @@ namespace PrintStation.Support
                     _userSettings.Save(_thisUserAppDataPath);
                 }
             }
-            catch
+            catch (Exception ex)
             {
-                //do nothing
+                saveError = ex;
             }
 
             // The two files are saved independently, so a failed per-user save still lets the
-            // all-users save run; save errors are silently ignored, and the in-memory values stay
-            // changed.
+            // all-users save run; the first save error is then thrown to Save's caller, and the
+            // in-memory values stay changed.
             try
             {
                 //Update all users properties
@@ -286,10 +287,13 @@ namespace PrintStation.Support
                     _applicationSettings.Save(_allUsersAppDataPath);
                 }
             }
-            catch
+            catch (Exception ex)
             {
-                //do nothing
+                if (saveError == null)
+                    saveError = ex;
             }
+            if (saveError != null)
+                throw new ConfigurationErrorsException(saveError.Message, saveError);
         }
 
         #endregion

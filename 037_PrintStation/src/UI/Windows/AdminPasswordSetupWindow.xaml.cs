@@ -1,3 +1,4 @@
+using System.Configuration;
 using System.Windows;
 using PrintStation.Support;
 
@@ -39,7 +40,15 @@ namespace PrintStation.UI.Windows
         return;
       }
       _appData.AdminPassword = _newPassword.Password;
-      _appData.Save();
+      try
+      {
+        _appData.Save();
+      }
+      catch (ConfigurationErrorsException ex)
+      {
+        MessageBox.Show(this, ex.Message, Title);
+        return;
+      }
       DialogResult = true;
     }
   }

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
@@ -159,6 +160,12 @@ namespace PrintStation.UI.Windows
 
                 //Save the app
                 _appData.Save();
+            }
+            catch (ConfigurationErrorsException ex)
+            {
+                //A settings file could not be written: say so and keep the dialog open
+                MessageBox.Show(this, ex.Message, Localize.GetString("Control_MainWindowTitle"));
+                return;
             }
             finally
             {
