@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Net;
 using System.Windows.Forms;
 using AxXtremeReportControl;
@@ -87,6 +89,34 @@ namespace Maestro.Console.Tests
 			{
 				_console.Run(delegate { columnMenu.Close(); });
 			}
+		}
+
+		/// <summary>
+		/// The report helper keeps a selected row selected over a populate when its records are
+		/// tagged with a type other than string.
+		/// </summary>
+		[Fact]
+		public void ReportHelperKeepsTheSelectionOfRowsTaggedWithOtherTypes()
+		{
+			bool selected = _console.Get(delegate
+			{
+				using (Form form = new Form())
+				{
+					AxReportControl report = new AxReportControl();
+					((ISupportInitialize)report).BeginInit();
+					form.Controls.Add(report);
+					((ISupportInitialize)report).EndInit();
+					report.Columns.Add(0, "Version", 100, true);
+					Type type = typeof(MainForm).Assembly.GetType("Maestro.Application.Controls.ReportControlHelper`1").MakeGenericType(typeof(Version));
+					object helper = Activator.CreateInstance(type, report);
+					((XtremeReportControl.ReportRecord)type.GetMethod("AddRecord", new[] { typeof(Version) }).Invoke(helper, new object[] { new Version(1, 0) })).AddItem("1.0");
+					type.GetMethod("Populate").Invoke(helper, null);
+					report.Rows[0].Selected = true;
+					type.GetMethod("Populate").Invoke(helper, null);
+					return report.Rows[0].Selected;
+				}
+			});
+			Assert.True(selected);
 		}
 	}
 }

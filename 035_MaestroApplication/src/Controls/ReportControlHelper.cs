@@ -821,8 +821,8 @@ namespace Maestro.Application.Controls
         }
 
         /// <summary>
-        /// Row state is keyed by group caption for group rows and by the record tag as string for
-        /// item rows. Rows with the same key overwrite each other, so only the last one is kept.
+        /// Row state is keyed by group caption for group rows and by the record tag's text for item
+        /// rows. Rows with the same key overwrite each other, so only the last one is kept.
         /// </summary>
         private void RememberSelectionAndGroupState()
         {
@@ -842,7 +842,7 @@ namespace Maestro.Application.Controls
                 }
                 else
                 {
-                    tag = row.Record.Tag as string;
+                    tag = Convert.ToString(row.Record.Tag);
                 }
                 _selectionState[tag] = state;
             }
@@ -864,7 +864,7 @@ namespace Maestro.Application.Controls
                 }
                 else
                 {
-                    tag = row.Record.Tag as string;
+                    tag = Convert.ToString(row.Record.Tag);
                 }
                 // Rows without saved state are deselected, so new rows never appear selected after
                 // a refresh.
