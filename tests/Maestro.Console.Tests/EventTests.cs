@@ -92,5 +92,19 @@ namespace Maestro.Console.Tests
 			Assert.Contains("205", DataManager.Instance.GetEventFilterString(false));
 			DataManager.Instance.SetEventFilterString(tracked);
 		}
+
+		/// <summary>
+		/// Each exception in one script output becomes an event whose context holds only its own
+		/// children.
+		/// </summary>
+		[Fact]
+		public void ScriptExceptionsKeepTheirOwnContext()
+		{
+			string output = "<PrintScript><Exception><Computer Name=\"ScriptHostA\"/></Exception><Exception><Computer Name=\"ScriptHostB\"/></Exception></PrintScript>";
+			_console.Run(delegate { _console.Window.EventsPane.AddScriptException(new List<string> { output }); });
+
+			string context = _console.Get(() => ((NetworkDataSet.EventsRow)_console.Data.Events.Select("ComputerName = 'ScriptHostB'")[0]).ContextData);
+			Assert.Equal("<Event><Computer Name=\"ScriptHostB\" /></Event>", context);
+		}
 	}
 }

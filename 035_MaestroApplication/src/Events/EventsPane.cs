@@ -502,9 +502,9 @@ namespace Maestro.Application.Events
                     XmlNodeList nodeList = doc.GetElementsByTagName("Exception");
                     if (nodeList.Count > 0)
                     {
-                        XmlElement eventElement = doc.CreateElement("Event");
                         foreach (XmlNode exceptionNode in nodeList)
                         {
+                            XmlElement eventElement = doc.CreateElement("Event");
                             string computerName = "";
                             string printerName = "";
                             string category = "";
