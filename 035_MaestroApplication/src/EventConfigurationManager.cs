@@ -109,7 +109,7 @@ namespace Maestro.Application
 
         /// <summary>
         /// Builds a separate dataset holding only changed rows, so the server receives the delta
-        /// rather than the whole table.
+        /// rather than the whole table. A failed update is traced and thrown on to the caller.
         /// </summary>
         public void UpdateXML(XmlDocument eventConfigurationXML)
         {
@@ -134,13 +134,14 @@ namespace Maestro.Application
                 {
                     if (TraceControl.TraceLevelSwitch.TraceError)
                         System.Diagnostics.Trace.TraceError("Error: Cannot execute GetDatabaseConnection().  Exception message: {0}\n", e.Message);
+                    throw;
                 }
             }
         }
 
         /// <summary>
         /// Merges a document into the server settings: targets are added or updated but never
-        /// removed, unlike UpdateXML.
+        /// removed, unlike UpdateXML. A failed update is traced and thrown on to the caller.
         /// </summary>
         public int ImportXML(XmlDocument eventConfigurationXML)
         {
@@ -191,10 +192,10 @@ namespace Maestro.Application
                 {
                     if (TraceControl.TraceLevelSwitch.TraceError)
                         System.Diagnostics.Trace.TraceError("Error: Cannot execute UpdateNetworkDataSet().  Exception message: {0}\n", e.Message);
+                    throw;
                 }
             }
 
-            // Also returned when the update call throws.
             return 0;
         }
 

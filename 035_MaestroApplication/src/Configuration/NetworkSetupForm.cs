@@ -771,8 +771,15 @@ namespace Maestro.Application.Configuration
 					eventConfigurationManager.GetXML();
 					XmlDocument settingsDoc = new XmlDocument();
 					settingsDoc.LoadXml( SettingsManager.GetEventSettingsDefaults() );
-					eventConfigurationManager.UpdateXML( settingsDoc );
-					resetSettingsMessage += Resources.alertSettings + "\n";
+					try
+					{
+						eventConfigurationManager.UpdateXML( settingsDoc );
+						resetSettingsMessage += Resources.alertSettings + "\n";
+					}
+					catch (Exception ex)
+					{
+						MessageUtility.Error( ex.Message );
+					}
 				}
                 
 				if ( _processInventory )
@@ -971,7 +978,14 @@ namespace Maestro.Application.Configuration
 							// ImportXML gets EventRouter as the root, as GetXML returns it.
 							eventConfigDoc.LoadXml( eventRouterSection.OuterXml );
 							EventConfigurationManager eventConfigurationManager = new EventConfigurationManager();
-							targetCount = eventConfigurationManager.ImportXML( eventConfigDoc );
+							try
+							{
+								targetCount = eventConfigurationManager.ImportXML( eventConfigDoc );
+							}
+							catch (Exception ex)
+							{
+								MessageUtility.Error( ex.Message );
+							}
 						}
 					}
 
