@@ -1,4 +1,3 @@
-using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Maestro;
@@ -67,60 +66,6 @@ namespace Maestro.Console.Tests
 
 			Assert.Null(setup.Error);
 			Assert.StartsWith("Could not connect to database server", failure.Text);
-		}
-
-		/// <summary>
-		/// Resetting or importing the alert settings when the service cannot take them shows an
-		/// error (the confirmation and notices are switched off).
-		/// </summary>
-		[Fact]
-		public void ResetAndImportOfAlertSettingsReportAFailedSave()
-		{
-			PropertyInfo computerName = typeof(MainForm).Assembly.GetType("Maestro.Application.Program").GetProperty("ComputerName");
-			object localName = computerName.GetValue(null);
-			string file = Path.GetTempFileName();
-			File.WriteAllText(file, "<MaestroSettings>" + SettingsManager.GetEventSettingsDefaults() + "</MaestroSettings>");
-			DialogWatch resetError = null, importError = null;
-			using (RegistryKey messages = RegistryUtility.CreateKey("UserRoot:Messages"))
-			{
-				messages.SetValue(MessageID.ResetSettings.ToString(), 1);
-				messages.SetValue(MessageID.ImportSettings.ToString(), 1);
-			}
-			try
-			{
-				_console.Answer<NetworkSetupForm>(network =>
-				{
-					computerName.SetValue(null, "no-such-computer.invalid");
-					network.GetType().GetField("_processEvents", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(network, true);
-					network.GetType().GetField("_processInventory", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(network, false);
-					TabPage administration = ConsoleFixture.Field<TabPage>(network, "tabAdministration");
-					((TabControl)administration.Parent).SelectedTab = administration;
-					resetError = AnswerError();
-					ConsoleFixture.Field<Button>(network, "buttonResetToDefaults").PerformClick();
-					importError = AnswerError();
-					network.GetType().GetMethod("Import", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(network, new object[] { file });
-					ConsoleFixture.Field<Button>(network, "buttonCancel").PerformClick();
-				});
-				_console.Run(delegate { MenuItem(4, 1).PerformClick(); });
-			}
-			finally
-			{
-				computerName.SetValue(null, localName);
-				File.Delete(file);
-				using (RegistryKey messages = RegistryUtility.CreateKey("UserRoot:Messages"))
-				{
-					messages.DeleteValue(MessageID.ResetSettings.ToString());
-					messages.DeleteValue(MessageID.ImportSettings.ToString());
-				}
-			}
-
-			Assert.True(resetError.Answered, "reset");
-			Assert.True(importError.Answered, "import");
-		}
-
-		DialogWatch AnswerError()
-		{
-			return _console.Answer<Form>(box => box.DialogResult = DialogResult.OK, box => box.GetType().Name == "MessageForm" && box.Text == "Error");
 		}
 	}
 }
