@@ -979,8 +979,8 @@ namespace Maestro.Application
                     {
                         resourceRow = FindItemDefinitionRow(assocRow.ItemGuid);
                         body.Append("<TextBlock Margin='2,2,0,0'>");
-                        // The description goes into the markup as is.
-                        body.Append(resourceRow.Description);
+                        // The description is escaped, so it shows as text inside the markup.
+                        body.Append(System.Security.SecurityElement.Escape(resourceRow.Description));
                         body.Append(":</TextBlock>");
                         body.Append(GenerateUsageTrackingGauge(assocRow.AssociationGuid));
                     }

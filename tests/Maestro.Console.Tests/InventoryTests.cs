@@ -147,6 +147,46 @@ namespace Maestro.Console.Tests
 			ConsoleFixture.WaitFor(() => InventoryManager.Instance.FindItemDefinitionRow(itemGuid).Deleted && Installed(printerGuid, itemGuid).Length == 0, "the item was not deleted");
 		}
 
+		static NetworkDataSet.ItemDefinitionRow NewItem(string description, string defaultLocation)
+		{
+			NetworkDataSet.ItemDefinitionRow item = InventoryManager.Instance.NewResourceRow();
+			item.Description = description;
+			item.DefaultLocation = defaultLocation;
+			item.PartNumber = item.Notes = "";
+			item.Type = "Labels";
+			item.Category = "Media";
+			item.Tracking = "Pages";
+			item.DisplayAs = "PercentageRemaining";
+			return item;
+		}
+
+		/// <summary>
+		/// The usage tooltip of a printer shows an item's description as written, "&amp;" included.
+		/// </summary>
+		[Fact]
+		public void UsageTooltipShowsTheDescriptionAsText()
+		{
+			NetworkDataSet.ItemDefinitionRow item = NewItem("Ribbons & Labels", null);
+			string printerGuid = Guid.NewGuid().ToString("B");
+			string tooltip = _console.Get(() =>
+			{
+				InventoryManager.Instance.AddItemDefinitionRow(item);
+				NetworkDataSet.ItemAssociationRow association = InventoryManager.Instance.NewItemAssociationRow();
+				association.ItemGuid = item.ItemGuid;
+				association.OwnerGuid = printerGuid;
+				association.Deleted = false;
+				association.TrackingEnabled = true;
+				InventoryManager.Instance.AddItemAssociationRow(association);
+				string markup = InventoryManager.Instance.GenerateUsageTrackingTooltip(printerGuid);
+				InventoryManager.Instance.RemoveAssociation(association.AssociationGuid);
+				InventoryManager.Instance.RemoveItem(item.ItemGuid);
+				return markup;
+			});
+			System.Xml.XmlDocument markup = new System.Xml.XmlDocument();
+			markup.LoadXml(tooltip);
+			Assert.Equal("Ribbons & Labels:", markup.DocumentElement.FirstChild.InnerText);
+		}
+
 		static bool Select(AxReportControl report, string tag)
 		{
 			report.SelectedRows.DeleteAll();
