@@ -47,7 +47,7 @@ namespace Maestro.Application
 
         /// <summary>
         /// Guards _dataSet wherever whole tables are merged, copied or read for changes. Some
-        /// single-row edits and table merges below run without it.
+        /// single-row edits below run without it.
         /// </summary>
         private object inventorySync = new object();
         private NetworkDataSet _dataSet;
@@ -711,8 +711,11 @@ namespace Maestro.Application
         {
             NetworkDataSet newSet = new NetworkDataSet();
 
-            newSet.ItemType.Merge(_dataSet.ItemType);
-            newSet.ItemLocation.Merge(_dataSet.ItemLocation);
+            lock (inventorySync)
+            {
+                newSet.ItemType.Merge(_dataSet.ItemType);
+                newSet.ItemLocation.Merge(_dataSet.ItemLocation);
+            }
 
             return newSet;
         }
@@ -725,13 +728,19 @@ namespace Maestro.Application
 
         public void SaveItemTypes(NetworkDataSet itemTypeSet)
         {
-            _dataSet.ItemType.Merge(itemTypeSet.ItemType);
+            lock (inventorySync)
+            {
+                _dataSet.ItemType.Merge(itemTypeSet.ItemType);
+            }
             ApplyInventoryChanges();
         }
 
         public void SaveItemLocations(NetworkDataSet itemLocationSet)
         {
-            _dataSet.ItemLocation.Merge(itemLocationSet.ItemLocation);
+            lock (inventorySync)
+            {
+                _dataSet.ItemLocation.Merge(itemLocationSet.ItemLocation);
+            }
             ApplyInventoryChanges();
         }
 
