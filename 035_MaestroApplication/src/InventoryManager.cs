@@ -787,11 +787,11 @@ namespace Maestro.Application
                     }
 
                     // Accepting here marks the merged rows as unchanged, so ApplyInventoryChanges
-                    // does not send the received data back. Local edits still pending at that
-                    // moment are accepted too.
+                    // does not send the received data back. Local edits still pending in other
+                    // rows stay pending.
                     if (localDataChanged)
                     {
-                        _dataSet.AcceptChanges();
+                        AcceptRows(updateSet);
                     }
                 }
             }
@@ -825,13 +825,37 @@ namespace Maestro.Application
 
                     proxy.UpdateNetworkDataSet(changeSet, NetworkDataType.Inventory, results);
                     // Accepting only after a successful send means that if the send throws, the
-                    // changes stay pending and go out with the next call.
-                    _dataSet.AcceptChanges();
+                    // changes stay pending and go out with the next call. Rows edited or added
+                    // while the send ran stay pending too.
+                    lock (inventorySync)
+                    {
+                        AcceptRows(changeSet);
+                    }
                 }
             }
             catch (Exception ex)
             {
                 if(TraceControl.TraceLevelSwitch.TraceError) System.Diagnostics.Trace.TraceError("Error: Cannot execute UpdateNetworkDataSet().  Exception message: {0}\n", ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Accepts each row of _dataSet that still holds the values of its copy in rows; every
+        /// other pending change stays pending. Called under the lock.
+        /// </summary>
+        private void AcceptRows(DataSet rows)
+        {
+            foreach (DataTable table in rows.Tables)
+            {
+                foreach (DataRow row in table.Rows)
+                {
+                    DataRow localRow = row.RowState == DataRowState.Deleted ? null :
+                        _dataSet.Tables[table.TableName].Rows.Find(Array.ConvertAll(table.PrimaryKey, column => row[column]));
+                    if (localRow != null && StructuralComparisons.StructuralEqualityComparer.Equals(localRow.ItemArray, row.ItemArray))
+                    {
+                        localRow.AcceptChanges();
+                    }
+                }
             }
         }
 

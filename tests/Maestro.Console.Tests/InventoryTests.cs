@@ -147,6 +147,13 @@ namespace Maestro.Console.Tests
 			ConsoleFixture.WaitFor(() => InventoryManager.Instance.FindItemDefinitionRow(itemGuid).Deleted && Installed(printerGuid, itemGuid).Length == 0, "the item was not deleted");
 		}
 
+		static NetworkDataSet ServiceInventory(ConsoleFixture console)
+		{
+			NetworkDataSet service = new NetworkDataSet();
+			service.MergeExternal(console.Proxy.GetNetworkDataSet(NetworkDataType.Inventory, new Hashtable()));
+			return service;
+		}
+
 		static NetworkDataSet.ItemDefinitionRow NewItem(string description, string defaultLocation)
 		{
 			NetworkDataSet.ItemDefinitionRow item = InventoryManager.Instance.NewResourceRow();
@@ -158,6 +165,57 @@ namespace Maestro.Console.Tests
 			item.Tracking = "Pages";
 			item.DisplayAs = "PercentageRemaining";
 			return item;
+		}
+
+		static NetworkDataSet.ItemInventoryRow NewStock(string itemGuid, string location, int quantity)
+		{
+			NetworkDataSet.ItemInventoryRow row = InventoryManager.Instance.NewItemInventoryRow();
+			row.ItemGuid = itemGuid;
+			row.Location = location;
+			row.Quantity = quantity;
+			row.Deleted = false;
+			return row;
+		}
+
+		/// <summary>
+		/// A change made here and not yet sent outlives an update that arrives from the service,
+		/// and goes out with the next send.
+		/// </summary>
+		[Fact]
+		public void ChangesNotYetSentOutliveAnUpdateFromTheService()
+		{
+			NetworkDataSet.ItemDefinitionRow item = NewItem("Tags 2 x 1", null);
+			NetworkDataSet update = new NetworkDataSet();
+			update.ItemType.LoadDataRow(new object[] { Guid.NewGuid().ToString("B"), "Tag Stock", "Media", "", 0, true, DateTime.UtcNow.Ticks }, true);
+			_console.Run(delegate
+			{
+				InventoryManager.Instance.AddItemDefinitionRow(item);
+				InventoryManager.Instance.UpdateData(update);
+				InventoryManager.Instance.ApplyInventoryChanges();
+			});
+			ConsoleFixture.WaitFor(() => ServiceInventory(_console).ItemDefinition.FindByItemGuid(item.ItemGuid) != null, "the item was not sent");
+			_console.Run(delegate { InventoryManager.Instance.RemoveItem(item.ItemGuid); InventoryManager.Instance.ApplyInventoryChanges(); });
+		}
+
+		/// <summary>
+		/// Rows added while changes are being sent from another thread go out with a later send.
+		/// </summary>
+		[Fact]
+		public void RowsAddedWhileChangesAreSentAreSentLater()
+		{
+			string itemGuid = Guid.NewGuid().ToString("B");
+			List<NetworkDataSet.ItemInventoryRow> rows = new List<NetworkDataSet.ItemInventoryRow>();
+			for (int i = 0; i < 20; i++)
+				rows.Add(NewStock(itemGuid, "Bin " + i, i));
+			bool sending = true;
+			Thread sender = new Thread(delegate () { while (sending) InventoryManager.Instance.ApplyInventoryChanges(); });
+			sender.Start();
+			foreach (NetworkDataSet.ItemInventoryRow row in rows)
+				_console.Run(delegate { InventoryManager.Instance.AddItemInventoryRow(row); });
+			sending = false;
+			sender.Join();
+			InventoryManager.Instance.ApplyInventoryChanges();
+			ConsoleFixture.WaitFor(() => ServiceInventory(_console).ItemInventory.Select("ItemGuid = '" + itemGuid + "'").Length == rows.Count, "rows added during a send were not sent");
 		}
 
 		/// <summary>
