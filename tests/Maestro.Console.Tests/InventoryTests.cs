@@ -178,6 +178,85 @@ namespace Maestro.Console.Tests
 		}
 
 		/// <summary>
+		/// Two stocked locations swap names in the locations dialog: each keeps its own stock, now
+		/// under its new name, and the item still defaults to the same location.
+		/// </summary>
+		[Fact]
+		public void LocationsSwappingNamesKeepTheirStock()
+		{
+			string run = " " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			string north = "North" + run, south = "South" + run;
+			_console.Answer<DefineLocationsForm>(form => { DataGridView grid = ConsoleFixture.Field<DataGridView>(form, "gridLocations"); AddGridRow(grid, north); AddGridRow(grid, south); Click(form, "buttonOK"); });
+			_console.Run(delegate { Actions.ShowDefineLocations(_console.Window); });
+			NetworkDataSet.ItemDefinitionRow item = NewItem("Labels 4 x 6" + run, north);
+			_console.Run(delegate
+			{
+				InventoryManager.Instance.AddItemDefinitionRow(item);
+				InventoryManager.Instance.AddItemInventoryRow(NewStock(item.ItemGuid, north, 5));
+				InventoryManager.Instance.AddItemInventoryRow(NewStock(item.ItemGuid, south, 2));
+				InventoryManager.Instance.ApplyInventoryChanges();
+			});
+			ConsoleFixture.WaitFor(() => ServiceInventory(_console).ItemInventory.FindByItemGuidLocation(item.ItemGuid, south) != null, "not stocked");
+
+			DialogWatch error = _console.Answer<Form>(box => box.Close(), box => box.GetType().Name == "MessageBoxForm");
+			DialogWatch swap = _console.Answer<DefineLocationsForm>(form =>
+			{
+				// The service's locations, stock and items as the dialog loads them (this service
+				// hands them out only to a request for the whole inventory).
+				NetworkDataSet loaded = ConsoleFixture.Field<NetworkDataSet>(form, "_dataSet");
+				loaded.MergeExternal(ServiceInventory(_console));
+				loaded.AcceptChanges();
+				form.GetType().GetMethod("FillGrid", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+				foreach (DataGridViewRow row in ConsoleFixture.Field<DataGridView>(form, "gridLocations").Rows)
+				{
+					string name = row.Cells[0].Value as string;
+					if (name == north || name == south)
+						row.Cells[0].Value = name == north ? south : north;
+				}
+				Click(form, "buttonOK");
+			});
+			_console.Run(delegate { Actions.ShowDefineLocations(_console.Window); });
+			Assert.Null(swap.Error);
+			Assert.False(error.Answered, error.Text);
+
+			ConsoleFixture.WaitFor(() =>
+			{
+				NetworkDataSet service = ServiceInventory(_console);
+				NetworkDataSet.ItemInventoryRow atNorth = service.ItemInventory.FindByItemGuidLocation(item.ItemGuid, north);
+				NetworkDataSet.ItemInventoryRow atSouth = service.ItemInventory.FindByItemGuidLocation(item.ItemGuid, south);
+				return !atNorth.Deleted && atNorth.Quantity == 2 && !atSouth.Deleted && atSouth.Quantity == 5
+					&& service.ItemDefinition.FindByItemGuid(item.ItemGuid).DefaultLocation == south
+					&& service.ItemLocation.Select("Location = '" + north + "' AND Deleted = false").Length == 1;
+			}, "the stock did not follow the locations");
+		}
+
+		/// <summary>
+		/// A type renamed in the types dialog is renamed at the service too.
+		/// </summary>
+		[Fact]
+		public void TypeRenamedInTheTypesDialogReachesTheService()
+		{
+			string run = " " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			string type = "Wristband" + run, renamed = "Wristband 25 mm" + run;
+			_console.Answer<DefineTypesForm>(form => { AddGridRow(ConsoleFixture.Field<DataGridView>(form, "gridTypes"), type, "Media"); Click(form, "buttonOK"); });
+			_console.Run(delegate { Actions.ShowDefineTypes(_console.Window); });
+			ConsoleFixture.WaitFor(() => InventoryManager.Instance.FindItemTypeByName(type) != null, "the type was not defined");
+			string typeGuid = InventoryManager.Instance.FindItemTypeByName(type).TypeGuid;
+
+			_console.Answer<DefineTypesForm>(form =>
+			{
+				foreach (DataGridViewRow row in ConsoleFixture.Field<DataGridView>(form, "gridTypes").Rows)
+				{
+					if (row.Cells[0].Value as string == type)
+						row.Cells[0].Value = renamed;
+				}
+				Click(form, "buttonOK");
+			});
+			_console.Run(delegate { Actions.ShowDefineTypes(_console.Window); });
+			ConsoleFixture.WaitFor(() => { NetworkDataSet.ItemTypeRow row = ServiceInventory(_console).ItemType.FindByTypeGuid(typeGuid); return row != null && row.Type == renamed; }, "the service does not have the new name");
+		}
+
+		/// <summary>
 		/// A change made here and not yet sent outlives an update that arrives from the service,
 		/// and goes out with the next send.
 		/// </summary>

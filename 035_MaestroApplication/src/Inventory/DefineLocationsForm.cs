@@ -215,15 +215,16 @@ namespace Maestro.Application.Inventory
 		}
 
 		/// <summary>
-		/// Inventory rows are keyed by item GUID and location name. A rename therefore adds a new
-		/// row under the new name with the same quantity and marks the old row Deleted, instead of
-		/// changing the key.
+		/// Inventory rows are keyed by item GUID and location name. A rename therefore moves the
+		/// quantity the old name held when loaded to the row under the new name (added when
+		/// missing) and marks the old row Deleted once it holds nothing, instead of changing the
+		/// key. Working from the loaded values lets locations swap names.
 		/// </summary>
 		private void PropogateLocationNameChange(string oldLocation, string newLocation)
 		{
 			foreach (NetworkDataSet.ItemDefinitionRow itemRow in _dataSet.ItemDefinition.Rows)
 			{
-				if (!itemRow.IsDefaultLocationNull() && itemRow.DefaultLocation == oldLocation)
+				if (itemRow["DefaultLocation", DataRowVersion.Original] as string == oldLocation)
 				{
 					itemRow.DefaultLocation = newLocation;
 				}
@@ -231,19 +232,27 @@ namespace Maestro.Application.Inventory
 				// Merge old/new location in inventory
 				NetworkDataSet.ItemInventoryRow oldInvRow = 
 					_dataSet.ItemInventory.FindByItemGuidLocation(itemRow.ItemGuid, oldLocation);
-				if (oldInvRow != null)
+				if (oldInvRow != null && oldInvRow.HasVersion(DataRowVersion.Original))
 				{
-					NetworkDataSet.ItemInventoryRow newInvRow = _dataSet.ItemInventory.NewItemInventoryRow();
-					newInvRow.ItemGuid = oldInvRow.ItemGuid;
-					newInvRow.Location = newLocation;
-					newInvRow.Quantity = oldInvRow.Quantity;
+					int quantity = (int)oldInvRow["Quantity", DataRowVersion.Original];
+					NetworkDataSet.ItemInventoryRow newInvRow =
+						_dataSet.ItemInventory.FindByItemGuidLocation(itemRow.ItemGuid, newLocation);
+					if (newInvRow == null)
+					{
+						newInvRow = _dataSet.ItemInventory.NewItemInventoryRow();
+						newInvRow.ItemGuid = oldInvRow.ItemGuid;
+						newInvRow.Location = newLocation;
+						newInvRow.Quantity = 0;
+						_dataSet.ItemInventory.AddItemInventoryRow(newInvRow);
+					}
+					newInvRow.Quantity += quantity;
 					newInvRow.Deleted = false;
 					newInvRow.LastUpdatedTicks = DateTime.UtcNow.Ticks;
-					_dataSet.ItemInventory.AddItemInventoryRow(newInvRow);
 
 					// The old row is flagged rather than removed, so the change is sent as an
 					// update.
-					oldInvRow.Deleted = true;
+					oldInvRow.Quantity -= quantity;
+					oldInvRow.Deleted = oldInvRow.Quantity == 0;
 				}
 			}
 		}
@@ -261,6 +270,11 @@ namespace Maestro.Application.Inventory
 				NetworkDataSet changedData = _dataSet.GetChanges() as NetworkDataSet;
 				if (changedData != null)
 				{
+					// The service keeps the copy with the later LastUpdatedTicks, so every changed
+					// row is stamped.
+					foreach (DataTable table in changedData.Tables)
+						foreach (DataRow row in table.Rows)
+							row["LastUpdatedTicks"] = DateTime.UtcNow.Ticks;
 					printManager.UpdateNetworkDataSet(changedData,
 						NetworkDataType.ItemDefinition | NetworkDataType.ItemInventory | NetworkDataType.ItemLocations, ht);
 				}

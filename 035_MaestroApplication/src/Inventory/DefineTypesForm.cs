@@ -232,6 +232,10 @@ namespace Maestro.Application.Inventory
 
             if (changedDataSet != null)
             {
+                // The service keeps the copy with the later LastUpdatedTicks, so every changed row
+                // is stamped.
+                foreach (NetworkDataSet.ItemTypeRow row in changedDataSet.ItemType)
+                    row.LastUpdatedTicks = DateTime.UtcNow.Ticks;
                 _inventoryManager.SaveItemTypes(changedDataSet);
             }
         }
