@@ -298,6 +298,31 @@ namespace Maestro.Console.Tests
 		}
 
 		/// <summary>
+		/// Dragging the selected item out of the inventory pane starts a drag that carries the item
+		/// (what a printer takes when the item is dropped on it).
+		/// </summary>
+		[Fact]
+		public void ItemsDragOutOfTheInventoryPane()
+		{
+			NetworkDataSet.ItemDefinitionRow item = NewItem("Ribbon 60 mm", null);
+			_console.Run(delegate { InventoryManager.Instance.AddItemDefinitionRow(item); InventoryManager.Instance.ApplyInventoryChanges(); });
+			AxReportControl report = ConsoleFixture.Field<AxReportControl>(_console.Window.InventoryPane, "inventoryReport");
+			ConsoleFixture.WaitFor(() => _console.Get(() => Select(report, item.ItemGuid)), "the item is not in the inventory pane");
+			DragTracker.Object = null;
+			ListView list = _console.Get(() => (ListView)((Control)report.GetOcx()).Controls[0]);
+			_console.Window.BeginInvoke((MethodInvoker)delegate { typeof(ListView).GetMethod("OnItemDrag", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { new ItemDragEventArgs(MouseButtons.Left) }); });
+			try
+			{
+				ConsoleFixture.WaitFor(() => DragTracker.Source == DragTracker.SourceType.InventoryPane && DragTracker.Object is List<string> && ((List<string>)DragTracker.Object).Contains(item.ItemGuid), "no drag started");
+			}
+			finally
+			{
+				// Escape ends the drag.
+				_console.Run(delegate { SendKeys.SendWait("{ESC}"); InventoryManager.Instance.RemoveItem(item.ItemGuid); InventoryManager.Instance.ApplyInventoryChanges(); });
+			}
+		}
+
+		/// <summary>
 		/// The usage tooltip of a printer shows an item's description as written, "&amp;" included.
 		/// </summary>
 		[Fact]

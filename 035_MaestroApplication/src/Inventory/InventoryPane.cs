@@ -345,7 +345,7 @@ namespace Maestro.Application.Inventory
             reportHelper.InitializeFieldsMenu(inventoryMenu_Fields,
                 Maestro.Application.Properties.Resources._InventoryFields);
 
-            inventoryReport.EnableDragDrop(InventoryPane.ViewSectionName, XTPReportDragDrop.xtpReportAllowDrop);
+            inventoryReport.EnableDragDrop(InventoryPane.ViewSectionName, XTPReportDragDrop.xtpReportAllowDragCopy);
             inventoryReport.ContextMenuStrip = this.inventoryMenu;
             inventoryReport.SendContextMenuForWholeHeaderArea = true;
 
