@@ -228,6 +228,7 @@ namespace Maestro.Console.Tests
 					&& service.ItemDefinition.FindByItemGuid(item.ItemGuid).DefaultLocation == south
 					&& service.ItemLocation.Select("Location = '" + north + "' AND Deleted = false").Length == 1;
 			}, "the stock did not follow the locations");
+			_console.Run(delegate { InventoryManager.Instance.RemoveItem(item.ItemGuid); InventoryManager.Instance.ApplyInventoryChanges(); });
 		}
 
 		/// <summary>
