@@ -47,7 +47,7 @@ namespace Maestro.Application
 
         /// <summary>
         /// Guards _dataSet wherever whole tables are merged, copied or read for changes. Some
-        /// single-row edits and table merges below run without it.
+        /// single-row edits below run without it.
         /// </summary>
         private object inventorySync = new object();
         private NetworkDataSet _dataSet;
@@ -711,8 +711,11 @@ namespace Maestro.Application
         {
             NetworkDataSet newSet = new NetworkDataSet();
 
-            newSet.ItemType.Merge(_dataSet.ItemType);
-            newSet.ItemLocation.Merge(_dataSet.ItemLocation);
+            lock (inventorySync)
+            {
+                newSet.ItemType.Merge(_dataSet.ItemType);
+                newSet.ItemLocation.Merge(_dataSet.ItemLocation);
+            }
 
             return newSet;
         }
@@ -725,13 +728,19 @@ namespace Maestro.Application
 
         public void SaveItemTypes(NetworkDataSet itemTypeSet)
         {
-            _dataSet.ItemType.Merge(itemTypeSet.ItemType);
+            lock (inventorySync)
+            {
+                _dataSet.ItemType.Merge(itemTypeSet.ItemType);
+            }
             ApplyInventoryChanges();
         }
 
         public void SaveItemLocations(NetworkDataSet itemLocationSet)
         {
-            _dataSet.ItemLocation.Merge(itemLocationSet.ItemLocation);
+            lock (inventorySync)
+            {
+                _dataSet.ItemLocation.Merge(itemLocationSet.ItemLocation);
+            }
             ApplyInventoryChanges();
         }
 
@@ -778,11 +787,11 @@ namespace Maestro.Application
                     }
 
                     // Accepting here marks the merged rows as unchanged, so ApplyInventoryChanges
-                    // does not send the received data back. Local edits still pending at that
-                    // moment are accepted too.
+                    // does not send the received data back. Local edits still pending in other
+                    // rows stay pending.
                     if (localDataChanged)
                     {
-                        _dataSet.AcceptChanges();
+                        AcceptRows(updateSet);
                     }
                 }
             }
@@ -816,13 +825,37 @@ namespace Maestro.Application
 
                     proxy.UpdateNetworkDataSet(changeSet, NetworkDataType.Inventory, results);
                     // Accepting only after a successful send means that if the send throws, the
-                    // changes stay pending and go out with the next call.
-                    _dataSet.AcceptChanges();
+                    // changes stay pending and go out with the next call. Rows edited or added
+                    // while the send ran stay pending too.
+                    lock (inventorySync)
+                    {
+                        AcceptRows(changeSet);
+                    }
                 }
             }
             catch (Exception ex)
             {
                 if(TraceControl.TraceLevelSwitch.TraceError) System.Diagnostics.Trace.TraceError("Error: Cannot execute UpdateNetworkDataSet().  Exception message: {0}\n", ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// Accepts each row of _dataSet that still holds the values of its copy in rows; every
+        /// other pending change stays pending. Called under the lock.
+        /// </summary>
+        private void AcceptRows(DataSet rows)
+        {
+            foreach (DataTable table in rows.Tables)
+            {
+                foreach (DataRow row in table.Rows)
+                {
+                    DataRow localRow = row.RowState == DataRowState.Deleted ? null :
+                        _dataSet.Tables[table.TableName].Rows.Find(Array.ConvertAll(table.PrimaryKey, column => row[column]));
+                    if (localRow != null && StructuralComparisons.StructuralEqualityComparer.Equals(localRow.ItemArray, row.ItemArray))
+                    {
+                        localRow.AcceptChanges();
+                    }
+                }
             }
         }
 
@@ -979,8 +1012,8 @@ namespace Maestro.Application
                     {
                         resourceRow = FindItemDefinitionRow(assocRow.ItemGuid);
                         body.Append("<TextBlock Margin='2,2,0,0'>");
-                        // The description goes into the markup as is.
-                        body.Append(resourceRow.Description);
+                        // The description is escaped, so it shows as text inside the markup.
+                        body.Append(System.Security.SecurityElement.Escape(resourceRow.Description));
                         body.Append(":</TextBlock>");
                         body.Append(GenerateUsageTrackingGauge(assocRow.AssociationGuid));
                     }

@@ -147,6 +147,209 @@ namespace Maestro.Console.Tests
 			ConsoleFixture.WaitFor(() => InventoryManager.Instance.FindItemDefinitionRow(itemGuid).Deleted && Installed(printerGuid, itemGuid).Length == 0, "the item was not deleted");
 		}
 
+		static NetworkDataSet ServiceInventory(ConsoleFixture console)
+		{
+			NetworkDataSet service = new NetworkDataSet();
+			service.MergeExternal(console.Proxy.GetNetworkDataSet(NetworkDataType.Inventory, new Hashtable()));
+			return service;
+		}
+
+		static NetworkDataSet.ItemDefinitionRow NewItem(string description, string defaultLocation)
+		{
+			NetworkDataSet.ItemDefinitionRow item = InventoryManager.Instance.NewResourceRow();
+			item.Description = description;
+			item.DefaultLocation = defaultLocation;
+			item.PartNumber = item.Notes = "";
+			item.Type = "Labels";
+			item.Category = "Media";
+			item.Tracking = "Pages";
+			item.DisplayAs = "PercentageRemaining";
+			return item;
+		}
+
+		static NetworkDataSet.ItemInventoryRow NewStock(string itemGuid, string location, int quantity)
+		{
+			NetworkDataSet.ItemInventoryRow row = InventoryManager.Instance.NewItemInventoryRow();
+			row.ItemGuid = itemGuid;
+			row.Location = location;
+			row.Quantity = quantity;
+			row.Deleted = false;
+			return row;
+		}
+
+		/// <summary>
+		/// Two stocked locations swap names in the locations dialog: each keeps its own stock, now
+		/// under its new name, and the item still defaults to the same location.
+		/// </summary>
+		[Fact]
+		public void LocationsSwappingNamesKeepTheirStock()
+		{
+			string run = " " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			string north = "North" + run, south = "South" + run;
+			_console.Answer<DefineLocationsForm>(form => { DataGridView grid = ConsoleFixture.Field<DataGridView>(form, "gridLocations"); AddGridRow(grid, north); AddGridRow(grid, south); Click(form, "buttonOK"); });
+			_console.Run(delegate { Actions.ShowDefineLocations(_console.Window); });
+			NetworkDataSet.ItemDefinitionRow item = NewItem("Labels 4 x 6" + run, north);
+			_console.Run(delegate
+			{
+				InventoryManager.Instance.AddItemDefinitionRow(item);
+				InventoryManager.Instance.AddItemInventoryRow(NewStock(item.ItemGuid, north, 5));
+				InventoryManager.Instance.AddItemInventoryRow(NewStock(item.ItemGuid, south, 2));
+				InventoryManager.Instance.ApplyInventoryChanges();
+			});
+			ConsoleFixture.WaitFor(() => ServiceInventory(_console).ItemInventory.FindByItemGuidLocation(item.ItemGuid, south) != null, "not stocked");
+
+			DialogWatch error = _console.Answer<Form>(box => box.Close(), box => box.GetType().Name == "MessageBoxForm");
+			DialogWatch swap = _console.Answer<DefineLocationsForm>(form =>
+			{
+				// The service's locations, stock and items as the dialog loads them (this service
+				// hands them out only to a request for the whole inventory).
+				NetworkDataSet loaded = ConsoleFixture.Field<NetworkDataSet>(form, "_dataSet");
+				loaded.MergeExternal(ServiceInventory(_console));
+				loaded.AcceptChanges();
+				form.GetType().GetMethod("FillGrid", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+				foreach (DataGridViewRow row in ConsoleFixture.Field<DataGridView>(form, "gridLocations").Rows)
+				{
+					string name = row.Cells[0].Value as string;
+					if (name == north || name == south)
+						row.Cells[0].Value = name == north ? south : north;
+				}
+				Click(form, "buttonOK");
+			});
+			_console.Run(delegate { Actions.ShowDefineLocations(_console.Window); });
+			Assert.Null(swap.Error);
+			Assert.False(error.Answered, error.Text);
+
+			ConsoleFixture.WaitFor(() =>
+			{
+				NetworkDataSet service = ServiceInventory(_console);
+				NetworkDataSet.ItemInventoryRow atNorth = service.ItemInventory.FindByItemGuidLocation(item.ItemGuid, north);
+				NetworkDataSet.ItemInventoryRow atSouth = service.ItemInventory.FindByItemGuidLocation(item.ItemGuid, south);
+				return !atNorth.Deleted && atNorth.Quantity == 2 && !atSouth.Deleted && atSouth.Quantity == 5
+					&& service.ItemDefinition.FindByItemGuid(item.ItemGuid).DefaultLocation == south
+					&& service.ItemLocation.Select("Location = '" + north + "' AND Deleted = false").Length == 1;
+			}, "the stock did not follow the locations");
+			_console.Run(delegate { InventoryManager.Instance.RemoveItem(item.ItemGuid); InventoryManager.Instance.ApplyInventoryChanges(); });
+		}
+
+		/// <summary>
+		/// A type renamed in the types dialog is renamed at the service too.
+		/// </summary>
+		[Fact]
+		public void TypeRenamedInTheTypesDialogReachesTheService()
+		{
+			string run = " " + Guid.NewGuid().ToString("N").Substring(0, 8);
+			string type = "Wristband" + run, renamed = "Wristband 25 mm" + run;
+			_console.Answer<DefineTypesForm>(form => { AddGridRow(ConsoleFixture.Field<DataGridView>(form, "gridTypes"), type, "Media"); Click(form, "buttonOK"); });
+			_console.Run(delegate { Actions.ShowDefineTypes(_console.Window); });
+			ConsoleFixture.WaitFor(() => InventoryManager.Instance.FindItemTypeByName(type) != null, "the type was not defined");
+			string typeGuid = InventoryManager.Instance.FindItemTypeByName(type).TypeGuid;
+
+			_console.Answer<DefineTypesForm>(form =>
+			{
+				foreach (DataGridViewRow row in ConsoleFixture.Field<DataGridView>(form, "gridTypes").Rows)
+				{
+					if (row.Cells[0].Value as string == type)
+						row.Cells[0].Value = renamed;
+				}
+				Click(form, "buttonOK");
+			});
+			_console.Run(delegate { Actions.ShowDefineTypes(_console.Window); });
+			ConsoleFixture.WaitFor(() => { NetworkDataSet.ItemTypeRow row = ServiceInventory(_console).ItemType.FindByTypeGuid(typeGuid); return row != null && row.Type == renamed; }, "the service does not have the new name");
+		}
+
+		/// <summary>
+		/// A change made here and not yet sent outlives an update that arrives from the service,
+		/// and goes out with the next send.
+		/// </summary>
+		[Fact]
+		public void ChangesNotYetSentOutliveAnUpdateFromTheService()
+		{
+			NetworkDataSet.ItemDefinitionRow item = NewItem("Tags 2 x 1", null);
+			NetworkDataSet update = new NetworkDataSet();
+			update.ItemType.LoadDataRow(new object[] { Guid.NewGuid().ToString("B"), "Tag Stock", "Media", "", 0, true, DateTime.UtcNow.Ticks }, true);
+			_console.Run(delegate
+			{
+				InventoryManager.Instance.AddItemDefinitionRow(item);
+				InventoryManager.Instance.UpdateData(update);
+				InventoryManager.Instance.ApplyInventoryChanges();
+			});
+			ConsoleFixture.WaitFor(() => ServiceInventory(_console).ItemDefinition.FindByItemGuid(item.ItemGuid) != null, "the item was not sent");
+			_console.Run(delegate { InventoryManager.Instance.RemoveItem(item.ItemGuid); InventoryManager.Instance.ApplyInventoryChanges(); });
+		}
+
+		/// <summary>
+		/// Rows added while changes are being sent from another thread go out with a later send.
+		/// </summary>
+		[Fact]
+		public void RowsAddedWhileChangesAreSentAreSentLater()
+		{
+			string itemGuid = Guid.NewGuid().ToString("B");
+			List<NetworkDataSet.ItemInventoryRow> rows = new List<NetworkDataSet.ItemInventoryRow>();
+			for (int i = 0; i < 20; i++)
+				rows.Add(NewStock(itemGuid, "Bin " + i, i));
+			bool sending = true;
+			Thread sender = new Thread(delegate () { while (sending) InventoryManager.Instance.ApplyInventoryChanges(); });
+			sender.Start();
+			foreach (NetworkDataSet.ItemInventoryRow row in rows)
+				_console.Run(delegate { InventoryManager.Instance.AddItemInventoryRow(row); });
+			sending = false;
+			sender.Join();
+			InventoryManager.Instance.ApplyInventoryChanges();
+			ConsoleFixture.WaitFor(() => ServiceInventory(_console).ItemInventory.Select("ItemGuid = '" + itemGuid + "'").Length == rows.Count, "rows added during a send were not sent");
+		}
+
+		/// <summary>
+		/// Dragging the selected item out of the inventory pane starts a drag that carries the item
+		/// (what a printer takes when the item is dropped on it).
+		/// </summary>
+		[Fact]
+		public void ItemsDragOutOfTheInventoryPane()
+		{
+			NetworkDataSet.ItemDefinitionRow item = NewItem("Ribbon 60 mm", null);
+			_console.Run(delegate { InventoryManager.Instance.AddItemDefinitionRow(item); InventoryManager.Instance.ApplyInventoryChanges(); });
+			AxReportControl report = ConsoleFixture.Field<AxReportControl>(_console.Window.InventoryPane, "inventoryReport");
+			ConsoleFixture.WaitFor(() => _console.Get(() => Select(report, item.ItemGuid)), "the item is not in the inventory pane");
+			DragTracker.Object = null;
+			ListView list = _console.Get(() => (ListView)((Control)report.GetOcx()).Controls[0]);
+			_console.Window.BeginInvoke((MethodInvoker)delegate { typeof(ListView).GetMethod("OnItemDrag", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { new ItemDragEventArgs(MouseButtons.Left) }); });
+			try
+			{
+				ConsoleFixture.WaitFor(() => DragTracker.Source == DragTracker.SourceType.InventoryPane && DragTracker.Object is List<string> && ((List<string>)DragTracker.Object).Contains(item.ItemGuid), "no drag started");
+			}
+			finally
+			{
+				// Escape ends the drag.
+				_console.Run(delegate { SendKeys.SendWait("{ESC}"); InventoryManager.Instance.RemoveItem(item.ItemGuid); InventoryManager.Instance.ApplyInventoryChanges(); });
+			}
+		}
+
+		/// <summary>
+		/// The usage tooltip of a printer shows an item's description as written, "&amp;" included.
+		/// </summary>
+		[Fact]
+		public void UsageTooltipShowsTheDescriptionAsText()
+		{
+			NetworkDataSet.ItemDefinitionRow item = NewItem("Ribbons & Labels", null);
+			string printerGuid = Guid.NewGuid().ToString("B");
+			string tooltip = _console.Get(() =>
+			{
+				InventoryManager.Instance.AddItemDefinitionRow(item);
+				NetworkDataSet.ItemAssociationRow association = InventoryManager.Instance.NewItemAssociationRow();
+				association.ItemGuid = item.ItemGuid;
+				association.OwnerGuid = printerGuid;
+				association.Deleted = false;
+				association.TrackingEnabled = true;
+				InventoryManager.Instance.AddItemAssociationRow(association);
+				string markup = InventoryManager.Instance.GenerateUsageTrackingTooltip(printerGuid);
+				InventoryManager.Instance.RemoveAssociation(association.AssociationGuid);
+				InventoryManager.Instance.RemoveItem(item.ItemGuid);
+				return markup;
+			});
+			System.Xml.XmlDocument markup = new System.Xml.XmlDocument();
+			markup.LoadXml(tooltip);
+			Assert.Equal("Ribbons & Labels:", markup.DocumentElement.FirstChild.InnerText);
+		}
+
 		static bool Select(AxReportControl report, string tag)
 		{
 			report.SelectedRows.DeleteAll();
